@@ -29,7 +29,7 @@ public class DenshoShop : MonoBehaviour
 
         priceNumText.text = string.Empty + this.priceNum.ToString();
         getNumText.text = "x" + this.getNum.ToString();
-        if (Language.NowLanguage == Language.LanguageType.Japanese)
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
             bonusNumText.text = "+" + this.bonusNum.ToString() + "%";
         }

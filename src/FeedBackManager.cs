@@ -57,7 +57,7 @@ public class FeedBackManager : MonoBehaviour {
 	/// </summary>
 	private List<string> PopupList{
 		get {
-			if (Language.NowLanguage == Language.LANGUAGE.JP) {
+			if (Language.NowLanguage == Language.LANGUAGE.Japanese) {
 				return popupListString;
 			} else {
 				return popupListStringEn;
@@ -67,7 +67,7 @@ public class FeedBackManager : MonoBehaviour {
 
 	private List<string> Description {
 		get {
-			if (Language.NowLanguage == Language.LANGUAGE.JP) {
+			if (Language.NowLanguage == Language.LANGUAGE.Japanese) {
 				return descriptionList;
 			} else {
 				return descriptionListEn;
@@ -77,13 +77,13 @@ public class FeedBackManager : MonoBehaviour {
 
 	public void SetText(){
 		if(defaultLabel != null){
-      defaultLabel.text = (Language.NowLanguage == Language.LANGUAGE.JP ? "例：" : "e.g.:") + ExampleGmail;
+      defaultLabel.text = (Language.NowLanguage == Language.LANGUAGE.Japanese ? "例：" : "e.g.:") + ExampleGmail;
 		}
 		if (desLabel != null) {
 			desLabel.gameObject.SetActive (true);
 		}
 		if (errorLabel != null)  {
-      if (Language.NowLanguage == Language.LANGUAGE.JP) {
+      if (Language.NowLanguage == Language.LANGUAGE.Japanese) {
 				errorLabel.text = "Gmailアドレスを入力してください！";
 			} else {
 				errorLabel.text = "Please enter the Gmail.";
@@ -145,7 +145,7 @@ public class FeedBackManager : MonoBehaviour {
 		}
 
 		var deviceModel = SystemInfo.deviceModel;
-		var attention = CAUTION_STATEMENT_BAR + (Language.NowLanguage == Language.LANGUAGE.JP ? "以下の内容はそのままで" : "The followings are as it below") + "---------" + NEW_LINE_STRING;
+		var attention = CAUTION_STATEMENT_BAR + (Language.NowLanguage == Language.LANGUAGE.Japanese ? "以下の内容はそのままで" : "The followings are as it below") + "---------" + NEW_LINE_STRING;
     string des = string.Empty;
 
     List<string> popupList = new List<string>();
@@ -198,7 +198,7 @@ public class FeedBackManager : MonoBehaviour {
 	public void DropDownSet(){
 		// Options are appended, not replaced, so calling this again duplicates the entries.
 		if (dropdown) {
-			if (Language.NowLanguage == Language.LANGUAGE.JP) {
+			if (Language.NowLanguage == Language.LANGUAGE.Japanese) {
 				for (int i = 0; i < popupListString.Count; i++) {
 					dropdown.options.Add (new Dropdown.OptionData (popupListString [i]));
 				}

@@ -60,7 +60,7 @@ public class KifuDetail : MonoBehaviour
 
         datetime.text = string.Empty + year + "/" + month + "/" + day + " " + hour + ":" + minute + ":" + second;
         enemyName.text = data.name_enemy;
-        if(Language.NowLanguage == ShogiSingleton.LanguageEnum.Japanese) enemyRank.text = MyPageData.RankMaster[data.rank_enemy].rankString;
+        if(Language.NowLanguage == Language.LANGUAGE.Japanese) enemyRank.text = MyPageData.RankMaster[data.rank_enemy].rankString;
         else enemyRank.text = MyPageData.RankMaster[data.rank_enemy].rankStringEN;
 
         string yourSente = string.Empty;
@@ -70,7 +70,7 @@ public class KifuDetail : MonoBehaviour
         // opponent's side.
         if (data.play_order == 0)
         {
-            if(Language.NowLanguage == ShogiSingleton.LanguageEnum.Japanese)
+            if(Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 yourSente = "先手";
                 yourGote = "後手";
@@ -83,7 +83,7 @@ public class KifuDetail : MonoBehaviour
         }
         else
         {
-            if(Language.NowLanguage == ShogiSingleton.LanguageEnum.Japanese)
+            if(Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 yourSente = "後手";
                 yourGote = "先手";
@@ -95,7 +95,7 @@ public class KifuDetail : MonoBehaviour
             }
         }
         string winnnnn = string.Empty;
-        if (Language.NowLanguage == ShogiSingleton.LanguageEnum.Japanese) winnnnn = "の勝ち";
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese) winnnnn = "の勝ち";
         else winnnnn = " Win";
 
         // result 0 means this player won; any other value is shown as an opponent win.
@@ -109,7 +109,7 @@ public class KifuDetail : MonoBehaviour
         }
 
         string tetetete = string.Empty;
-        if (Language.NowLanguage == ShogiSingleton.LanguageEnum.Japanese) tetetete = "手";
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese) tetetete = "手";
         else tetetete = "Move";
         playCount.text = data.play_count + tetetete;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using DateTimeExtensions;
-using GameProgram;
+using static GameProgram;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using GameProgram;
+using static GameProgram;
  
 public class KifuLocalUserDataManager : MonoBehaviour
 {

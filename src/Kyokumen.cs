@@ -664,8 +664,10 @@ public class Kyokumen
 										}
 										teBuf[teNum++] = new GameProgram.Te(pos, pos2, koma, false);
 									}
-									if (GameProgram.canJump[i][(int)koma] == 1)
+									if (GameProgram.canJump[i][(int)koma] == 1 && this.Board[(int)pos2.dan][(int)pos2.suji] == KOMAINF.EMPTY)
 									{
+										// The first square was added above; the slide goes on from the next one.
+										pos2 += GameProgram.Direct[i];
 										while (this.Board[(int)pos2.dan][(int)pos2.suji] != KOMAINF.OUT_BD)
 										{
 											if (this.Board[(int)pos2.dan][(int)pos2.suji] == KOMAINF.EMPTY)
@@ -674,7 +676,7 @@ public class Kyokumen
 												{
 													teBuf[teNum++] = new GameProgram.Te(pos, pos2, koma, true);
 												}
-												teBuf[teNum++] = new GameProgram.Te(pos, pos2, koma, false);
+												if (!this.ForcePromote(pos, pos2, koma, sengo)) teBuf[teNum++] = new GameProgram.Te(pos, pos2, koma, false);
 											}
 											else
 											{
@@ -688,7 +690,7 @@ public class Kyokumen
 													{
 														teBuf[teNum++] = new GameProgram.Te(pos, pos2, koma, true);
 													}
-													teBuf[teNum++] = new GameProgram.Te(pos, pos2, koma, false);
+													if (!this.ForcePromote(pos, pos2, koma, sengo)) teBuf[teNum++] = new GameProgram.Te(pos, pos2, koma, false);
 													break;
 												}
 											}

@@ -270,7 +270,7 @@ public class MyPageManager : MonoBehaviour
 		FontManager.Incetanse.ChinieseSet( ref userRankText );
 		// Any language other than Japanese, Chinese included, shows the English rank name. rank
 		// indexes RankMaster directly and must stay within its range.
-		userRankText.text = Language.NowLanguage == Language.LANGUAGE.Japaness ? MyPageData.RankMaster[rank].rankString : MyPageData.RankMaster[rank].rankStringEN;
+		userRankText.text = Language.NowLanguage == Language.LANGUAGE.Japanese ? MyPageData.RankMaster[rank].rankString : MyPageData.RankMaster[rank].rankStringEN;
 
 		FontManager.Incetanse.ChinieseSet( ref userRateText );
 		string rateString = "レート ";
@@ -344,7 +344,7 @@ public class MyPageManager : MonoBehaviour
 
 					// historyRank indexes RankMaster directly, so a stored rank outside the
 					// table's range throws here.
-					string rankString = Language.NowLanguage == Language.LANGUAGE.Japaness ? MyPageData.RankMaster[ historyRank ].rankString : MyPageData.RankMaster[historyRank ].rankStringEN;
+					string rankString = Language.NowLanguage == Language.LANGUAGE.Japanese ? MyPageData.RankMaster[ historyRank ].rankString : MyPageData.RankMaster[historyRank ].rankStringEN;
 					playHistory.Initialize( rankString , historyWin );
 					playHistory.gameObject.SetActive(true);
 					// Rows are named by their position in the raw log, skipped empty entries
@@ -376,7 +376,7 @@ public class MyPageManager : MonoBehaviour
 		}
 
 		//無料VIP
-		if( Language.NowLanguage == Language.LANGUAGE.Japaness )
+		if( Language.NowLanguage == Language.LANGUAGE.Japanese )
 		{
 			// reductionList is read by index 0, 1, 2 for Japanese, English and the other language,
 			// so it must hold at least three entries.
@@ -815,7 +815,7 @@ public class MyPageManager : MonoBehaviour
 		}
 
 		//テキストセット
-		if( Language.NowLanguage == Language.LANGUAGE.Japaness )
+		if( Language.NowLanguage == Language.LANGUAGE.Japanese )
 		{
 			freeVipTitleText.text = ServerSave.FreeVipTitleJP;
 			freeVipMessageText.text = ServerSave.FreeVipMessageJP;
@@ -879,7 +879,7 @@ public class MyPageManager : MonoBehaviour
 
 			// Every non-Japanese language, Chinese included, gets the English label with no
 			// suffix.
-			if( Language.NowLanguage != Language.LANGUAGE.Japaness )
+			if( Language.NowLanguage != Language.LANGUAGE.Japanese )
 			{
 				limitString = "Online limit ";
 				limitFinishString = string.Empty;

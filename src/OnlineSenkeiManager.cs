@@ -1,7 +1,7 @@
 //戦型ランキングで表示するOnline棋譜の管理
 using System;
 using System.Collections.Generic;
-using GameProgram;
+using static GameProgram;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using GameProgram;
+using static GameProgram;
 
 /// <summary>
 /// Asset holder for book lines.

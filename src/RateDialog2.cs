@@ -108,7 +108,7 @@ public class RateDialog2 : MonoBehaviour {
 			return false;
 		}
 
-		if (Language.NowLanguage == Language.LANGUAGE.Japan)
+		if (Language.NowLanguage == Language.LANGUAGE.Japanese)
 		{
 			if (!string.IsNullOrEmpty(ServerSave.RateDialogTitleJP2))
 			{

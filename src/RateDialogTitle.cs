@@ -34,7 +34,7 @@ public class RateDialogTitle : MonoBehaviour {
     // Use this for initialization
     void Start ()
     {
-		if (Language.NowLanguage == Language.LANGUAGE.Japan)
+		if (Language.NowLanguage == Language.LANGUAGE.Japanese)
 		{
 			if (!string.IsNullOrEmpty(ServerSave.RateDialogTitleJP4))
 			{

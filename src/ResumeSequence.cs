@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using GameProgram;
+using static GameProgram;
 using Kyokumen;
 using Koma;
 

@@ -161,7 +161,7 @@ public class SecondRateDialog : MonoBehaviour
     private void Start()
     {
 
-        if (Language.NowLanguage == Language.LANGUAGE.JP)
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
             secondRateMeesageText.text = secondRateMeesageString;
             secondRateButtonYText.text = secondRateButtonYString;

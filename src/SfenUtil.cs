@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System;
-using GameProgram;
+using static GameProgram;
 
 public class SfenUtil {
 
@@ -242,10 +242,10 @@ public class SfenUtil {
 					koma = 1;
 				}
 				KOMAINF komaInt = (KOMAINF)Array.IndexOf (komainfSfen, hand [handIndex].ToString ());
-				int selfEnemy = GameProgram.GameProgram.IsSelf (komaInt) ? 0 : 1;
+				int selfEnemy = GameProgram.IsSelf (komaInt) ? 0 : 1;
 				// The hand slot is the piece's base type, so promoted letters map to the same slot
 				// as the unpromoted piece.
-				handArray [selfEnemy] [(int)GameProgram.GameProgram.defaultType [(int)komaInt]] = koma;
+				handArray [selfEnemy] [(int)GameProgram.defaultType [(int)komaInt]] = koma;
 			}
 		}
 

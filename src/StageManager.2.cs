@@ -2,12 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public partial class StageManager{
-    /// <summary>
-    /// Active stage list for the current difficulty; STAGE_MAX and StageStart index into it, so it
-    /// must be set by DifficulteChange before either is used.
-    /// </summary>
-    public TumeshogiData[] stageData;
-
     private TumeshogiData[] stageDataEasy;
     private TumeshogiData[] stageDataNormal;
     private TumeshogiData[] stageDataHard;

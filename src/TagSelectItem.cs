@@ -54,11 +54,11 @@ public class TagSelectItem : MonoBehaviour {
         int.TryParse(dto.player2_rank,out player2RankInt);
         ownerNameText.text = dto.name;
         // Any language other than Japanese uses the English rank name.
-        ownerRankText.text = (Language.NowLanguage == Language.LANG.JP) ? MyPageData.RankMaster[ownerRankInt].rankString : MyPageData.RankMaster[ownerRankInt].rankStringEN;
+        ownerRankText.text = (Language.NowLanguage == Language.LANGUAGE.Japanese) ? MyPageData.RankMaster[ownerRankInt].rankString : MyPageData.RankMaster[ownerRankInt].rankStringEN;
         player1NameText.text = dto.player1_name;
-        player1RankText.text = (Language.NowLanguage == Language.LANG.JP) ? MyPageData.RankMaster[player1RankInt].rankString : MyPageData.RankMaster[player1RankInt].rankStringEN;
+        player1RankText.text = (Language.NowLanguage == Language.LANGUAGE.Japanese) ? MyPageData.RankMaster[player1RankInt].rankString : MyPageData.RankMaster[player1RankInt].rankStringEN;
         player2NameText.text = dto.player2_name;
-        player2RankText.text = (Language.NowLanguage == Language.LANG.JP) ? MyPageData.RankMaster[player2RankInt].rankString : MyPageData.RankMaster[player2RankInt].rankStringEN;
+        player2RankText.text = (Language.NowLanguage == Language.LANGUAGE.Japanese) ? MyPageData.RankMaster[player2RankInt].rankString : MyPageData.RankMaster[player2RankInt].rankStringEN;
         dateText.text = DateTime.Parse(dto.update_datetime).ToString("yyyy/MM/dd HH:mm:ss");
         likeText.text = dto.like_count.ToString();
 

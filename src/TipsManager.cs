@@ -99,7 +99,7 @@ public class TipsManager : MonoBehaviour
     private void OnEnable()
     {
         // Tips exist only in Japanese, so the panel disables itself for every other language.
-        if (Language.NowLanguage != Language.Languages.Japanese)
+        if (Language.NowLanguage != Language.LANGUAGE.Japanese)
         {
             gameObject.SetActive(false);
             return;

@@ -1,0 +1,51 @@
+// The Player's scene table: what each scene of the app holds, as the scene files would.
+using System.Collections.Generic;
+
+namespace Player
+{
+    public static class Scenes
+    {
+        /// <summary>Scene names in build order (ShogiSingleton.SceneName).</summary>
+        public static readonly string[] BuildOrder =
+        {
+            "Title", "NormalTikyokuSetup", "NormalGame", "GuidanceTikyokuSetUp", "GuidanceGame", "Setting", "Record",
+            "KifuPlay", "KifuplaySetUp", "Help", "TumeshogiSetUp", "TumeshogiGame", "StageSelect",
+            "KifuPlaySetUpDevelopMode", "JosekiLearn", "JosekiLearnSetUp", "KansouGame", "OnlineGame", "MyPage",
+            "OnlineRecord", "OnlineKansouGame", "SenkeiRanking", "OnlineSenkeiKifu", "AvatarChange", "AvatarShop",
+            "OnlineRanking", "AvatarTry"
+        };
+
+        /// <summary>The objects of the first scene that are kept across scenes (DontDestroyOnLoad).</summary>
+        public static readonly HashSet<string> Kept = new HashSet<string>
+        {
+            "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController",
+        };
+
+        /// <summary>Scene name -> the root components it holds.</summary>
+        public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
+        {
+            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "EscapeManager", "NoticeManager", "MaintenanceManager" },
+        };
+
+        /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
+        public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
+        {
+        };
+
+        /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
+        public static readonly Dictionary<string, string> Assets = new Dictionary<string, string>
+        {
+        };
+
+        /// <summary>"Type.field" of templates the code clones (besides fields named *Prefab, *Origin, *Original).</summary>
+        public static readonly HashSet<string> Templates = new HashSet<string>
+        {
+        };
+
+        public static bool IsTemplate(string key, string name)
+        {
+            string n = name.ToLowerInvariant();
+            return Templates.Contains(key) || n.EndsWith("prefab") || n.EndsWith("origin") || n.EndsWith("original") || n.EndsWith("originalcreate");
+        }
+    }
+}
