@@ -25,21 +25,28 @@ namespace Player
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
             ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "EscapeManager", "NoticeManager", "MaintenanceManager" },
+            // Developer scenes of the tools (checkmate analysis, parameter tuning).
+            ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
+            ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },
         };
 
         /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
         public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
         {
+            ["ShogiSingleton.jousekiData"] = 1,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
         public static readonly Dictionary<string, string> Assets = new Dictionary<string, string>
         {
+            ["ShogiSingleton.jousekiData"] = "JousekiData",
+            ["SilverStarAI.josekiFile"] = "SilverStarJoseki",
         };
 
         /// <summary>"Type.field" of templates the code clones (besides fields named *Prefab, *Origin, *Original).</summary>
         public static readonly HashSet<string> Templates = new HashSet<string>
         {
+            "AIFactory.checkmateAI",
         };
 
         public static bool IsTemplate(string key, string name)

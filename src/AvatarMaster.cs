@@ -18,16 +18,16 @@ public class AvatarMaster
 	/// <summary>
 	/// sex 1 and 2 select a gendered base avatar in the shop; any other value uses the shared one.
 	/// </summary>
-	public AvatarMaster(int id, AvatarCategory category, int categoryID, int sex, int subHair, int price,
-		string name, string nameEN, string nameCN)
+	public AvatarMaster(int id, AvatarCategory category, int categoryID, int sex, int level, int price,
+		string nameJP, string nameEN, string nameCN)
 	{
 		this.id = id;
 		this.category = category;
 		this.categoryID = categoryID;
 		this.sex = sex;
-		this.subHair = subHair;
+		this.subHair = level;
 		this.price = price;
-		this.name = name;
+		this.name = nameJP;
 		this.nameEN = nameEN;
 		this.nameCN = nameCN;
 	}

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System.Linq;
-using CF = ObveZaLib.Define;
 
 public static class TransformExtensions
 {
@@ -283,7 +282,7 @@ public class GameController : GameMoveController {
 				dummyString += ( ( i == 0 ) ? ( string.Empty ) : ( "," ) ) + ( ( i + 1 ).ToString() + "_" + dummyKey.ToString () + "_" + dummyValue.ToString () );
 				maxScore = Mathf.Max (maxScore, dummyValue);
 			}
-            CF.GameHistory.InsertKifu(
+            JALNEDOR.GameHistory.InsertKifu(
                 strKifu,
 				cpuLevelCommon,
                 tempResult,
@@ -390,7 +389,7 @@ public class GameController : GameMoveController {
 		if(DataNotSend){
 			return;
 		}
-		CF.GameHistory.InsertGameNormal(
+		JALNEDOR.GameHistory.InsertGameNormal(
 			cpuLevelCommon,result,log.Count,time,unique,0,
 			string.Empty,
 			(int)(IsNormalGame ? Kyokumen.TeaiConfig : Kyokumen.TeaiName.TEAI_0_HIRATE)
@@ -610,9 +609,9 @@ public class GameController : GameMoveController {
         }
         hintAdMobDialog.gameObject.SetActive(false);
 
-        CF.GameHistory.VideoType videoType = CF.GameHistory.VideoType.Matta;
-        CF.GameHistory.InsertVideo(
-            CF.GameHistory.VideoTitleArray[(int)videoType-1],
+        JALNEDOR.GameHistory.VideoType videoType = JALNEDOR.GameHistory.VideoType.Matta;
+        JALNEDOR.GameHistory.InsertVideo(
+            JALNEDOR.GameHistory.VideoTitleArray[(int)videoType-1],
             (int)videoType,
             0,
             0,
@@ -663,7 +662,7 @@ public class GameController : GameMoveController {
 		if (playerTypes [0] == PlayerType.Player && playerTypes [1] == PlayerType.Player) {
 			cpuLevelCommon = -1;
 		}
-        CF.GameHistory.InsertKifu(
+        JALNEDOR.GameHistory.InsertKifu(
             strKifu,
 			cpuLevelCommon,
             -1,
@@ -683,7 +682,7 @@ public class GameController : GameMoveController {
 
     void GoogleAnalyticsLogScreen(){
         string screenName = ShogiSingleton.SceneName.NormalGame.ToString();
-        CF.GoogleAnalytics.LogScreen(
+        JALNEDOR.GoogleAnalytics.LogScreen(
             screenName
         );
     }

@@ -461,7 +461,7 @@ public class GameMoveController : GameControllerBase
 
                     // A square is reachable when some legal move goes from the selected square to
                     // it.
-                    var jug =
+                    Func<int, int, GameProgram.Te, bool> jug =
                         (int h, int w, GameProgram.Te te) =>
                         te._from == new GameProgram.Pos(selectNode.dan, selectNode.suji)
                             && h == te._to.dan
@@ -1286,7 +1286,7 @@ public class GameMoveController : GameControllerBase
             insertK.FlyAnimation(true);
         }
 
-        var jug =
+        Func<int, int, GameProgram.Te, bool> jug =
 
             (int h, int w, GameProgram.Te te) =>
             {

@@ -97,7 +97,7 @@ public class KifuItem : MonoBehaviour
         titleText.text = title;
 		// Handicap games append the handicap name to the title and replace the side label with
 		// localized text.
-		if(teai != Kyokumen.TeaiName.HIRATE){
+		if(teai != Kyokumen.TeaiName.TEAI_0_HIRATE){
 			titleText.text += "   "+Kyokumen.TeaiString[(int)teai];
 			tebanText.text = (teban == 0) ? Localization.GetText("664") : Localization.GetText ("665");
 		}

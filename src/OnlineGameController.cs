@@ -1494,16 +1494,16 @@ public class OnlineGameController : GameMoveController
             NetworkManagerCustom.OnlineEnemyData.generate_id,
             NetworkManagerCustom.Instance.isSente ? 0 : 1,
             kifu: TaikyokuLogManager.KifuToString(log.ToArray()),
-            rank_1: SaveData.OnlineRank,
-            rank_2: NetworkManagerCustom.OnlineEnemyData.rank,
-            rate_1: SaveData.OnlineRate,
-            rate_2: NetworkManagerCustom.OnlineEnemyData.rate,
+            rank: SaveData.OnlineRank,
+            rank_enemy: NetworkManagerCustom.OnlineEnemyData.rank,
+            rate: SaveData.OnlineRate,
+            rate_enemy: NetworkManagerCustom.OnlineEnemyData.rate,
             result: result,
-            turn: log.Count,
+            play_count: log.Count,
             play_time: time,
-            platform: _enemyplatform,
-            senkei: senkeiSendData,
-            densyo: denshoUseCount
+            other2: _enemyplatform,
+            senkei_list: senkeiSendData,
+            densho_count: denshoUseCount
             );
         //陣形の送信処理
 
@@ -2502,9 +2502,9 @@ public class OnlineGameController : GameMoveController
         ResultDisconnectButton();
         MainManager.Instance.loadingObject.SetActive(true);
         OnlineRecord.GetOnlineRecordPlayIDOnlyList(
-            playId: tagPlayId,
+            play_id: tagPlayId,
             platform: tagPlatform,
-            playOrder: tagPlayOrder,
+            play_order: tagPlayOrder,
             success: (OnlineRecordJson json) =>
             {
                 if (json.onlineRecordList == null || json.onlineRecordList.Count == 0)

@@ -5,7 +5,7 @@ using UnityEngine.Networking;
 using System;
 using System.Collections.Generic;
 
-using CF.Json;
+using JALNEDOR.Json;
 
 /// <summary>
 /// Lists one player's online game records a page at a time and exports a chosen game's moves. The

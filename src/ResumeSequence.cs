@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using static GameProgram;
-using Kyokumen;
 using Koma;
 
 public class ResumeSequence : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 using JALNEDOR;
-using CF.Json;
+using JALNEDOR.Json;
 
 public class SaveDataSend : MonoBehaviour
 {

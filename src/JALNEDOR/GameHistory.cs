@@ -216,7 +216,7 @@ namespace JALNEDOR
         /// meaning depends on type. Unlike the other reports, this one carries no sub_int or
         /// sub_string.
         /// </summary>
-        public static void InsertOnlineError(string generate_id_enemy, string play_id, string name, int type, int int1, int int2, int int3, string string1, string string2, string string3, Action<JsonBase> success = null, Action failure = null)
+        public static void InsertOnlineError(string generate_id_enemy, string play_id, string name, int type, int int1, int int2, int int3, string string1, string string2 = "", string string3 = "", Action<JsonBase> success = null, Action failure = null)
         {
             var cont = new JsonController<JsonBase>(Url.GameHistory("InsertOnlineError"), success, failure,
                 "generate_id", SaveData.GenerateId,

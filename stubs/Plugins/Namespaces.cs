@@ -9,4 +9,3 @@ namespace USIAdapter { internal static class NamespaceMarker { } }
 namespace GameSceneCommon { internal static class NamespaceMarker { } }
 namespace Koma { internal static class NamespaceMarker { } }
 namespace CF.Webserver { internal static class NamespaceMarker { } }
-namespace IgaworksUnityAOS { internal static class NamespaceMarker { } }

@@ -1,0 +1,36 @@
+/// <summary>
+/// The cushion parts of the avatar, numbered from 1 as their sprites in AvatarItem.
+/// </summary>
+public enum Cushion
+{
+    cushion1 = 1,
+    cushion2,
+    cushion3,
+    cushion4,
+    cushion5,
+    cushion6,
+    cushion7,
+    cushion8,
+    cushion9,
+    cushion10,
+    cushion11,
+    cushion12,
+    cushion13,
+    cushion14,
+    cushion15,
+    cushion16,
+    cushion17,
+    cushion18,
+    cushion19,
+    cushion20,
+    cushion21,
+    cushion22,
+    cushion23,
+    cushion24,
+    cushion25,
+    cushion26,
+    cushion27,
+    cushion28,
+    cushion29,
+    cushion30,
+}

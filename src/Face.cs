@@ -1,0 +1,37 @@
+/// <summary>
+/// The face parts of the avatar, numbered from 1 as their sprites in AvatarItem.
+/// </summary>
+public enum Face
+{
+    face1 = 1,
+    face2,
+    face3,
+    face4,
+    face5,
+    face6,
+    face7,
+    face8,
+    face9,
+    face10,
+    face11,
+    face12,
+    face13,
+    face14,
+    face15,
+    face16,
+    face17,
+    face18,
+    face19,
+    face20,
+    face21,
+    face22,
+    face23,
+    face24,
+    face25,
+    face26,
+    face27,
+    face28,
+    face29,
+    face30,
+    face31,
+}

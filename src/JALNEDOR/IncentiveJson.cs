@@ -1,0 +1,13 @@
+using System;
+using JALNEDOR.Json;
+
+namespace JALNEDOR
+{
+    /// <summary>
+    /// Reply of Incentive.SetDefaultIncentive.
+    /// </summary>
+    [Serializable]
+    public class IncentiveJson : JsonBase
+    {
+    }
+}

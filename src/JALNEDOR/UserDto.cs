@@ -1,0 +1,10 @@
+using System;
+
+namespace JALNEDOR
+{
+    [Serializable]
+    public class UserDto
+    {
+        public string generateId;
+    }
+}
