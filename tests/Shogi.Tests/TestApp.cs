@@ -37,6 +37,26 @@ namespace Shogi.Tests
             Start(Runtime.DataPath);
         }
 
+        static GameServer.Server server;
+
+        /// <summary>
+        /// Starts the server stand-in in this process on a free port (once) with an empty data file,
+        /// and points the game's Url setting at it. Returns the server.
+        /// </summary>
+        public static GameServer.Server Server()
+        {
+            if (server == null)
+            {
+                server = new GameServer.Server(0, Path.Combine(Path.GetTempPath(), "shogi-server-" + Guid.NewGuid().ToString("N") + ".json"));
+                server.Start();
+            }
+            object environment = typeof(JALNEDOR.Url).GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(JALNEDOR.Url.Instance);
+            var android = (JALNEDOR.Url.Environment.Platform)environment.GetType().GetField("_android").GetValue(environment);
+            android._testMode = false;
+            android._production = server.Url;
+            return server;
+        }
+
         /// <summary>Runs Player commands; returns what they printed. A failed command fails the test.</summary>
         public static string Run(params string[] commands)
         {
