@@ -18,13 +18,13 @@ namespace Player
         /// <summary>The objects of the first scene that are kept across scenes (DontDestroyOnLoad).</summary>
         public static readonly HashSet<string> Kept = new HashSet<string>
         {
-            "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController",
+            "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom",
         };
 
         /// <summary>Scene name -> the root components it holds.</summary>
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "EscapeManager", "NoticeManager", "MaintenanceManager" },
+            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager" },
             // Developer scenes of the tools (checkmate analysis, parameter tuning).
             ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
             ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },

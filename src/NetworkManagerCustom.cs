@@ -41,6 +41,7 @@ public class NetworkManagerCustom : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+        DontDestroyOnLoad(gameObject);
     }
 
     public static void FriendReset()

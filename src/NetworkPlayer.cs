@@ -61,6 +61,11 @@ public static class NetworkPlayer
 
     public static void Resign()
     {
+        // Offline (no matched game) there is no opponent to tell.
+        if (!NetworkManagerCustom.IsMatching)
+        {
+            return;
+        }
         throw new System.NotImplementedException("GAP #9");
     }
 }
