@@ -108,7 +108,7 @@ namespace Player
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
                     Type et = ft.GetElementType();
-                    if (value != null && ((Array)value).Length > 0) continue;
+                    if (value != null && ((Array)value).Length > 0 && !Scenes.Lengths.ContainsKey(key)) continue;
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Array arr = Array.CreateInstance(et, n);
                     for (int i = 0; i < n; i++) arr.SetValue(Element(et, owner, f.Name + i, key, scope, depth), i);
@@ -116,7 +116,7 @@ namespace Player
                 }
                 else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
                 {
-                    if (value != null) continue;
+                    if (value != null && !Scenes.Lengths.ContainsKey(key)) continue;
                     IList list = (IList)Activator.CreateInstance(ft);
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Type et = ft.GetGenericArguments()[0];

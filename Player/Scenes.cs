@@ -24,7 +24,10 @@ namespace Player
         /// <summary>Scene name -> the root components it holds.</summary>
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager" },
+            // Server, title and save-data transfer (S1, O10, O11, O13).
+            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager",
+                "FontManager", "TitleManager", "LoginBonusManager", "ResumeSequence", "OnlineUnlimitedManager", "UpdateContentsDialog", "RateDialogTitle", "DisconnectWarning", "LoadingObjectOnline", "FeedBackManager" },
+            ["Setting"] = new[] { "FontManager", "SettingManager", "SaveDataDialogManager", "SaveDataSend", "SaveDataIDDialog", "SaveDataPassDialog", "SaveDataReception" },
             // Developer scenes of the tools (checkmate analysis, parameter tuning).
             ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
             ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },
@@ -34,6 +37,25 @@ namespace Player
         public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
         {
             ["ShogiSingleton.jousekiData"] = 1,
+            // Server, title and save-data transfer.
+            ["LoginBonusManager.bonusCoin"] = 7,
+            ["LoginBonusManager.giftSpriteList"] = 2,
+            ["SaveDataSend.saveDataInputChack"] = 2,
+            ["SaveDataIDDialog.inputField"] = 2,
+            ["SaveDataIDDialog.inputLimit"] = 2,
+            ["SaveDataPassDialog.inputField"] = 2,
+            ["SaveDataPassDialog.inputLimit"] = 2,
+            // One sprite a part (the highest part numbers the code names), so an avatar can be drawn.
+            ["AvatarItem.hair1SpriteList"] = 196,
+            ["AvatarItem.hair2SpriteList"] = 196,
+            ["AvatarItem.faceSpriteList"] = 31,
+            ["AvatarItem.headSpriteList"] = 12,
+            ["AvatarItem.bodySpriteList"] = 75,
+            ["AvatarItem.accessory1SpriteList"] = 13,
+            ["AvatarItem.accessory2SpriteList"] = 40,
+            ["AvatarItem.decorationSpriteList"] = 27,
+            ["AvatarItem.foodSpriteList"] = 34,
+            ["AvatarItem.cushionSpriteList"] = 30,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>

@@ -1,3 +1,7 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
 /// <summary>
 /// Counts the days in a row the app is started between two hours of the day, under key.
 /// </summary>
@@ -14,8 +18,31 @@ public class ContinuousMeasurement
         this.key = key;
     }
 
+    /// <summary>
+    /// The first start of a day within the hours adds one to the count, or starts it again at 1
+    /// when the day before had none; key + "Date" keeps the day last counted.
+    /// </summary>
     public void Measure()
     {
-        throw new System.NotImplementedException("GAP #8");
+        DateTime now = DateTime.Now;
+        if (now.Hour < fromHour || now.Hour >= toHour)
+        {
+            return;
+        }
+
+        string today = now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+        string last = PlayerPrefs.GetString(key + "Date", string.Empty);
+        if (last == today)
+        {
+            return;
+        }
+
+        int count = 1;
+        if (last == now.AddDays(-1).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture))
+        {
+            count = PlayerPrefs.GetInt(key, 0) + 1;
+        }
+        PlayerPrefs.SetInt(key, count);
+        PlayerPrefs.SetString(key + "Date", today);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using JALNEDOR.Json;
 
 namespace JALNEDOR
 {
@@ -9,7 +10,7 @@ namespace JALNEDOR
     {
         public void GetGeneralList(Action<GeneralJson> success, Action failure)
         {
-            throw new System.NotImplementedException("GAP #8");
+            new JsonController<GeneralJson>(Url.General("GetGeneralList"), success, failure);
         }
     }
 }

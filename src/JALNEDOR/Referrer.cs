@@ -1,3 +1,5 @@
+using JALNEDOR.Json;
+
 namespace JALNEDOR
 {
     /// <summary>
@@ -7,7 +9,7 @@ namespace JALNEDOR
     {
         public void SendReferrerTypeUser(string generateId)
         {
-            throw new System.NotImplementedException("GAP #8");
+            new JsonController<JsonBase>(Url.Referrer("SendReferrerTypeUser"), null, null, "generate_id", generateId);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using JALNEDOR.Json;
 using UnityEngine;
 
 namespace JALNEDOR
@@ -24,12 +25,29 @@ namespace JALNEDOR
         /// </summary>
         public void Register(Action<UserJson> success, Action failure)
         {
-            throw new System.NotImplementedException("GAP #8");
+            new JsonController<UserJson>(Url.User("Register"), success, failure);
         }
 
+        /// <summary>
+        /// An id the server does not know comes back without a user and counts as a failure.
+        /// </summary>
         public void Login(Action<UserJson> success, Action failure)
         {
-            throw new System.NotImplementedException("GAP #8");
+            new JsonController<UserJson>(Url.User("Login"), (json) =>
+            {
+                if (json.user == null)
+                {
+                    if (failure != null)
+                    {
+                        failure();
+                    }
+                    return;
+                }
+                if (success != null)
+                {
+                    success(json);
+                }
+            }, failure, "generate_id", GenerateId);
         }
     }
 }
