@@ -101,6 +101,7 @@ namespace Player
                 object value = f.GetValue(target);
                 Type ft = f.FieldType;
                 string key = f.DeclaringType.Name + "." + f.Name;
+                if (Scenes.Empty.Contains(key)) continue;
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
                     if (ReferenceEquals(value, null)) f.SetValue(target, Provide(ft, owner, f.Name, key, scope, depth));

@@ -71,6 +71,12 @@ namespace Player
             "AIFactory.checkmateAI",
         };
 
+        /// <summary>"Type.field" the scene leaves empty because the code sets it (e.g. AIFactory hands each AI its controller).</summary>
+        public static readonly HashSet<string> Empty = new HashSet<string>
+        {
+            "AIBase.gameControllerBase", "AIBase.bookManager",
+        };
+
         public static bool IsTemplate(string key, string name)
         {
             string n = name.ToLowerInvariant();

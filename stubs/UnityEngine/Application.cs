@@ -66,7 +66,7 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int targetFrameRate { get; set; } = 60;
         public static bool runInBackground { get; set; }
-        public static string persistentDataPath { get { return Runtime.DataPath; } }
+        public static string persistentDataPath { get { System.IO.Directory.CreateDirectory(Runtime.DataPath); return Runtime.DataPath; } }
         public static string temporaryCachePath { get { return System.IO.Path.Combine(Runtime.DataPath, "cache"); } }
         public static string dataPath { get { return System.IO.Path.Combine(Runtime.DataPath, "Assets"); } }
         public static string streamingAssetsPath { get { return System.IO.Path.Combine(Runtime.ResourcesPath, "StreamingAssets"); } }
