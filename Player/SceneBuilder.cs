@@ -28,7 +28,7 @@ namespace Player
             if (byName == null)
             {
                 byName = new Dictionary<string, Type>();
-                var assemblies = new[] { game, typeof(Object).Assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Plugins"));
+                var assemblies = new[] { game, typeof(Object).Assembly, Assembly.Load("Plugins") };
                 foreach (Assembly a in assemblies.Distinct())
                 {
                     foreach (Type t in a.GetTypes().OrderBy(t => t.Namespace == null ? 0 : 1))
@@ -65,6 +65,7 @@ namespace Player
                     // A kept object of an earlier scene stays the only one, as with DontDestroyOnLoad.
                     if (Scenes.Kept.Contains(typeName) && Runtime.RootObjects().Any(g => g.GetComponent(t) != null)) continue;
                     var go = new GameObject(typeName);
+                    if (Scenes.Closed.Contains(typeName)) go.SetActive(false);
                     created.Add(go.AddComponent(t));
                 }
                 var scope = Runtime.RootObjects().SelectMany(g => g.GetComponents<Component>()).ToList();
@@ -101,6 +102,7 @@ namespace Player
                 object value = f.GetValue(target);
                 Type ft = f.FieldType;
                 string key = f.DeclaringType.Name + "." + f.Name;
+                if (Scenes.Empty.Contains(key)) continue;
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
                     if (ReferenceEquals(value, null)) f.SetValue(target, Provide(ft, owner, f.Name, key, scope, depth));
@@ -108,7 +110,7 @@ namespace Player
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
                     Type et = ft.GetElementType();
-                    if (value != null && ((Array)value).Length > 0) continue;
+                    if (value != null && ((Array)value).Length > 0 && !Scenes.Lengths.ContainsKey(key)) continue;
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Array arr = Array.CreateInstance(et, n);
                     for (int i = 0; i < n; i++) arr.SetValue(Element(et, owner, f.Name + i, key, scope, depth), i);
@@ -116,7 +118,7 @@ namespace Player
                 }
                 else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
                 {
-                    if (value != null) continue;
+                    if (value != null && !Scenes.Lengths.ContainsKey(key)) continue;
                     IList list = (IList)Activator.CreateInstance(ft);
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Type et = ft.GetGenericArguments()[0];
@@ -162,6 +164,7 @@ namespace Player
                 if (depth >= MaxDepth || (t.IsAbstract && t != typeof(GameObject))) return null;
                 bool template = Scenes.IsTemplate(key, name);
                 var go = new GameObject(name);
+                if (Scenes.Closed.Contains(key)) go.SetActive(false);
                 if (template) Runtime.MarkAsset(go);
                 else if (owner != null) go.transform.SetParent(owner.transform, false);
                 if (t == typeof(GameObject)) return go;

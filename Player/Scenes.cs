@@ -24,7 +24,12 @@ namespace Player
         /// <summary>Scene name -> the root components it holds.</summary>
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager" },
+            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager",
+                "LoginBonusManager", "GiftWinodw", "IncentiveManager2", "LocalNotificationController", "RateDialogTitle", "TipsManager", "PremiumOnlyDialog", "FontManager", "BGMCaller" },
+            // Meta layer (issue #12): dress-up room, avatar shop with the currency shops, fitting room.
+            ["AvatarChange"] = new[] { "AvatarManager", "FontManager", "BGMCaller" },
+            ["AvatarShop"] = new[] { "AvatarShopManager", "PurchaseShopManager", "SakinExchangeManager", "DenshoShopManager", "DiamondTextSet", "FontManager", "BGMCaller" },
+            ["AvatarTry"] = new[] { "AvatarTryManager", "PurchaseShopManager", "DiamondTextSet", "FontManager", "BGMCaller" },
             // Developer scenes of the tools (checkmate analysis, parameter tuning).
             ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
             ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },
@@ -34,6 +39,33 @@ namespace Player
         public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
         {
             ["ShogiSingleton.jousekiData"] = 1,
+            // Meta layer (issue #12): part sprites by part number, catalogue holders by AvatarCategory, shop slots.
+            ["AvatarItem.hair1SpriteList"] = 196,
+            ["AvatarItem.hair2SpriteList"] = 196,
+            ["AvatarItem.faceSpriteList"] = 31,
+            ["AvatarItem.headSpriteList"] = 12,
+            ["AvatarItem.bodySpriteList"] = 75,
+            ["AvatarItem.accessory1SpriteList"] = 13,
+            ["AvatarItem.accessory2SpriteList"] = 40,
+            ["AvatarItem.decorationSpriteList"] = 27,
+            ["AvatarItem.foodSpriteList"] = 34,
+            ["AvatarItem.cushionSpriteList"] = 30,
+            ["AvatarCatalogItem.selectSpriteList"] = 2,
+            ["AvatarCatalogItem.avatarPartsImageList"] = 10,
+            ["AvatarCatalogItem.manekinSpriteList"] = 2,
+            ["AvatarCatalogItem.sexIconImageSpriteList"] = 2,
+            ["AvatarManager.catalogCategoryTabGuardList"] = 6,
+            ["AvatarShopManager.buyAvatarCatalogItemSetList"] = 6,
+            ["AvatarShopSetSaleItem.buyAvatarCatalogItemSetList"] = 6,
+            ["AvatarTryLeaveManager.avatarCatalogItemList"] = 9,
+            ["PurchaseShopManager.purchaseShopButtonList"] = 6,
+            ["DenshoShopManager.spriteList"] = 6,
+            ["LoginBonusManager.bonusCoin"] = 7,
+            ["LoginBonusManager.giftSpriteList"] = 2,
+            ["GiftIndex.iconSpriteList"] = 4,
+            ["PremiumOnlyDialog.unityEvent"] = 1,
+            ["SoundManager.bgmClip"] = 1,
+            ["SoundManager.seClip"] = 6,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
@@ -49,8 +81,34 @@ namespace Player
             "AIFactory.checkmateAI",
         };
 
+        /// <summary>"Type.field" named like a template that is an inactive object of the scene itself (it reaches the scene's managers).</summary>
+        public static readonly HashSet<string> InScene = new HashSet<string>
+        {
+            // Meta layer (issue #12)
+            "AvatarManager.avatarCatalogItemOriginal", "AvatarShopManager.avatarShopSetSaleItemOriginal", "GiftWinodw.indexOriginal",
+            "DenshoShopManager.purchaseShopButtonOriginal",
+        };
+
+        /// <summary>Root "Type" or "Type.field" the scene holds inactive (panels and dialogs the code opens).</summary>
+        public static readonly HashSet<string> Closed = new HashSet<string>
+        {
+            // Meta layer (issue #12)
+            "PurchaseShopManager", "AvatarShopManager.avatarBuyOneDialog", "AvatarShopManager.avatarBuySetDialog", "AvatarShopManager.buyChangeDialog",
+            "AvatarTryManager.avatarTryLeaveManager", "AvatarTryManager.buyResultDialog", "DenshoShopManager.confirmDialog",
+            "SakinExchangeManager.resultDialog", "LoginBonusManager.LoginBonusDialog", "IncentiveManager2.incentiveDialog",
+            "RateDialogTitle.rateDialog", "PremiumOnlyDialog.obj",
+        };
+
+        /// <summary>"Type.field" a scene leaves empty.</summary>
+        public static readonly HashSet<string> Empty = new HashSet<string>
+        {
+            // Meta layer (issue #12): the shop's link to the online game, outside it.
+            "DenshoShopManager.onlineGameController",
+        };
+
         public static bool IsTemplate(string key, string name)
         {
+            if (InScene.Contains(key)) return false;
             string n = name.ToLowerInvariant();
             return Templates.Contains(key) || n.EndsWith("prefab") || n.EndsWith("origin") || n.EndsWith("original") || n.EndsWith("originalcreate");
         }

@@ -927,24 +927,23 @@ public class AvatarManager : MonoBehaviour
 
 
     /// <summary>
-    /// Picks each slot uniformly from 0 to Count-1 of the prefab's sprite list for that slot. The
-    /// result is not checked against sex, price or ownership, and the values are sprite-list
-    /// indices rather than master-list entries. The result is shown and saved straight away,
-    /// bypassing the save guard.
+    /// Picks each slot uniformly from the part numbers of the prefab's sprite list for that slot
+    /// (1 to Count; an accessory also 0, none). The result is not checked against sex, price or
+    /// ownership. The result is shown and saved straight away, bypassing the save guard.
     /// </summary>
     public void AvatarRandomChangeButton()
     {
         //IDでバラバラになっている場合があるため、それぞれにシャッフルを行っている
         AvatarItem avatarItem = myPageDataPrefab.avatarItem;
-        int hair = UnityEngine.Random.Range(0, avatarItem.hair1SpriteList.Count);
-        int face = UnityEngine.Random.Range(0, avatarItem.faceSpriteList.Count);
-        int head = UnityEngine.Random.Range(0, avatarItem.headSpriteList.Count);
-        int body = UnityEngine.Random.Range(0, avatarItem.bodySpriteList.Count);
-        int accessory1 = UnityEngine.Random.Range(0, avatarItem.accessory1SpriteList.Count);
-        int accessory2 = UnityEngine.Random.Range(0, avatarItem.accessory2SpriteList.Count);
-        int decoration = UnityEngine.Random.Range(0, avatarItem.decorationSpriteList.Count);
-        int food = UnityEngine.Random.Range(0, avatarItem.foodSpriteList.Count);
-        int cushion = UnityEngine.Random.Range(0, avatarItem.cushionSpriteList.Count);
+        int hair = UnityEngine.Random.Range(1, avatarItem.hair1SpriteList.Count + 1);
+        int face = UnityEngine.Random.Range(1, avatarItem.faceSpriteList.Count + 1);
+        int head = UnityEngine.Random.Range(1, avatarItem.headSpriteList.Count + 1);
+        int body = UnityEngine.Random.Range(1, avatarItem.bodySpriteList.Count + 1);
+        int accessory1 = UnityEngine.Random.Range(0, avatarItem.accessory1SpriteList.Count + 1);
+        int accessory2 = UnityEngine.Random.Range(0, avatarItem.accessory2SpriteList.Count + 1);
+        int decoration = UnityEngine.Random.Range(1, avatarItem.decorationSpriteList.Count + 1);
+        int food = UnityEngine.Random.Range(1, avatarItem.foodSpriteList.Count + 1);
+        int cushion = UnityEngine.Random.Range(1, avatarItem.cushionSpriteList.Count + 1);
         AvatarData avatarData = new AvatarData(
             hair,
             face,

@@ -5,6 +5,11 @@ public static class ChackUidReturn
 {
     public static void SendData()
     {
-        throw new System.NotImplementedException("GAP #12");
+        // Before the server has given an id there is nothing to send.
+        if (string.IsNullOrEmpty(SaveData.GenerateId))
+        {
+            return;
+        }
+        JALNEDOR.TakeOverUser.InsertTakeOverUser();
     }
 }

@@ -5,9 +5,15 @@ using UnityEngine;
 /// </summary>
 public class DivineManager : MonoBehaviour
 {
+    [SerializeField]
+    private Animator animator;
+
+    [SerializeField]
+    private GameObject itemDialog;
+
     public void Animation3Start()
     {
-        throw new System.NotImplementedException("GAP #12");
+        animator.SetTrigger("Animation3");
     }
 
     /// <summary>
@@ -15,6 +21,6 @@ public class DivineManager : MonoBehaviour
     /// </summary>
     public void ItemDialogOpen()
     {
-        throw new System.NotImplementedException("GAP #12");
+        itemDialog.SetActive(true);
     }
 }

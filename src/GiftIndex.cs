@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,12 +8,11 @@ using UnityEngine.UI;
 public class GiftIndex : MonoBehaviour
 {
     public int id;
-    public int presentType;
     public int elementId;
     public int elementVolume;
 
     /// <summary>
-    /// Whether the present has been looked at.
+    /// Whether the present has been received.
     /// </summary>
     public bool getFlag;
 
@@ -23,8 +23,47 @@ public class GiftIndex : MonoBehaviour
     public Image icon;
     public Button getButton;
 
+    /// <summary>
+    /// The icons of the item ids 1 to 4 (小判, 銅貨, an avatar part, 電将).
+    /// </summary>
+    [SerializeField]
+    private List<Sprite> iconSpriteList = new List<Sprite>();
+
+    private int _presentType;
+
+    /// <summary>
+    /// The item id; it shows the item's icon.
+    /// </summary>
+    public int presentType
+    {
+        get { return _presentType; }
+        set
+        {
+            _presentType = value;
+            if (1 <= value && value <= iconSpriteList.Count)
+            {
+                icon.sprite = iconSpriteList[value - 1];
+            }
+        }
+    }
+
     public void Hide()
     {
         gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The receive button: the present's item is added once.
+    /// </summary>
+    public void GetButton()
+    {
+        if (getFlag)
+        {
+            return;
+        }
+        getFlag = true;
+        GetComponentInParent<GiftWinodw>().GetItem(presentType, elementId, elementVolume);
+        PlayerPrefs.Save();
+        getButton.gameObject.SetActive(false);
     }
 }

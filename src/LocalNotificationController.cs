@@ -36,7 +36,8 @@ public class LocalNotificationController : MonoBehaviour
         int noticeNum = 0;
 
         //おみくじ
-        if (SaveData.NoticeDivine == 1) //おみくじの種が設定上ＯＮならば
+        // A fortune never drawn (no DivineTime) is available now, so it needs no reminder.
+        if (SaveData.NoticeDivine == 1 && !string.IsNullOrEmpty(SaveData.DivineTime)) //おみくじの種が設定上ＯＮならば
         {
             //引ける時間を取得する
             TimeSpan divineCoolTimeSpan = (DateTime.Parse(SaveData.DivineTime) + new TimeSpan(0, 0, 0, ServerSave.ServerDivineCoolTime)) - DateTime.Now;

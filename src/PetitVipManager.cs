@@ -8,6 +8,6 @@ public static class PetitVipManager
     /// </summary>
     public static void Repair()
     {
-        throw new System.NotImplementedException("GAP #12");
+        ServerSave.PetitVipDayRestNum = ServerSave.PetitVipDayLimit;
     }
 }

@@ -152,8 +152,10 @@ public class RateDialog2 : MonoBehaviour {
 			{
 				messageText.text = ServerSave.RateDialogMessageUS2;
 			}
-
-			messageText.text = messageStringUS;
+			else
+			{
+				messageText.text = messageStringUS;
+			}
 
 			if (!string.IsNullOrEmpty(ServerSave.RateDialogRateButtonUS2))
 			{

@@ -1,4 +1,5 @@
 using System;
+using JALNEDOR.Json;
 
 namespace JALNEDOR
 {
@@ -7,9 +8,21 @@ namespace JALNEDOR
     /// </summary>
     public static class Incentive
     {
+        /// <summary>
+        /// The offer the server gave last; null when it has none.
+        /// </summary>
+        public static IncentiveDto DefaultIncentive { get; private set; }
+
         public static void SetDefaultIncentive(Action<IncentiveJson> success, Action failure)
         {
-            throw new System.NotImplementedException("GAP #12");
+            new JsonController<IncentiveJson>(Url.Incentive("GetDefaultIncentive"), (json) =>
+            {
+                DefaultIncentive = json.incentive;
+                if (success != null)
+                {
+                    success(json);
+                }
+            }, failure);
         }
     }
 }

@@ -8,19 +8,28 @@ namespace JALNEDOR
     /// </summary>
     public class IncentiveController : MonoBehaviour
     {
+        /// <summary>
+        /// Prefix of the keys under which a taken offer is kept, by its id.
+        /// </summary>
+        private const string IncentiveTakenKey = "IncentiveTakenSave";
+
         public IncentiveDto IncentiveDto { get; protected set; }
 
         /// <summary>
-        /// Whether the offer is to be shown now.
+        /// Whether the offer is to be shown now: the server has one and it was not taken before.
         /// </summary>
         protected bool Judge()
         {
-            throw new System.NotImplementedException("GAP #12");
+            IncentiveDto = Incentive.DefaultIncentive;
+            return IncentiveDto != null && PlayerPrefs.GetInt(IncentiveTakenKey + IncentiveDto.id, 0) == 0;
         }
 
         protected void OpenUrl()
         {
-            throw new System.NotImplementedException("GAP #12");
+            if (!string.IsNullOrEmpty(IncentiveDto.url))
+            {
+                Application.OpenURL(IncentiveDto.url);
+            }
         }
 
         /// <summary>
@@ -28,7 +37,8 @@ namespace JALNEDOR
         /// </summary>
         protected void Last()
         {
-            throw new System.NotImplementedException("GAP #12");
+            PlayerPrefs.SetInt(IncentiveTakenKey + IncentiveDto.id, 1);
+            PlayerPrefs.Save();
         }
     }
 }

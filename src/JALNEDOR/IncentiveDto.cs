@@ -9,11 +9,17 @@ namespace JALNEDOR
     [Serializable]
     public class IncentiveDto
     {
+        public int id;
         public string title;
         public string message;
         public string textOk;
         public string textNg;
         public int incentiveType;
         public int incentiveVolume;
+
+        /// <summary>
+        /// The page opened when the offer is taken; none when empty.
+        /// </summary>
+        public string url;
     }
 }

@@ -9,5 +9,9 @@ namespace JALNEDOR
     [Serializable]
     public class IncentiveJson : JsonBase
     {
+        /// <summary>
+        /// The offer; null when the server has none.
+        /// </summary>
+        public IncentiveDto incentive;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using JALNEDOR.Json;
 
 namespace JALNEDOR
 {
@@ -12,7 +13,7 @@ namespace JALNEDOR
         /// </summary>
         public void LoadPresentList(string generateId, Action<PresentJson> success, Action failure)
         {
-            throw new System.NotImplementedException("GAP #12");
+            new JsonController<PresentJson>(Url.Present("GetPresentList"), success, failure, "generate_id", generateId);
         }
 
         /// <summary>
@@ -20,7 +21,7 @@ namespace JALNEDOR
         /// </summary>
         public void LoadPresentHistoryList(string generateId, Action<PresentJson> success, Action failure)
         {
-            throw new System.NotImplementedException("GAP #12");
+            new JsonController<PresentJson>(Url.Present("GetPresentHistoryList"), success, failure, "generate_id", generateId);
         }
     }
 }

@@ -1,6 +1,9 @@
 // Stand-in for the CF.Purchase4 billing library (Google Play consumables and subscriptions) the
-// shop and my page buy through. No store is reached: a purchase answers unpaid.
+// shop and my page buy through. No store is reached: a purchase, a restore and a receipt check
+// answer unpaid, on a later frame as the store would.
 using System;
+using System.Collections;
+using UnityEngine;
 using UnityEngine.Purchasing;
 
 namespace CF.Purchase4
@@ -25,6 +28,29 @@ namespace CF.Purchase4
         MarketNotIncluded,
         CommunicationError
     }
+
+    /// <summary>The hidden object, kept across scenes, that gives the store's answers a frame later.</summary>
+    internal class StoreAnswer : MonoBehaviour
+    {
+        static StoreAnswer instance;
+
+        public static void Later(Action answer)
+        {
+            if (instance == null)
+            {
+                GameObject obj = new GameObject("StoreAnswer");
+                DontDestroyOnLoad(obj);
+                instance = obj.AddComponent<StoreAnswer>();
+            }
+            instance.StartCoroutine(Answer(answer));
+        }
+
+        static IEnumerator Answer(Action answer)
+        {
+            yield return null;
+            answer();
+        }
+    }
 }
 
 namespace CF.Purchase4.Android.Consumable
@@ -34,12 +60,14 @@ namespace CF.Purchase4.Android.Consumable
     {
         public ProductBuyer(string generateId, string productId, Action<IPurchase> success, Action<IPurchase> failure)
         {
-            throw new NotImplementedException("GAP #12");
+            // Nothing is paid.
+            StoreAnswer.Later(() => failure(this));
         }
 
+        /// <summary>The store's product bought; none, as nothing is bought.</summary>
         public Product GetProduct(string productId)
         {
-            throw new NotImplementedException("GAP #12");
+            return null;
         }
     }
 }
@@ -49,11 +77,12 @@ namespace CF.Purchase4.Android.Subscription
     /// <summary>Buys the subscription productId; PurchaseJson holds the store's answer.</summary>
     public class ProductBuyer : IPurchase
     {
+        /// <summary>Null: the store gave no record of a purchase.</summary>
         public PurchaseJson PurchaseJson { get; private set; }
 
         public ProductBuyer(string generateId, string productId, Action<IPurchase> success, Action<IPurchase> failure)
         {
-            throw new NotImplementedException("GAP #12");
+            StoreAnswer.Later(() => failure(this));
         }
     }
 
@@ -62,17 +91,18 @@ namespace CF.Purchase4.Android.Subscription
     {
         public ProductLoader(string generateId, Action<IPurchase> success, Action<IPurchase> failure)
         {
-            throw new NotImplementedException("GAP #12");
+            // The store is not reached, so no products are loaded.
+            StoreAnswer.Later(() => failure(this));
         }
 
         public void Restore(Action<bool> result)
         {
-            throw new NotImplementedException("GAP #12");
+            StoreAnswer.Later(() => result(false));
         }
 
         public void CheckReceipt(string productId, Action<PurchaseJson> success, Action<CheckReceiptErrorType> failure)
         {
-            throw new NotImplementedException("GAP #12");
+            StoreAnswer.Later(() => failure(CheckReceiptErrorType.MarketNotIncluded));
         }
     }
 }
