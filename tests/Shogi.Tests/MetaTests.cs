@@ -30,6 +30,7 @@ namespace Shogi.Tests
             // Catalogue items 115 and 244 are the free male hair 20 and body 6.
             TestApp.Run("scene AvatarChange", "frames 1", "call AvatarManager.avatarCatalogItemList[115].ButtonTap()",
                 "call AvatarManager.CatalogTabChangeButton(3)", "call AvatarManager.avatarCatalogItemList[244].ButtonTap()");
+            Is("bodySpriteList5", "AvatarManager.avatarCatalogItemList[244].avatarParts1.sprite.name");
             TestApp.Restart();
             TestApp.Run("scene AvatarChange", "frames 1");
             Is("20", "AvatarManager.nowAvatarData.hair");
@@ -46,15 +47,18 @@ namespace Shogi.Tests
         {
             TestApp.Start();
             TestApp.Run("scene AvatarChange", "frames 1");
-            for (int i = 0; i < 20; i++)
+            var heads = new SortedSet<int>();
+            for (int i = 0; i < 60; i++)
             {
                 TestApp.Run("call AvatarManager.AvatarRandomChangeButton()");
                 AvatarData ad = AvatarManager.AvatarLoad(SaveData.OnlineIcon, 1);
+                heads.Add(ad.head);
                 foreach (AvatarCategory c in new[] { AvatarCategory.Hair, AvatarCategory.Face, AvatarCategory.Head, AvatarCategory.Body, AvatarCategory.Cushion })
                 {
                     Assert.NotEqual(0, ad.GetAvatarFullIndex(c));
                 }
             }
+            Assert.Equal(new SortedSet<int>(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 }), heads);
             // My page keeps the same nine slots.
             var mine = new AvatarData(5, 4, 3, 7, 2, 9, 6, 8, 10);
             MyPageManager.AvatarDataSave(mine);
