@@ -28,7 +28,7 @@ namespace Player
             if (byName == null)
             {
                 byName = new Dictionary<string, Type>();
-                var assemblies = new[] { game, typeof(Object).Assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Plugins"));
+                var assemblies = new[] { game, typeof(Object).Assembly, Assembly.Load("Plugins") };
                 foreach (Assembly a in assemblies.Distinct())
                 {
                     foreach (Type t in a.GetTypes().OrderBy(t => t.Namespace == null ? 0 : 1))
@@ -65,6 +65,7 @@ namespace Player
                     // A kept object of an earlier scene stays the only one, as with DontDestroyOnLoad.
                     if (Scenes.Kept.Contains(typeName) && Runtime.RootObjects().Any(g => g.GetComponent(t) != null)) continue;
                     var go = new GameObject(typeName);
+                    if (Scenes.Closed.Contains(typeName)) go.SetActive(false);
                     created.Add(go.AddComponent(t));
                 }
                 var scope = Runtime.RootObjects().SelectMany(g => g.GetComponents<Component>()).ToList();
@@ -163,6 +164,7 @@ namespace Player
                 if (depth >= MaxDepth || (t.IsAbstract && t != typeof(GameObject))) return null;
                 bool template = Scenes.IsTemplate(key, name);
                 var go = new GameObject(name);
+                if (Scenes.Closed.Contains(key)) go.SetActive(false);
                 if (template) Runtime.MarkAsset(go);
                 else if (owner != null) go.transform.SetParent(owner.transform, false);
                 if (t == typeof(GameObject)) return go;
