@@ -28,7 +28,7 @@ namespace Player
             if (byName == null)
             {
                 byName = new Dictionary<string, Type>();
-                var assemblies = new[] { game, typeof(Object).Assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Plugins"));
+                var assemblies = new[] { game, typeof(Object).Assembly, Assembly.Load("Plugins") };
                 foreach (Assembly a in assemblies.Distinct())
                 {
                     foreach (Type t in a.GetTypes().OrderBy(t => t.Namespace == null ? 0 : 1))
@@ -103,12 +103,12 @@ namespace Player
                 string key = f.DeclaringType.Name + "." + f.Name;
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
-                    if (ReferenceEquals(value, null)) f.SetValue(target, Provide(ft, owner, f.Name, key, scope, depth));
+                    if (ReferenceEquals(value, null)) f.SetValue(target, Scenes.SceneOnly.Contains(key) ? scope.FirstOrDefault(c => c && ft.IsInstanceOfType(c)) : Provide(ft, owner, f.Name, key, scope, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
                     Type et = ft.GetElementType();
-                    if (value != null && ((Array)value).Length > 0) continue;
+                    if (value != null && ((Array)value).Length > 0 && !Scenes.Lengths.ContainsKey(key)) continue;
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Array arr = Array.CreateInstance(et, n);
                     for (int i = 0; i < n; i++) arr.SetValue(Element(et, owner, f.Name + i, key, scope, depth), i);
@@ -164,7 +164,12 @@ namespace Player
                 var go = new GameObject(name);
                 if (template) Runtime.MarkAsset(go);
                 else if (owner != null) go.transform.SetParent(owner.transform, false);
-                if (t == typeof(GameObject)) return go;
+                if (t == typeof(GameObject))
+                {
+                    // A prefab held as a GameObject carries the component the code gets from its clones.
+                    if (Scenes.Prefabs.TryGetValue(key, out string prefab)) Fill(go.AddComponent(FindType(prefab)), new List<Component>(), depth + 1);
+                    return go;
+                }
                 if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;
                 Component c = go.AddComponent(t);
                 // A template's own references stay inside it, as in a prefab.

@@ -239,8 +239,7 @@ public class JosekiLearn : GameControllerBase {
 	// 指定したターンまで飛ばす
 	public void SkipToTurn(int targetTurn) {
 		// Turning animation off makes each NextTurn and BackTurn finish at once, so playTurn
-		// changes inside the loop. If a step is refused, such as BackTurn below firstTurnInt or
-		// NextTurn while animating, the loop never ends.
+		// changes inside the loop.
 		if (animating) {
 			return;
 		}
@@ -248,8 +247,8 @@ public class JosekiLearn : GameControllerBase {
 		var before = moveAnimation;
 		moveAnimation = false;
 
-		// The target is limited to the range 0 to lastTurnInt.
-		targetTurn = Mathf.Clamp (targetTurn, 0, lastTurnInt);
+		// The target is limited to the lesson, firstTurnInt to lastTurnInt: BackTurn stops at firstTurnInt.
+		targetTurn = Mathf.Clamp (targetTurn, firstTurnInt, lastTurnInt);
 		while (playTurn != targetTurn) {
 			if (playTurn < targetTurn) {
 				NextTurn();

@@ -267,7 +267,7 @@ public class JosekiLearnUserDataManager : MonoBehaviour
                 clearFlug = true;
             }
 
-            kifuItem.Initialize(i + 1, kifuData.title, kifuData.level, kifuData.order, kifuData.count, kifuData.result, kifuData.insertDataTtime.ToString(), nowFlug, kifuData.slot, clearFlug, kifuData.string03);
+            kifuItem.Initialize(i + 1, kifuData.title, kifuData.level, kifuData.order, kifuData.count, kifuData.result, kifuData.insertDataTtime, nowFlug, kifuData.slot, clearFlug, kifuData.string03);
 
             kifuItemList.Add(kifuItem);
             kifuItem.gameObject.SetActive(true);

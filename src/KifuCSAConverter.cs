@@ -32,6 +32,8 @@ public class KifuCSAConverter : MonoBehaviour
             }
         }
 
+        // Shift_JIS comes from the code-pages provider on .NET.
+        System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
         for(int i = 0; i < text.Length; i++)
         {
             // Every element goes to the same path with append off, so only the last element of

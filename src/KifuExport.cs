@@ -193,9 +193,6 @@ public class KifuExport : MonoBehaviour
         for (int n = 0; n < nowCount; n++)
         {
             int sengo = n % 2;
-            //新しい棋譜で使用する移動元
-            string str = "(" + te[n]._from.suji + "," + te[n]._from.dan + ")";
-            if (te[n]._from.suji == 0) str = string.Empty;
             bool newPromotion = te[n].promote;
             // The flag moves with the piece, so a piece promoted earlier is not printed as
             // promoting again.
@@ -226,13 +223,16 @@ public class KifuExport : MonoBehaviour
             }
             newKifuToLocal.dan = 10 - te[n]._to.dan;
             newKifuToLocal.suji = 10 - te[n]._to.suji;
-            Te newTe = new Te(newKifuFrom, newKifuToLocal, te[n].koma, newPromotion);//新しい棋譜に変換したteData
+            //新しい棋譜で使用する移動元
+            string str = "(" + newKifuFrom.suji + newKifuFrom.dan + ")";
+            if (te[n]._from.suji == 0) str = string.Empty;
+            // A stored promoting move holds the promoted piece; the KIF text names the piece moved.
+            Te newTe = new Te(newKifuFrom, newKifuToLocal, newPromotion && KyokumenUtil.IsPromoted(te[n].koma) ? te[n].koma - 8 : te[n].koma, newPromotion);//新しい棋譜に変換したteData
 
             // newKifuTo still holds the previous move's destination here, because it is updated
             // only after printing.
             string strMove = newTe.PrintOnly(sengo, te.ToArray(), te.Count, newKifuTo, newPromotion);
-            newKifuTo.dan = te[n]._to.dan;
-            newKifuTo.suji = te[n]._to.suji;
+            newKifuTo = newKifuToLocal;
 
             kifText += string.Empty + string.Format("{0, 4}", n + 1) + " ";
             kifText += strMove + str;

@@ -85,8 +85,8 @@ public class KifuItem : MonoBehaviour
 		}
 		// Teban 0 is shown as the first player; any other value is shown as the second player.
 		tebanText.text = (teban == 0) ? senteString[(int)Language.NowLanguage] : goteString[(int)Language.NowLanguage];
-		// Any result that is neither DRAW nor WIN is shown as a loss.
-		winText.text = (win == TaikyokuLogData.DRAW) ? hikiwakeString[(int)Language.NowLanguage] : (win == TaikyokuLogData.WIN) ? katiString[(int)Language.NowLanguage] : makeString[(int)Language.NowLanguage];
+		// GameEnd saves 0 for a win, 1 for a loss and 2 for a draw.
+		winText.text = (win == 2) ? hikiwakeString[(int)Language.NowLanguage] : (win == TaikyokuLogData.WIN) ? katiString[(int)Language.NowLanguage] : makeString[(int)Language.NowLanguage];
 
         kifuNumber = num;
 		if( Language.NowLanguage == Language.LANGUAGE.Chinese && FontManager.Incetanse != null )

@@ -18,6 +18,23 @@ public class PageController : MonoBehaviour
         get { return page; }
     }
 
+    void Start()
+    {
+        SetGameObject(pages);
+    }
+
+    /// <summary>
+    /// Turns move pages on (+1) or back (-1), staying within the pages (the page buttons).
+    /// </summary>
+    public void PageChange(int move)
+    {
+        page = Mathf.Clamp(page + move, 0, pages.Length - 1);
+        for (int i = 0; i < pages.Length; i++)
+        {
+            pages[i].SetActive(i == page);
+        }
+    }
+
     /// <summary>
     /// Takes pages as the pages and shows the first.
     /// </summary>
