@@ -163,7 +163,17 @@ namespace Player
                 bool template = Scenes.IsTemplate(key, name);
                 var go = new GameObject(name);
                 if (template) Runtime.MarkAsset(go);
-                else if (owner != null) go.transform.SetParent(owner.transform, false);
+                else if (owner != null)
+                {
+                    Transform parent = owner.transform;
+                    // An object the code shows and hides through its parent sits in its own box.
+                    if (Scenes.Boxed.Contains(key))
+                    {
+                        parent = new GameObject(name + "Box").transform;
+                        parent.SetParent(owner.transform, false);
+                    }
+                    go.transform.SetParent(parent, false);
+                }
                 if (t == typeof(GameObject))
                 {
                     // A prefab held as a GameObject carries the component the code gets from its clones.

@@ -89,6 +89,13 @@ namespace Player
             ["TaikyokuLogManager.kyokumenLogdataNodePrefab"] = "TaikyokuLogNode",
         };
 
+        /// <summary>"Type.field" whose object sits in its own box, which the code shows and hides.</summary>
+        public static readonly HashSet<string> Boxed = new HashSet<string>
+        {
+            // The lesson's message box (issue #7).
+            "JosekiLearn.messageText",
+        };
+
         /// <summary>"Type.field" filled only with the scene's own component: empty where the scene has none.</summary>
         public static readonly HashSet<string> SceneOnly = new HashSet<string>
         {

@@ -93,8 +93,14 @@ namespace Shogi.Tests
             TestApp.Run("scene JosekiLearnSetUp", "frames 2", "call JosekiLearnItem[0].Replay()", "frames 2");
             Assert.Equal("0 / 15", TestApp.Print("JosekiLearn.turnText.text"));
             Assert.Equal("1", TestApp.Print("SaveData.JosekiLearnShownLoad(1)"));
-            TestApp.Run("set JosekiLearn.animationToggle.isOn false", "call JosekiLearn.AnimationActiveChenge()", "call JosekiLearn.NextTurn()");
+            TestApp.Run("call JosekiLearn.NextTurn()", "frames 30");
             Assert.Equal("棒銀戦法は、銀をどんどん棒のようにまっすぐ進める戦法です", TestApp.Print("JosekiLearn.messageText.text"));
+            // Page 6 is "＠": the message box gives way to the picture, then comes back.
+            TestApp.Run("call JosekiLearn.SkipToTurn(21)", "call JosekiLearn.NextTurn()", "frames 30");
+            Assert.Equal("True", TestApp.Print("JosekiLearn.dummyTextDialog.activeSelf"));
+            TestApp.Run("call JosekiLearn.NextTurn()", "frames 30");
+            Assert.Equal("7 / 15", TestApp.Print("JosekiLearn.turnText.text"));
+            Assert.Equal("銀が5段目まで進めれば、棒銀成功です。", TestApp.Print("JosekiLearn.messageText.text"));
             // A turn before the lesson's first one stops at it.
             TestApp.Run("call JosekiLearn.SkipToTurn(0)");
             Assert.Equal("0 / 15", TestApp.Print("JosekiLearn.turnText.text"));
