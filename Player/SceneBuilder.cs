@@ -105,7 +105,7 @@ namespace Player
                 if (Scenes.Empty.Contains(key)) continue;
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
-                    if (ReferenceEquals(value, null)) f.SetValue(target, Provide(ft, owner, f.Name, key, scope, depth));
+                    if (ReferenceEquals(value, null)) f.SetValue(target, Scenes.SceneOnly.Contains(key) ? scope.FirstOrDefault(c => c && ft.IsInstanceOfType(c)) : Provide(ft, owner, f.Name, key, scope, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
@@ -166,8 +166,23 @@ namespace Player
                 var go = new GameObject(name);
                 if (Scenes.Closed.Contains(key)) go.SetActive(false);
                 if (template) Runtime.MarkAsset(go);
-                else if (owner != null) go.transform.SetParent(owner.transform, false);
-                if (t == typeof(GameObject)) return go;
+                else if (owner != null)
+                {
+                    Transform parent = owner.transform;
+                    // An object the code shows and hides through its parent sits in its own box.
+                    if (Scenes.Boxed.Contains(key))
+                    {
+                        parent = new GameObject(name + "Box").transform;
+                        parent.SetParent(owner.transform, false);
+                    }
+                    go.transform.SetParent(parent, false);
+                }
+                if (t == typeof(GameObject))
+                {
+                    // A prefab held as a GameObject carries the component the code gets from its clones.
+                    if (Scenes.Prefabs.TryGetValue(key, out string prefab)) Fill(go.AddComponent(FindType(prefab)), new List<Component>(), depth + 1);
+                    return go;
+                }
                 if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;
                 Component c = go.AddComponent(t);
                 // A template's own references stay inside it, as in a prefab.
