@@ -101,6 +101,7 @@ namespace Player
                 object value = f.GetValue(target);
                 Type ft = f.FieldType;
                 string key = f.DeclaringType.Name + "." + f.Name;
+                if (Scenes.Empty.Contains(key)) continue;
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
                     if (ReferenceEquals(value, null)) f.SetValue(target, Provide(ft, owner, f.Name, key, scope, depth));
@@ -108,7 +109,7 @@ namespace Player
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
                     Type et = ft.GetElementType();
-                    if (value != null && ((Array)value).Length > 0) continue;
+                    if (value != null && ((Array)value).Length > 0 && !Scenes.Lengths.ContainsKey(key)) continue;
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Array arr = Array.CreateInstance(et, n);
                     for (int i = 0; i < n; i++) arr.SetValue(Element(et, owner, f.Name + i, key, scope, depth), i);

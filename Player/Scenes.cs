@@ -24,16 +24,33 @@ namespace Player
         /// <summary>Scene name -> the root components it holds.</summary>
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager" },
+            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager", "ResumeSequence" },
             // Developer scenes of the tools (checkmate analysis, parameter tuning).
             ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
             ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },
+            // Offline play (issue #5): set-up, game against the computer or a person, guidance game, review.
+            ["NormalTikyokuSetup"] = new[] { "EscapeManager", "TaikyokuSetUpManager" },
+            ["NormalGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
+            ["GuidanceGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
+            ["KansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "KansouGameController" },
         };
 
         /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
         public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
         {
             ["ShogiSingleton.jousekiData"] = 1,
+            // Offline play (issue #5): piece sprites by KOMAINF value, result banners by ResultText, hand areas per side.
+            ["GameControllerBase.komaSprite"] = 32,
+            ["GameControllerBase.enkomaSprite"] = 32,
+            ["GameControllerBase.teContents"] = 2,
+            ["GameControllerBase.playerSenteTextArray"] = 2,
+            ["GameMoveController.resultSprite"] = 4,
+            ["GameMoveController.enresultSprite"] = 4,
+            ["GameMoveController.cnresultSprite"] = 4,
+            ["GameMoveController.resultDialogButtonSpriteList"] = 2,
+            ["GameMoveController.underButtons"] = 2,
+            ["PanelNode.goAbleImage"] = 2,
+            ["SoundManager.seClip"] = 6,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
@@ -47,6 +64,12 @@ namespace Player
         public static readonly HashSet<string> Templates = new HashSet<string>
         {
             "AIFactory.checkmateAI",
+        };
+
+        /// <summary>"Type.field" a scene leaves empty (a template's link to a scene object, set by the code that clones it).</summary>
+        public static readonly HashSet<string> Empty = new HashSet<string>
+        {
+            "AIBase.gameControllerBase",
         };
 
         public static bool IsTemplate(string key, string name)
