@@ -51,6 +51,7 @@ namespace Player
             ["GameMoveController.underButtons"] = 2,
             ["PanelNode.goAbleImage"] = 2,
             ["SoundManager.seClip"] = 6,
+            ["SituationGraphDialog.pointText"] = 6,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
@@ -66,10 +67,17 @@ namespace Player
             "AIFactory.checkmateAI",
         };
 
-        /// <summary>"Type.field" a scene leaves empty (a template's link to a scene object, set by the code that clones it).</summary>
+        /// <summary>"Component.field" a scene leaves empty, by the component's own type (the review has no old situation bar).</summary>
         public static readonly HashSet<string> Empty = new HashSet<string>
         {
-            "AIBase.gameControllerBase",
+            "KansouGameController.situationManager_oldVer",
+        };
+
+        /// <summary>"Type.field" -> the value a scene sets in a plain (number, bool, text) field.</summary>
+        public static readonly Dictionary<string, string> Values = new Dictionary<string, string>
+        {
+            // The in-game settings dialog slides open, so the back key's second handler finds it moving.
+            ["AnimationDialog.animationActive"] = "true",
         };
 
         public static bool IsTemplate(string key, string name)

@@ -113,8 +113,8 @@ public class GameMoveController : GameControllerBase
     /// Each string array is indexed by Language.NowLanguage cast to int, so the order Japanese,
     /// English, Chinese must match that enum.
     /// </summary>
-    protected string[] ten1String = { "四回同じ局面が現れたので千日手です\n", "The saved data is full.\n", "出现了4次相同的局面，因此是千日手，\n由于" };
-    protected string[] ten2String = { "は王手をかけていたので反則負けです", "To save a new file please add a storage frame or delete existing game data.", "玩家为将军一方，所以是犯规输棋" };
+    protected string[] ten1String = { "四回同じ局面が現れたので千日手です\n", "The same position appeared four times. Repetition of moves.\n", "出现了4次相同的局面，因此是千日手，\n由于" };
+    protected string[] ten2String = { "は王手をかけていたので反則負けです", " gave perpetual check and loses by a foul.", "玩家为将军一方，所以是犯规输棋" };
     protected string[] touryouString = { "が投了しました", " resignation.", "方认输" };
     protected string[] katiString = { "の勝ちです", " win.", "获胜" };
     protected string[] timeOutString = { "の時間切れです", " Time out.", "时间到" };
@@ -1520,9 +1520,16 @@ public class GameMoveController : GameControllerBase
         }
 
         GameProgram.Te te = hintAI[currentTurn].GetBestMove();
+        // 600 slots for the legal move list, the same size as TeBufUpdate uses. The text form of
+        // the move needs the full list.
+        GameProgram.Te[] teArray = new GameProgram.Te[600];
+        int teArrayNum = 0;
+        gameProgram.kyokumen.MakeMoves(gameProgram.gameSengo, ref teArrayNum, ref teArray);
+        string printString = te.Print(gameProgram.gameSengo == 0 ? 1 : 0, gameProgram.kyokumen, teArray, teArrayNum);//おそい
+
         bool reverse = false;
-        // In a game with a computer, gote's engine answers in its own orientation. The move is
-        // turned around for text, and the board marks are turned back again below.
+        // In a game with a computer, gote's move is turned around after it is printed, so that its
+        // piece matches the hand panels; the board marks are turned back again below.
         if (gameProgram.gameSengo == 1)
         {
             if (playerTypes[0] != PlayerType.Player || playerTypes[1] != PlayerType.Player)
@@ -1531,13 +1538,6 @@ public class GameMoveController : GameControllerBase
                 reverse = true;
             }
         }
-
-        // 600 slots for the legal move list, the same size as TeBufUpdate uses. The text form of
-        // the move needs the full list.
-        GameProgram.Te[] teArray = new GameProgram.Te[600];
-        int teArrayNum = 0;
-        gameProgram.kyokumen.MakeMoves(gameProgram.gameSengo, ref teArrayNum, ref teArray);
-        string printString = te.Print(gameProgram.gameSengo == 0 ? 1 : 0, gameProgram.kyokumen, teArray, teArrayNum);//おそい
 
         if (hintAction == null)
         {

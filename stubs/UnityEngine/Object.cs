@@ -303,6 +303,11 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            // The components the type requires come with it, as in Unity.
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
+            }
             Component c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);
