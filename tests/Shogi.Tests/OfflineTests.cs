@@ -16,18 +16,18 @@ namespace Shogi.Tests
                 "call GameController.panelNodeArray[" + toDan + "][" + toSuji + "].Select()", "frames " + frames);
         }
 
-        /// <summary>The set-up screen's handlers: vs the CPU at a level (or two players), human first, then the game scene.</summary>
-        static GameController Start(int battleType, int level = 0)
+        /// <summary>The set-up screen's handlers: vs the CPU at a level (or two players), who moves first, then the game scene.</summary>
+        static GameController Start(int battleType, int level = 0, int senteType = 0)
         {
             TestApp.Start();
             TestApp.Run("frames 2", "scene NormalTikyokuSetup", "frames 2",
-                "call TaikyokuSetUpManager.BattleTypeChenge(" + battleType + ")", "call TaikyokuSetUpManager.SenteTypeChenge(0)",
+                "call TaikyokuSetUpManager.BattleTypeChenge(" + battleType + ")", "call TaikyokuSetUpManager.SenteTypeChenge(" + senteType + ")",
                 "set TaikyokuSetUpManager.cpuLevelDd.value " + level, "call TaikyokuSetUpManager.CPUlevelChenge()",
                 "call TaikyokuSetUpManager.NormalGameStart()", "frames 60");
             return Game();
         }
 
-        /// <summary>A two-player game on a board of the two kings and sente's rook (4e), sente to move.</summary>
+        /// <summary>A two-player game on a board of the two kings and sente's rook (6e), sente to move.</summary>
         static GameController RookAndKings()
         {
             GameController game = Start(1);
@@ -40,6 +40,18 @@ namespace Shogi.Tests
             k.Board[5][4] = KOMAINF.HI;
             TestApp.Run("call GameController.TeBufUpdate()", "call GameController.BoardRewrite()");
             return game;
+        }
+
+        /// <summary>Three rounds of the rook from 6e to [5][rookTo] and back, and the king from 5a to [9][kingTo] and back (board indices).</summary>
+        static void Shuffle(int rookTo, int kingTo)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                Tap(5, 4, 5, rookTo);
+                Tap(9, 5, 9, kingTo);
+                Tap(5, rookTo, 5, 4);
+                Tap(9, kingTo, 9, 5);
+            }
         }
 
         [Fact]
@@ -62,10 +74,7 @@ namespace Shogi.Tests
         [Fact]
         public void ComputerFirstGameAndTheHintForGote()
         {
-            TestApp.Start();
-            TestApp.Run("frames 2", "scene NormalTikyokuSetup", "frames 2", "call TaikyokuSetUpManager.BattleTypeChenge(0)",
-                "call TaikyokuSetUpManager.SenteTypeChenge(1)", "set TaikyokuSetUpManager.cpuLevelDd.value 3", "call TaikyokuSetUpManager.CPUlevelChenge()",
-                "call TaikyokuSetUpManager.NormalGameStart()", "frames 60");
+            Start(0, 3, 1);
             Assert.Equal("0", TestApp.Print("GameController.log.Count"));
             // The start animation's event sets the computer going.
             TestApp.Run("call GameController.AI_Start()", "frames 200", "call GameController.OnShowHint()", "frames 200");
@@ -136,13 +145,7 @@ namespace Shogi.Tests
         {
             // The rook checks from 5e and 6e while the king steps between 5a and 6a: the checker loses.
             RookAndKings();
-            for (int i = 0; i < 3; i++)
-            {
-                Tap(5, 4, 5, 5);
-                Tap(9, 5, 9, 4);
-                Tap(5, 5, 5, 4);
-                Tap(9, 4, 9, 5);
-            }
+            Shuffle(5, 4);
             Assert.Equal("False", TestApp.Print("GameController.gameEnd"));
             Tap(5, 4, 5, 5);
             Assert.Equal("True", TestApp.Print("GameController.gameEnd"));
@@ -150,13 +153,7 @@ namespace Shogi.Tests
 
             // Quiet moves: a draw.
             RookAndKings();
-            for (int i = 0; i < 3; i++)
-            {
-                Tap(5, 4, 5, 3);
-                Tap(9, 5, 9, 6);
-                Tap(5, 3, 5, 4);
-                Tap(9, 6, 9, 5);
-            }
+            Shuffle(3, 6);
             Tap(5, 4, 5, 3);
             Assert.Equal("四回同じ局面が現れました。\n千日手が成立し、引き分けです", TestApp.Print("GameController.endText.text"));
             Assert.Equal("resultSprite2", TestApp.Print("GameController.resultMainImage.sprite.name"));
