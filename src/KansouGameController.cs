@@ -104,9 +104,8 @@ public class KansouGameController : GameMoveController
         //データがなかったらセットアップに戻す
         if (kifuData == null)
         {
-            // Only a scene change is started; execution continues, so Initialize still reads
-            // kifuData and will throw while it is null.
             SceneChanger.SceneChangeStart(ShogiSingleton.SceneName.KifuplaySetUp.ToString());
+            return;
         }
 
         //対局初期化(自動的にgameProgram作られてる)
