@@ -46,6 +46,11 @@ namespace Player
             ["JosekiLearn"] = new[] { "EscapeManager", "AIFactory", "SituationManager_Oldver", "JosekiLearn" },
             ["Help"] = new[] { "EscapeManager", "HelpManager", "HelpGameController" },
             ["Record"] = new[] { "EscapeManager", "PageController", "RecordManager", "TaikyokuLogManager", "RecodeOnOffLineText", "RecodeDefaultText", "RecodeHishaText", "RecodeKomaText" },
+            // Offline play (issue #5): set-up, game against the computer or a person, guidance game, review.
+            ["NormalTikyokuSetup"] = new[] { "EscapeManager", "TaikyokuSetUpManager" },
+            ["NormalGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
+            ["GuidanceGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
+            ["KansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "KansouGameController" },
         };
 
         /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
@@ -87,6 +92,9 @@ namespace Player
             ["SoundManager.seClip"] = 6,
             // Kifu, lessons, help, settings, records (issue #7): board sprites by KOMAINF value, hand areas,
             // the help pieces (FU..RY) and rule pages, the settings' toggle groups, the record pages and rows.
+            // Offline play (issue #5), kifu, lessons, help, settings, records (issue #7): board sprites by KOMAINF value,
+            // result banners by ResultText, hand areas per side, the help pieces (FU..RY) and rule pages, the settings'
+            // toggle groups, the record pages and rows.
             ["GameControllerBase.komaSprite"] = 32,
             ["GameControllerBase.enkomaSprite"] = 32,
             ["GameControllerBase.teContents"] = 2,
@@ -106,6 +114,11 @@ namespace Player
             ["RecodeHishaText.data2"] = 8,
             ["RecodeKomaText.data"] = 14,
             ["RecodeKomaText.data2"] = 14,
+            ["GameMoveController.resultSprite"] = 4,
+            ["GameMoveController.enresultSprite"] = 4,
+            ["GameMoveController.cnresultSprite"] = 4,
+            ["GameMoveController.resultDialogButtonSpriteList"] = 2,
+            ["GameMoveController.underButtons"] = 2,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
@@ -145,6 +158,8 @@ namespace Player
             "AIBase.gameControllerBase", "AIBase.bookManager",
             // Meta layer (issue #12): the shop's link to the online game, outside it.
             "DenshoShopManager.onlineGameController",
+            // The review has no old situation bar (issue #5).
+            "KansouGameController.situationManager_oldVer",
         };
 
         /// <summary>"Type.field" of GameObject prefabs -> the component their clones carry.</summary>
@@ -169,6 +184,13 @@ namespace Player
             "DiamondExchangeManager.gameControllerBase",
             "DiamondExchangeManager.gameMoveController",
             "AnimationDialog.gameController",
+        };
+
+        /// <summary>"Type.field" -> the value a scene sets in a plain (number, bool, text) field.</summary>
+        public static readonly Dictionary<string, string> Values = new Dictionary<string, string>
+        {
+            // The in-game settings dialog slides open, so the back key's second handler finds it moving.
+            ["AnimationDialog.animationActive"] = "true",
         };
 
         public static bool IsTemplate(string key, string name)
