@@ -28,12 +28,28 @@ namespace Player
             // Developer scenes of the tools (checkmate analysis, parameter tuning).
             ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
             ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },
+            // Tsume-shogi: stage select, the tsume game (stages, tutorial, daily with the calendar), set-up by id.
+            ["StageSelect"] = new[] { "EscapeManager", "StageSelectManager" },
+            ["TumeshogiGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "AIFactory", "TumeshogiGameController", "DiamondExchangeManager", "CalenderManager", "TutorialTextDialog" },
+            ["TumeshogiSetUp"] = new[] { "TumeshogiSetUpManager" },
         };
 
         /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
         public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
         {
             ["ShogiSingleton.jousekiData"] = 1,
+            // Tsume-shogi (a board scene: pieces by KOMAINF, the two hands and captions, result art).
+            ["GameControllerBase.komaSprite"] = 32,
+            ["GameControllerBase.enkomaSprite"] = 32,
+            ["GameControllerBase.teContents"] = 2,
+            ["GameControllerBase.playerSenteTextArray"] = 2,
+            ["GameMoveController.resultSprite"] = 4,
+            ["GameMoveController.enresultSprite"] = 4,
+            ["GameMoveController.cnresultSprite"] = 4,
+            ["GameMoveController.resultDialogButtonSpriteList"] = 2,
+            ["StageSelectManager.difficultChangeButtonList"] = 4,
+            ["TutorialTextDialog.markerObjects"] = 10,
+            ["SoundManager.seClip"] = 6,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
@@ -47,6 +63,10 @@ namespace Player
         public static readonly HashSet<string> Templates = new HashSet<string>
         {
             "AIFactory.checkmateAI",
+            // Tsume-shogi: a computer player's prefab and the settings dialog of a board scene without a
+            // GameController hold no controller of the scene (AIFactory hands the AI its controller).
+            "AIBase.gameControllerBase",
+            "AnimationDialog.gameController",
         };
 
         public static bool IsTemplate(string key, string name)

@@ -10,6 +10,30 @@ public partial class StageManager{
     private int[] stageCategoryEasy;
     private int[] stageCategoryNormal;
     private int[] stageCategoryHard;
+
+    /// <summary>
+    /// Fills the tiers from the stage files Resources/Tsume/Easy..Master, one problem a line:
+    /// id,startTurn,te_num,category,kifu.
+    /// </summary>
+    public StageManager(){
+        this.stageDataEasy = LoadStage("Easy", out this.stageCategoryEasy);
+        this.stageDataNormal = LoadStage("Normal", out this.stageCategoryNormal);
+        this.stageDataHard = LoadStage("Hard", out this.stageCategoryHard);
+        int[] masterCategory;
+        this.stageDataMaster = LoadStage("Master", out masterCategory);
+    }
+
+    private static TumeshogiData[] LoadStage(string difficulty, out int[] category){
+        string[] lines = Resources.Load<TextAsset>("Tsume/" + difficulty).text.Split(new char[]{'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
+        TumeshogiData[] stages = new TumeshogiData[lines.Length];
+        category = new int[lines.Length];
+        for(int i = 0;i < lines.Length;i++){
+            string[] data = lines[i].Trim().Split(',');
+            stages[i] = new TumeshogiData(int.Parse(data[0]), int.Parse(data[1]), int.Parse(data[2]), data[4]);
+            category[i] = int.Parse(data[3]);
+        }
+        return stages;
+    }
     
     /// <summary>
     /// Stage count of the active difficulty, read on every access, so it changes as soon as

@@ -429,6 +429,14 @@ public class StageSelectManager : MonoBehaviour {
         SceneChanger.SceneChangeStart(ShogiSingleton.SceneName.TumeshogiGame.ToString());
     }
 
+    //毎日詰将棋スタート（問題は日付で選ばれる）
+    public void DailyTumeshogi(){
+        TumeshogiGameController.RandomModeFlg = false;
+        TumeshogiGameController.DailyModeFlg = true;
+        TumeshogiGameController.Tutorial = false;
+        SceneChanger.SceneChangeStart(ShogiSingleton.SceneName.TumeshogiGame.ToString());
+    }
+
     public void RandomModeButton(){
     }
 }
