@@ -51,6 +51,10 @@ namespace Player
             ["NormalGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
             ["GuidanceGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
             ["KansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "KansouGameController" },
+            // Tsume-shogi: stage select, the tsume game (stages, tutorial, daily with the calendar), set-up by id.
+            ["StageSelect"] = new[] { "EscapeManager", "StageSelectManager" },
+            ["TumeshogiGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "AIFactory", "TumeshogiGameController", "DiamondExchangeManager", "CalenderManager", "TutorialTextDialog" },
+            ["TumeshogiSetUp"] = new[] { "TumeshogiSetUpManager" },
         };
 
         /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>

@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class SceneChanger : MonoBehaviour
 {
-    private static readonly List<string> history = new List<string>();
+    private static List<string> history = new List<string>();
     private static SceneChanger runner;
 
     /// <summary>

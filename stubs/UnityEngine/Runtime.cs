@@ -454,6 +454,7 @@ namespace UnityEngine
             FrameCount = 0;
             Time = 0f;
             PlayerPrefs.Unload();
+            Application.OpenedUrls.Clear();
         }
 
         public static void PressKey(KeyCode key) { keysDown.Add(key); }

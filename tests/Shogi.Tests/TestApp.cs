@@ -24,6 +24,8 @@ namespace Shogi.Tests
         /// <summary>A start on the device whose data folder is dir.</summary>
         public static void Start(string dir)
         {
+            // A new start of the app: the game's static state is as a new process has it.
+            foreach (var saved in statics) saved.Key.SetValue(null, Copy(saved.Value));
             Runtime.Reset();
             Runtime.DataPath = dir;
             UnityEngine.Random.InitState(1);
@@ -50,11 +52,46 @@ namespace Shogi.Tests
                 server = new GameServer.Server(0, Path.Combine(Path.GetTempPath(), "shogi-server-" + Guid.NewGuid().ToString("N") + ".json"));
                 server.Start();
             }
+            PointAt(server);
+            return server;
+        }
+
+        static void PointAt(GameServer.Server server)
+        {
             object environment = typeof(JALNEDOR.Url).GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(JALNEDOR.Url.Instance);
             var android = (JALNEDOR.Url.Environment.Platform)environment.GetType().GetField("_android").GetValue(environment);
             android._testMode = false;
             android._production = server.Url;
-            return server;
+        }
+
+        static readonly System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object> statics = new System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object>();
+
+        /// <summary>The game's static fields as a new process has them, taken before any test runs.</summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void SaveStatics()
+        {
+            const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
+            foreach (System.Reflection.Assembly assembly in new[] { typeof(GameProgram).Assembly, typeof(UniClipboard).Assembly })
+            {
+                foreach (Type t in assembly.GetTypes())
+                {
+                    if (t.ContainsGenericParameters) continue;
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                    foreach (System.Reflection.FieldInfo f in t.GetFields(flags))
+                    {
+                        // The server address a test points the game at stays as it is (the Url setting).
+                        if (!f.IsLiteral && !f.IsInitOnly && t != typeof(JALNEDOR.Url)) statics[f] = Copy(f.GetValue(null));
+                    }
+                }
+            }
+        }
+
+        /// <summary>A collection is copied, so what a run adds to it is not kept.</summary>
+        static object Copy(object value)
+        {
+            if (value is Array array) return array.Clone();
+            if (value is System.Collections.ICollection && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+            return value;
         }
 
         /// <summary>Runs Player commands; returns what they printed. A failed command fails the test.</summary>
