@@ -140,6 +140,6 @@ public class DisconnectWarning : MonoBehaviour {
 	public void DebugPenaltyUnlock(){
 		SaveData.OnlineDisconnectLock = 0;
 		SaveData.OnlineDisconnectUnLockDate = string.Empty;
-		SaveData.OnlineBattleLog = string.Empty;
+		SaveData.OnlineBattleLogDelete = string.Empty;
 	}
 }

@@ -5,17 +5,19 @@ public static class NetworkPlayer
 {
     public static void SetReady(bool ready)
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.ready = ready;
+        NetworkManagerCustom.Send("ready", ready ? 1 : 0);
     }
 
     public static void SetRetry(bool retry)
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.retry = retry;
+        NetworkManagerCustom.Send("retry", retry ? 1 : 0);
     }
 
     public static void SetUserName(string name)
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.Send("name", name);
     }
 
     /// <summary>
@@ -23,32 +25,37 @@ public static class NetworkPlayer
     /// </summary>
     public static void SetOtherData(string data)
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.Send("other", data);
     }
 
     public static void SetEnemyRank(int rank)
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.Send("rank", rank);
     }
 
     public static void SetEnemyForceResult(int result)
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.Send("force", result);
     }
 
     public static void SetGreeting(int greeting)
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.Send("greeting", greeting);
     }
 
     public static void SetIncreaseTime(int time)
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.Send("time", time);
     }
 
     public static void SetMove(GameProgram.Te te, int time, bool myTurn)
     {
-        throw new System.NotImplementedException("GAP #9");
+        // Called for the opponent's moves too, as they land: only this side's own moves are sent.
+        if (!myTurn)
+        {
+            return;
+        }
+        NetworkManagerCustom.Send("move", te._from.dan + "," + te._from.suji + "," + te._to.dan + "," + te._to.suji + "," + (int)te.koma + "," + (te.promote ? 1 : 0));
     }
 
     /// <summary>
@@ -56,7 +63,7 @@ public static class NetworkPlayer
     /// </summary>
     public static void SetEnemyKomaSelect(int isHand, int dan, int suji)
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.Send("select", isHand + "," + dan + "," + suji);
     }
 
     public static void Resign()
@@ -66,6 +73,6 @@ public static class NetworkPlayer
         {
             return;
         }
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.Send("resign", 1);
     }
 }

@@ -10,6 +10,6 @@ public class SetUpManager : MonoBehaviour
     /// </summary>
     public void FindInternetMatch()
     {
-        throw new System.NotImplementedException("GAP #9");
+        NetworkManagerCustom.Instance.FindInternetMatch();
     }
 }

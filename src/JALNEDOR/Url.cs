@@ -207,6 +207,11 @@ namespace JALNEDOR
             return Instance._default.Url + "/Takeover/" + add;
         }
 
+        public static string Relay(string add)
+        {
+            return Instance._default.Url + "/Relay/" + add;
+        }
+
         public static string Purchase(string add)
         {
             return Instance._default.Url + "/Purchase/" + add;

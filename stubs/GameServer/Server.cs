@@ -87,6 +87,20 @@
 //   tips, userEventMaster, onlineUnlimitedMaster (rows as the DTOs declare them, given back as
 //   they stand).
 //
+// The relay of online games (NetworkManagerCustom; rooms live in memory, not in the data file):
+//   Relay/Find (generate_id, name, rate, rate_diff (0 = any), last_id (pair with no one of that
+//     id), play_id_count, role 0 rated / 1 friend host / 2 friend client, password) -> result
+//     (0 paired, 1 waiting, 2 no friend room with that password), room, host_id, all_id
+//     "idA!idB", enemy_id, sente (1 when the asker moves first), play_id_count (the host's),
+//     enemy_play_count (the pair's earlier rooms). A rated asker is paired with one already
+//     waiting (who is the host), a client with the host waiting under its password; who moves
+//     first is drawn. Asking again is waiting on (a seeker not asking for RelayTimeout is gone).
+//   Relay/Poll (room, generate_id, event ...: strings, in order) -> events (what the other side
+//     sent since the last poll, in order), gone 1 when it left or has not polled for RelayTimeout
+//     (or the room is unknown).
+//   Relay/Leave (generate_id, room, event ...) -> {}: the events go to the other side, then
+//     this side has left (waiting or paired).
+//
 // Handlers sit in one table (path -> handler) and run one at a time under the data lock.
 using System;
 using System.Collections.Generic;
@@ -118,6 +132,9 @@ namespace GameServer
 
         public string Url { get { return "http://127.0.0.1:" + port; } }
         public string GeneralFile { get; set; }
+
+        /// <summary>How long a seeker or a player may stop asking before it counts as gone.</summary>
+        public TimeSpan RelayTimeout { get; set; } = TimeSpan.FromSeconds(10);
 
         /// <summary>Port 0 takes a free port.</summary>
         public Server(int port, string dataFile, string generalFile = null)
@@ -190,6 +207,9 @@ namespace GameServer
             handlers["/Takeover/UpdateName"] = UpdateTakeoverName;
             handlers["/Takeover/UpdatePassword"] = UpdateTakeoverPassword;
             handlers["/Takeover/TransferData"] = TransferData;
+            handlers["/Relay/Find"] = FindMatch;
+            handlers["/Relay/Poll"] = PollRoom;
+            handlers["/Relay/Leave"] = LeaveRoom;
             handlers["/Takeover/SaveBeforeTakeOver"] = f => { Insert("takeoverBefore", Row(f, "generate_id data")); return Takeover(0, null); };
         }
 
@@ -593,6 +613,131 @@ namespace GameServer
                 rows.Add(row);
             }
             return new JObject { ["presentList"] = new JArray(rows) };
+        }
+
+        #endregion
+
+        #region Relay
+
+        class Seat
+        {
+            public string id, name, lastId, password, room;
+            public int rate, rateDiff, playIdCount, role;
+            public DateTime seen;
+        }
+
+        class Room
+        {
+            public string name;
+            public string[] ids = new string[2];
+            public List<string>[] inbox = { new List<string>(), new List<string>() };
+            public DateTime[] seen = new DateTime[2];
+            public bool[] left = new bool[2];
+            public JObject[] reply = new JObject[2];
+        }
+
+        readonly List<Seat> seekers = new List<Seat>();
+        readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
+        readonly List<string> pairs = new List<string>();
+        readonly Random draw = new Random();
+
+        JObject FindMatch(NameValueCollection f)
+        {
+            DateTime now = DateTime.UtcNow;
+            string id = f["generate_id"] ?? "";
+            seekers.RemoveAll(s => now - s.seen > RelayTimeout);
+            Seat me = seekers.FirstOrDefault(s => s.id == id);
+            if (me != null && me.room != null)
+            {
+                // Paired while waiting: the room is handed over once.
+                seekers.Remove(me);
+                return (JObject)rooms[me.room].reply[rooms[me.room].ids[0] == id ? 0 : 1].DeepClone();
+            }
+            if (me == null) seekers.Add(me = new Seat { id = id });
+            me.name = f["name"] ?? "";
+            me.lastId = f["last_id"] ?? "";
+            me.password = f["password"] ?? "";
+            me.rate = I(f, "rate");
+            me.rateDiff = I(f, "rate_diff");
+            me.playIdCount = I(f, "play_id_count");
+            me.role = I(f, "role");
+            me.seen = now;
+            if (me.role == 1) return new JObject { ["result"] = 1 };
+            Seat host = seekers.FirstOrDefault(s => s != me && s.room == null && Fits(s, me));
+            if (host == null)
+            {
+                if (me.role != 2) return new JObject { ["result"] = 1 };
+                seekers.Remove(me);
+                return new JObject { ["result"] = 2 };
+            }
+            var room = new Room { name = Guid.NewGuid().ToString("N").Substring(0, 12), ids = new[] { host.id, me.id }, seen = new[] { now, now } };
+            string pair = string.Join("!", room.ids.OrderBy(x => x, StringComparer.Ordinal));
+            int sente = draw.Next(2);
+            for (int side = 0; side < 2; side++)
+            {
+                room.reply[side] = new JObject
+                {
+                    ["result"] = 0,
+                    ["room"] = room.name,
+                    ["host_id"] = host.id,
+                    ["all_id"] = host.id + "!" + me.id,
+                    ["enemy_id"] = room.ids[1 - side],
+                    ["sente"] = side == sente ? 1 : 0,
+                    ["play_id_count"] = host.playIdCount,
+                    ["enemy_play_count"] = pairs.Count(p => p == pair)
+                };
+            }
+            pairs.Add(pair);
+            rooms[room.name] = room;
+            host.room = room.name;
+            seekers.Remove(me);
+            return (JObject)room.reply[1].DeepClone();
+        }
+
+        /// <summary>Whether the waiting seat s and the asker a may play: a rated pair within both
+        /// rate windows, neither the other's last opponent; or a friend host and client of one password.</summary>
+        static bool Fits(Seat s, Seat a)
+        {
+            if (a.role == 2) return s.role == 1 && s.password == a.password;
+            if (s.role != 0 || s.lastId == a.id || a.lastId == s.id) return false;
+            int diff = Math.Abs(s.rate - a.rate);
+            return (s.rateDiff <= 0 || diff <= s.rateDiff) && (a.rateDiff <= 0 || diff <= a.rateDiff);
+        }
+
+        JObject PollRoom(NameValueCollection f)
+        {
+            Room room;
+            int side = Side(f, out room);
+            if (side < 0) return new JObject { ["events"] = new JArray(), ["gone"] = 1 };
+            DateTime now = DateTime.UtcNow;
+            room.seen[side] = now;
+            room.inbox[1 - side].AddRange(f.GetValues("event") ?? new string[0]);
+            var events = new JArray(room.inbox[side]);
+            room.inbox[side].Clear();
+            bool gone = room.left[1 - side] || now - room.seen[1 - side] > RelayTimeout;
+            return new JObject { ["events"] = events, ["gone"] = gone ? 1 : 0 };
+        }
+
+        JObject LeaveRoom(NameValueCollection f)
+        {
+            seekers.RemoveAll(s => s.id == f["generate_id"] && s.room == null);
+            Room room;
+            int side = Side(f, out room);
+            if (side >= 0)
+            {
+                room.inbox[1 - side].AddRange(f.GetValues("event") ?? new string[0]);
+                room.left[side] = true;
+                if (room.left[1 - side]) rooms.Remove(room.name);
+            }
+            return new JObject();
+        }
+
+        /// <summary>The asker's side (0 the host, 1 the other) in the room it names, -1 if none.</summary>
+        int Side(NameValueCollection f, out Room room)
+        {
+            if (!rooms.TryGetValue(f["room"] ?? "", out room)) return -1;
+            int side = Array.IndexOf(room.ids, f["generate_id"] ?? "");
+            return side >= 0 && !room.left[side] ? side : -1;
         }
 
         #endregion
