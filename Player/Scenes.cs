@@ -26,7 +26,6 @@ namespace Player
         {
             ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager",
                 "FontManager", "ResumeSequence" },
-            // Developer scenes of the tools (checkmate analysis, parameter tuning).
             // Online games (#9): the game (also the waiting game against the computer); the set-up
             // with the friend room (one row with the offline set-up's TaikyokuSetUpManager).
             ["OnlineGame"] = new[] { "OnlineGameController", "AIFactory", "ZobristHashKeyGen", "EscapeManager", "FontManager" },

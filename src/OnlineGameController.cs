@@ -1217,7 +1217,7 @@ public class OnlineGameController : GameMoveController
             //オンライン対局履歴を保存
             SaveData.OnlineBattleLog = NetworkManagerCustom.OnlineEnemyData.rank + "_" + result2;
 
-            NetworkManagerCustom.OnlineEnemyData.log_battle = SaveData.OnlineRank + "_" + result2 + "," + NetworkManagerCustom.OnlineEnemyData.log_battle;
+            NetworkManagerCustom.OnlineEnemyData.log_battle = SaveData.OnlineRank + "_" + (result2 == 2 ? 2 : result2 == 0 ? 1 : 0) + "," + NetworkManagerCustom.OnlineEnemyData.log_battle;
 
             string[] muryouLog = NetworkManagerCustom.OnlineEnemyData.log_battle.Split(char.Parse(","));
             string reStringLog = string.Empty;

@@ -102,6 +102,8 @@ namespace Shogi.Tests
             Assert.Equal("491", TestApp.Print("SaveData.OnlineRate"));
             Assert.Equal("4", TestApp.Print("SaveData.OnlineRank"));
             Assert.EndsWith("5_1,", TestApp.Print("SaveData.OnlineBattleLog"));
+            // The opponent's card adds the game as the opponent's win.
+            Assert.StartsWith("5_0,", TestApp.Print("NetworkManagerCustom.OnlineEnemyData.log_battle"));
             // Both sides' play ids are made of the host's id and the counters the relay handed out.
             string playId = peer + "_" + ((int)found["enemy_play_count"] + 1) + "_8";
             Assert.Single(Post("/OnlineRecord/GetOnlineRecordPlayIDOnlyList", "play_id", playId, "platform", 0, "play_order", TestApp.Print("NetworkManagerCustom.Instance.isSente") == "True" ? 0 : 1)["onlineRecordList"]);
