@@ -16,6 +16,7 @@ namespace Player
     {
         const int MaxDepth = 4;
         static readonly Assembly game = Assembly.Load("Shogi");
+        static string building;
 
         /// <summary>Types named in the table that are not in the build (yet); they are skipped.</summary>
         public static readonly List<string> Missing = new List<string>();
@@ -45,6 +46,7 @@ namespace Player
 
         public static void Build(string sceneName)
         {
+            building = sceneName;
             if (!Scenes.Table.TryGetValue(sceneName, out string[] roots))
             {
                 Debug.LogWarning("No scene named " + sceneName + " in the Player's table");
@@ -110,7 +112,7 @@ namespace Player
                 }
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
-                    if (ReferenceEquals(value, null)) f.SetValue(target, Scenes.SceneOnly.Contains(key) ? scope.FirstOrDefault(c => c && ft.IsInstanceOfType(c)) : Provide(ft, owner, f.Name, key, scope, depth));
+                    if (ReferenceEquals(value, null)) f.SetValue(target, Provide(ft, owner, f.Name, key, scope, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
@@ -167,31 +169,35 @@ namespace Player
                 {
                     Component existing = scope.FirstOrDefault(c => c && t.IsInstanceOfType(c));
                     if (existing != null) return existing;
-                    // A game controller of another scene is not in this one: the link stays empty.
-                    if (FindType("GameControllerBase").IsAssignableFrom(t)) return null;
+                    // A game controller of another scene, or a link the table names, is not in this one: it stays empty.
+                    if (FindType("GameControllerBase").IsAssignableFrom(t) || Scenes.OwnOnly.Contains(key) || Scenes.OwnOnly.Contains(building + ":" + key)) return null;
                 }
                 if (depth >= MaxDepth || (t.IsAbstract && t != typeof(GameObject))) return null;
-                bool template = Scenes.IsTemplate(key, name);
+                bool template = Scenes.IsTemplate(key, name) && !Scenes.Framed.Contains(key);
                 var go = new GameObject(name);
                 if (Scenes.Closed.Contains(key)) go.SetActive(false);
                 if (template) Runtime.MarkAsset(go);
                 else if (owner != null)
                 {
                     Transform parent = owner.transform;
-                    // An object the code shows and hides through its parent sits in its own box.
-                    if (Scenes.Boxed.Contains(key))
+                    // An object the code shows and hides through its parent sits in a frame of its own.
+                    if (Scenes.Framed.Contains(key))
                     {
-                        parent = new GameObject(name + "Box").transform;
+                        parent = new GameObject(name + "Frame").transform;
                         parent.SetParent(owner.transform, false);
                     }
                     go.transform.SetParent(parent, false);
+                    // A framed original (a row the code clones) is the scene's own object, kept hidden.
+                    if (Scenes.IsTemplate(key, name)) go.SetActive(false);
                 }
-                if (t == typeof(GameObject))
+                if (Scenes.Carries.TryGetValue(key, out string carried))
                 {
-                    // A prefab held as a GameObject carries the component the code gets from its clones.
-                    if (Scenes.Prefabs.TryGetValue(key, out string prefab)) Fill(go.AddComponent(FindType(prefab)), new List<Component>(), depth + 1);
-                    return go;
+                    // A dialog held as a GameObject starts hidden until the code opens it; a prefab's
+                    // component keeps its references inside the prefab.
+                    if (t == typeof(GameObject) && !template) go.SetActive(false);
+                    Fill(go.AddComponent(FindType(carried)), template ? new List<Component>() : scope, depth + 1);
                 }
+                if (t == typeof(GameObject)) return go;
                 if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;
                 Component c = go.AddComponent(t);
                 // A template's own references stay inside it, as in a prefab.

@@ -34,6 +34,8 @@ namespace Player
             ["AvatarChange"] = new[] { "AvatarManager", "FontManager", "BGMCaller" },
             ["AvatarShop"] = new[] { "AvatarShopManager", "PurchaseShopManager", "SakinExchangeManager", "DenshoShopManager", "DiamondTextSet", "FontManager", "BGMCaller" },
             ["AvatarTry"] = new[] { "AvatarTryManager", "PurchaseShopManager", "DiamondTextSet", "FontManager", "BGMCaller" },
+            // Online games (#9): the game (also the waiting game against the computer).
+            ["OnlineGame"] = new[] { "OnlineGameController", "AIFactory", "ZobristHashKeyGen", "EscapeManager", "FontManager" },
             // Developer scenes of the tools (checkmate analysis, parameter tuning).
             ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
             ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },
@@ -47,7 +49,8 @@ namespace Player
             ["Help"] = new[] { "EscapeManager", "HelpManager", "HelpGameController" },
             ["Record"] = new[] { "EscapeManager", "PageController", "RecordManager", "TaikyokuLogManager", "RecodeOnOffLineText", "RecodeDefaultText", "RecodeHishaText", "RecodeKomaText" },
             // Offline play (issue #5): set-up, game against the computer or a person, guidance game, review.
-            ["NormalTikyokuSetup"] = new[] { "EscapeManager", "TaikyokuSetUpManager" },
+            // The set-up holds the friend room of online games too (#9).
+            ["NormalTikyokuSetup"] = new[] { "EscapeManager", "FontManager", "TaikyokuSetUpManager", "OnlineTaikyokuSetUpManager" },
             ["NormalGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
             ["GuidanceGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
             ["KansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "KansouGameController" },
@@ -123,6 +126,9 @@ namespace Player
             ["GameMoveController.cnresultSprite"] = 4,
             ["GameMoveController.resultDialogButtonSpriteList"] = 2,
             ["GameMoveController.underButtons"] = 2,
+            // Online games (#9): the timer gauge and the Densho light.
+            ["OnlineGameController.networkTimerGaugeSprite"] = 2,
+            ["OnlineGameController.dirLightColor"] = 2,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
@@ -160,34 +166,51 @@ namespace Player
         public static readonly HashSet<string> Empty = new HashSet<string>
         {
             "AIBase.gameControllerBase", "AIBase.bookManager",
-            // Meta layer (issue #12): the shop's link to the online game, outside it.
-            "DenshoShopManager.onlineGameController",
             // The review has no old situation bar (issue #5).
             "KansouGameController.situationManager_oldVer",
         };
 
-        /// <summary>"Type.field" of GameObject prefabs -> the component their clones carry.</summary>
-        public static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
+        /// <summary>"Type.field" (or "Scene:Type.field") of references a scene fills only with its own object (left empty where it has none).</summary>
+        public static readonly HashSet<string> OwnOnly = new HashSet<string>
         {
-            // Record rows (issue #7).
-            ["RecordManager.recordNodePrefab"] = "RecordNode",
-            ["TaikyokuLogManager.kyokumenLogdataNodePrefab"] = "TaikyokuLogNode",
-        };
-
-        /// <summary>"Type.field" whose object sits in its own box, which the code shows and hides.</summary>
-        public static readonly HashSet<string> Boxed = new HashSet<string>
-        {
-            // The lesson's message box (issue #7).
-            "JosekiLearn.messageText",
-        };
-
-        /// <summary>"Type.field" filled only with the scene's own component: empty where the scene has none.</summary>
-        public static readonly HashSet<string> SceneOnly = new HashSet<string>
-        {
-            // The game controllers a dialog or prefab refers to, absent from the kifu, lesson and help scenes (issue #7).
+            // The game controllers a dialog or prefab refers to, absent from the kifu, lesson, help and
+            // online scenes (#7, #9), the avatar screen of a reward row, the Densho shop of the shop's
+            // button original.
             "DiamondExchangeManager.gameControllerBase",
             "DiamondExchangeManager.gameMoveController",
             "AnimationDialog.gameController",
+            "AvatarCatalogItem.avatarManager",
+            "DenshoShop.purchaseShopManager",
+            // The Densho shop's link to the online game (#12).
+            "DenshoShopManager.onlineGameController",
+        };
+
+        /// <summary>"Type.field" of objects a scene puts in a frame of their own, the parent the code shows and hides.</summary>
+        public static readonly HashSet<string> Framed = new HashSet<string>
+        {
+            // The lesson's message box (#7); the cards, gauge, counters and bubbles of the online game,
+            // the history rows of the result (#9).
+            "JosekiLearn.messageText",
+            "OnlineGameController.onlineVsProfileEnemy",
+            "OnlineGameController.networkTimerGaugeImage",
+            "OnlineGameController.denshoButtonHaveNumText",
+            "OnlineGameController.denshoButtonRestNumText",
+            "OnlineGameController.denshoMessageText",
+            "OnlineGameController.enemyGreetingText",
+            "OnlineGameController.enemyGreetingGameText",
+            "OnlineGameController.userGreetingText",
+            "ResultMyPage.playHistoryOriginal",
+            "OnlineVsProfile.playHistoryOriginal",
+        };
+
+        /// <summary>"Type.field" -> a component its object carries besides (a GameObject dialog carrying one starts hidden).</summary>
+        public static readonly Dictionary<string, string> Carries = new Dictionary<string, string>
+        {
+            // The record rows (#7); the daily limit dialog of the online game, the animated history rows (#9).
+            ["RecordManager.recordNodePrefab"] = "RecordNode",
+            ["TaikyokuLogManager.kyokumenLogdataNodePrefab"] = "TaikyokuLogNode",
+            ["OnlineGameController.onlineLimitDialog"] = "OnlineLimitDialog",
+            ["ResultMyPage.playHistoryOriginal"] = "Animator",
         };
 
         /// <summary>"Type.field" -> the value a scene sets in a plain (number, bool, text) field.</summary>
