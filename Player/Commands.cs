@@ -114,8 +114,10 @@ namespace Player
             object target;
             Type type;
             if (dot < 0) throw new ArgumentException("set needs TYPE.member");
-            target = Evaluate(path.Substring(0, dot), out type);
             string member = path.Substring(dot + 1);
+            // A static member of a component type is set whether or not the scene holds one.
+            type = SceneBuilder.FindType(path.Substring(0, dot));
+            target = type != null && HasStatic(type, member) ? null : Evaluate(path.Substring(0, dot), out type);
             Type lookup = target != null ? target.GetType() : type;
             FieldInfo f = lookup.GetField(member, All);
             if (f != null)

@@ -21,6 +21,7 @@ namespace Player
         public static readonly List<string> Missing = new List<string>();
 
         static Dictionary<string, Type> byName;
+        static string building;
 
         /// <summary>A type by full name, or by short name: the game's own first, then the stand-ins'.</summary>
         public static Type FindType(string name)
@@ -51,6 +52,7 @@ namespace Player
                 return;
             }
             var created = new List<Component>();
+            building = sceneName;
             Runtime.Suspend();
             try
             {
@@ -108,7 +110,7 @@ namespace Player
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
                     Type et = ft.GetElementType();
-                    if (value != null && ((Array)value).Length > 0) continue;
+                    if (value != null && ((Array)value).Length > 0 && !Scenes.Lengths.ContainsKey(key)) continue;
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Array arr = Array.CreateInstance(et, n);
                     for (int i = 0; i < n; i++) arr.SetValue(Element(et, owner, f.Name + i, key, scope, depth), i);
@@ -116,7 +118,7 @@ namespace Player
                 }
                 else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
                 {
-                    if (value != null) continue;
+                    if (value != null && !Scenes.Lengths.ContainsKey(key)) continue;
                     IList list = (IList)Activator.CreateInstance(ft);
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Type et = ft.GetGenericArguments()[0];
@@ -158,12 +160,22 @@ namespace Player
                 {
                     Component existing = scope.FirstOrDefault(c => c && t.IsInstanceOfType(c));
                     if (existing != null) return existing;
+                    if (Scenes.OwnOnly.Contains(key) || Scenes.OwnOnly.Contains(building + ":" + key)) return null;
                 }
                 if (depth >= MaxDepth || (t.IsAbstract && t != typeof(GameObject))) return null;
                 bool template = Scenes.IsTemplate(key, name);
                 var go = new GameObject(name);
                 if (template) Runtime.MarkAsset(go);
-                else if (owner != null) go.transform.SetParent(owner.transform, false);
+                else if (owner != null)
+                {
+                    Transform parent = owner.transform;
+                    if (Scenes.Framed.Contains(key))
+                    {
+                        parent = new GameObject(name + "Frame").transform;
+                        parent.SetParent(owner.transform, false);
+                    }
+                    go.transform.SetParent(parent, false);
+                }
                 if (t == typeof(GameObject)) return go;
                 if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;
                 Component c = go.AddComponent(t);

@@ -24,16 +24,48 @@ namespace Player
         /// <summary>Scene name -> the root components it holds.</summary>
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager" },
+            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager", "UserEventManager" },
             // Developer scenes of the tools (checkmate analysis, parameter tuning).
             ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
             ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },
+            // Online screens (#10): records, review and tags, openings, my page, rankings and users.
+            ["OnlineRecord"] = new[] { "OnlineRecordManager" },
+            ["OnlineKansouGame"] = new[] { "OnlineKansouGameController", "AIFactory", "ZobristHashKeyGen", "EscapeManager" },
+            ["SenkeiRanking"] = new[] { "SenkeiRankManager", "CircleGraph", "IbifuriGauge" },
+            ["OnlineSenkeiKifu"] = new[] { "OnlineSenkeiManager" },
+            ["MyPage"] = new[] { "MyPageManager", "FontManager" },
+            ["OnlineRanking"] = new[] { "RankingManager", "UserServerIconManager" },
         };
 
-        /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
+        /// <summary>"Type.field" -> the number of slots a scene gives an array or list field (over the code's initializer, as a scene file does).</summary>
         public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
         {
             ["ShogiSingleton.jousekiData"] = 1,
+            // Online screens (#10).
+            ["KifuDetail.senkeiButtons"] = 6,
+            ["KifuDetail.senpouName"] = 3,
+            ["KifuDetail.kakoiName"] = 3,
+            ["MyPageManager.reductionList"] = 3,
+            ["MyPageManager.freeVipSpriteList"] = 2,
+            ["RankingManager.rankingButton"] = 2,
+            ["RankingManager.rankingTabButton"] = 4,
+            ["RankingManager.rankGameObject"] = 3,
+            ["RankingManager.avatarOnlineVsProfileList"] = 3,
+            ["RankingItem.rankGameObject"] = 3,
+            ["UserEventManager.userEventRewardItemList"] = 8,
+            ["SoundManager.seClip"] = 6,
+            ["GameControllerBase.teContents"] = 2,
+            ["GameControllerBase.komaSprite"] = 32,
+            ["GameControllerBase.enkomaSprite"] = 32,
+            ["PanelNode.goAbleImage"] = 2,
+            ["GameControllerBase.playerSenteTextArray"] = 2,
+            ["GameMoveController.resultDialogButtonSpriteList"] = 2,
+            ["GameMoveController.underButtons"] = 2,
+            ["GameMoveController.resultSprite"] = 4,
+            ["GameMoveController.enresultSprite"] = 4,
+            ["GameMoveController.cnresultSprite"] = 4,
+            ["OnlineKansouGameController.backTurnButton"] = 1,
+            ["OnlineKansouGameController.nextTurnButton"] = 1,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
@@ -47,6 +79,29 @@ namespace Player
         public static readonly HashSet<string> Templates = new HashSet<string>
         {
             "AIFactory.checkmateAI",
+        };
+
+        /// <summary>"Type.field" (or "Scene:Type.field") of references a scene fills only with its own object (left empty where it has none).</summary>
+        public static readonly HashSet<string> OwnOnly = new HashSet<string>
+        {
+            // A settings dialog outside a game, a computer player's prefab (AIFactory hands it the
+            // game), the title's event reward rows, the online review's replay without a situation
+            // gauge (#10).
+            "AnimationDialog.gameController",
+            "AIBase.gameControllerBase",
+            "Title:AvatarCatalogItem.avatarManager",
+            "OnlineKansouGame:GameControllerBase.situationManager_oldVer",
+        };
+
+        /// <summary>"Type.field" of objects a scene puts in a frame of their own, the parent the code shows and hides.</summary>
+        public static readonly HashSet<string> Framed = new HashSet<string>
+        {
+            // Online screens (#10).
+            "OnlineKansouGameController.tagSelectDropdown",
+            "OnlineKansouGameController.tagShowCommenText",
+            "MyPageManager.onlineBattleTimeText",
+            "MyPageManager.freeVipIcon",
+            "AvatarCatalogItem.priceText",
         };
 
         public static bool IsTemplate(string key, string name)

@@ -293,7 +293,7 @@ public class OnlineSenkeiManager : MonoBehaviour
     //スタックを空にして
     public void TitleScene()
     {
-        opendRireki.Clear();
+        OnlineRecordManager.opendRireki.Clear();
         SceneChanger.SceneChangeStart(ShogiSingleton.SceneName.Title.ToString());
     }
     //スタックを一つ戻して

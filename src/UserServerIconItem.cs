@@ -20,8 +20,7 @@ public class UserServerIconItem : MonoBehaviour
     public void Initialize(OnlineDto dto, AvatarItem ai){
         nameText.text = dto.name;
         idText.text = dto.generate_id;
-        // The first call only creates the avatar copy; only later calls pass the loaded data to
-        // Initialize.
+        // The first call creates the avatar copy; every call passes the loaded data to Initialize.
         if (avatarItem == null)
         {
             AvatarData aad = AvatarManager.AvatarLoad(dto.icon, 1);
@@ -34,6 +33,7 @@ public class UserServerIconItem : MonoBehaviour
             ai2.transform.localScale = ai.transform.localScale * 1f;
             ai2.transform.localPosition = Vector3.zero;
             ai2.gameObject.SetActive(true);
+            ai2.Initialize(aad, false, false);
             avatarItem = ai2;
         }
         else
