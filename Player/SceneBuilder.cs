@@ -22,6 +22,7 @@ namespace Player
 
         static Dictionary<string, Type> byName;
         static string building;
+        static List<Component> sceneScope = new List<Component>();
 
         /// <summary>A type by full name, or by short name: the game's own first, then the stand-ins'.</summary>
         public static Type FindType(string name)
@@ -70,6 +71,7 @@ namespace Player
                     created.Add(go.AddComponent(t));
                 }
                 var scope = Runtime.RootObjects().SelectMany(g => g.GetComponents<Component>()).ToList();
+                sceneScope = scope;
                 foreach (Component c in created) Fill(c, scope, 0);
             }
             finally { Runtime.Resume(); }
@@ -160,7 +162,8 @@ namespace Player
                 {
                     Component existing = scope.FirstOrDefault(c => c && t.IsInstanceOfType(c));
                     if (existing != null) return existing;
-                    if (Scenes.OwnOnly.Contains(key) || Scenes.OwnOnly.Contains(building + ":" + key)) return null;
+                    // The scene's own object, also from inside a template, or none.
+                    if (Scenes.OwnOnly.Contains(key) || Scenes.OwnOnly.Contains(building + ":" + key)) return sceneScope.FirstOrDefault(c => c && t.IsInstanceOfType(c));
                 }
                 if (depth >= MaxDepth || (t.IsAbstract && t != typeof(GameObject))) return null;
                 bool template = Scenes.IsTemplate(key, name);

@@ -54,6 +54,18 @@ namespace Player
             ["RankingItem.rankGameObject"] = 3,
             ["UserEventManager.userEventRewardItemList"] = 8,
             ["SoundManager.seClip"] = 6,
+            // An avatar's sprites, one a part of each kind (Hair, Face, ... numbered from 1).
+            ["AvatarItem.hair1SpriteList"] = 196,
+            ["AvatarItem.hair2SpriteList"] = 196,
+            ["AvatarItem.faceSpriteList"] = 31,
+            ["AvatarItem.headSpriteList"] = 12,
+            ["AvatarItem.bodySpriteList"] = 75,
+            ["AvatarItem.accessory1SpriteList"] = 14,
+            ["AvatarItem.accessory2SpriteList"] = 41,
+            ["AvatarItem.decorationSpriteList"] = 27,
+            ["AvatarItem.foodSpriteList"] = 34,
+            ["AvatarItem.cushionSpriteList"] = 30,
+            ["AvatarCatalogItem.avatarPartsImageList"] = 10,
             ["GameControllerBase.teContents"] = 2,
             ["GameControllerBase.komaSprite"] = 32,
             ["GameControllerBase.enkomaSprite"] = 32,
@@ -81,15 +93,15 @@ namespace Player
             "AIFactory.checkmateAI",
         };
 
-        /// <summary>"Type.field" (or "Scene:Type.field") of references a scene fills only with its own object (left empty where it has none).</summary>
+        /// <summary>"Type.field" (or "Scene:Type.field") of references to the scene's own object, also from a template, left empty where the scene has none.</summary>
         public static readonly HashSet<string> OwnOnly = new HashSet<string>
         {
-            // A settings dialog outside a game, a computer player's prefab (AIFactory hands it the
-            // game), the title's event reward rows, the online review's replay without a situation
-            // gauge (#10).
+            // Back references to a screen's manager or game, which rows, dialogs and computer
+            // players are cloned with; the online review's replay has no situation gauge (#10).
             "AnimationDialog.gameController",
             "AIBase.gameControllerBase",
-            "Title:AvatarCatalogItem.avatarManager",
+            "AvatarCatalogItem.avatarManager",
+            "RankingItem.rankingManager",
             "OnlineKansouGame:GameControllerBase.situationManager_oldVer",
         };
 
@@ -102,6 +114,7 @@ namespace Player
             "MyPageManager.onlineBattleTimeText",
             "MyPageManager.freeVipIcon",
             "AvatarCatalogItem.priceText",
+            "AvatarCatalogItem.avatarPartsImageList",
         };
 
         public static bool IsTemplate(string key, string name)

@@ -712,17 +712,17 @@ public class MyPageManager : MonoBehaviour
 	public void AvatarRandomChangeButton()
 	{
 		AvatarItem tempItem = myPageDataPrefab.avatarItem;
-		// Random.Range with integers excludes the upper bound, so each index is valid for a
-		// non-empty list; an empty list yields 0.
-		int hair = UnityEngine.Random.Range( 0 , tempItem.hair1SpriteList.Count );
-		int face = UnityEngine.Random.Range( 0 , tempItem.faceSpriteList.Count );
-		int head = UnityEngine.Random.Range( 0 , tempItem.headSpriteList.Count );
-		int body = UnityEngine.Random.Range( 0 , tempItem.bodySpriteList.Count );
+		// Random.Range with integers excludes the upper bound. Parts are numbered from 1 as their
+		// sprites; an accessory of 0 is none.
+		int hair = UnityEngine.Random.Range( 1 , tempItem.hair1SpriteList.Count + 1 );
+		int face = UnityEngine.Random.Range( 1 , tempItem.faceSpriteList.Count + 1 );
+		int head = UnityEngine.Random.Range( 1 , tempItem.headSpriteList.Count + 1 );
+		int body = UnityEngine.Random.Range( 1 , tempItem.bodySpriteList.Count + 1 );
 		int accessory = UnityEngine.Random.Range( 0 , tempItem.accessory1SpriteList.Count );
 		int accessory2 = UnityEngine.Random.Range( 0 , tempItem.accessory2SpriteList.Count );
-		int decoration = UnityEngine.Random.Range( 0 , tempItem.decorationSpriteList.Count );
-		int food = UnityEngine.Random.Range( 0 , tempItem.foodSpriteList.Count );
-		int cushion = UnityEngine.Random.Range( 0 , tempItem.cushionSpriteList.Count );
+		int decoration = UnityEngine.Random.Range( 1 , tempItem.decorationSpriteList.Count + 1 );
+		int food = UnityEngine.Random.Range( 1 , tempItem.foodSpriteList.Count + 1 );
+		int cushion = UnityEngine.Random.Range( 1 , tempItem.cushionSpriteList.Count + 1 );
 
 		AvatarData avatarData = new AvatarData( hair , face , head , body , accessory , accessory2 , decoration , food , cushion );
 		
@@ -735,16 +735,18 @@ public class MyPageManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The icon string holds hair, face, body, decoration, food and cushion, each followed by '_';
-	/// head and both accessories are not saved. For example 3, 1, 0, 2, 5, 4 is saved as
-	/// "3_1_0_2_5_4_".
+	/// The icon string holds the nine parts in AvatarManager.AvatarLoad's order, each followed by
+	/// '_'.
 	/// </summary>
 	public static void AvatarDataSave( AvatarData ad )
 	{
 		string saveString = string.Empty;
 		saveString += ad.hair + splitCharAvatar.ToString();
 		saveString += ad.face + splitCharAvatar.ToString();
+		saveString += ad.head + splitCharAvatar.ToString();
 		saveString += ad.body + splitCharAvatar.ToString();
+		saveString += ad.accessory1 + splitCharAvatar.ToString();
+		saveString += ad.accessory2 + splitCharAvatar.ToString();
 		saveString += ad.decoration + splitCharAvatar.ToString();
 		saveString += ad.food + splitCharAvatar.ToString();
 		saveString += ad.cushion + splitCharAvatar.ToString();
