@@ -54,14 +54,14 @@ namespace Player
             ["RankingItem.rankGameObject"] = 3,
             ["UserEventManager.userEventRewardItemList"] = 8,
             ["SoundManager.seClip"] = 6,
-            // An avatar's sprites, one a part of each kind (Hair, Face, ... numbered from 1).
+            // One sprite a part (the highest part numbers the code names), so an avatar can be drawn.
             ["AvatarItem.hair1SpriteList"] = 196,
             ["AvatarItem.hair2SpriteList"] = 196,
             ["AvatarItem.faceSpriteList"] = 31,
             ["AvatarItem.headSpriteList"] = 12,
             ["AvatarItem.bodySpriteList"] = 75,
-            ["AvatarItem.accessory1SpriteList"] = 14,
-            ["AvatarItem.accessory2SpriteList"] = 41,
+            ["AvatarItem.accessory1SpriteList"] = 13,
+            ["AvatarItem.accessory2SpriteList"] = 40,
             ["AvatarItem.decorationSpriteList"] = 27,
             ["AvatarItem.foodSpriteList"] = 34,
             ["AvatarItem.cushionSpriteList"] = 30,
