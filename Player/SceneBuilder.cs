@@ -21,8 +21,6 @@ namespace Player
         public static readonly List<string> Missing = new List<string>();
 
         static Dictionary<string, Type> byName;
-        static string building;
-        static List<Component> sceneScope = new List<Component>();
 
         /// <summary>A type by full name, or by short name: the game's own first, then the stand-ins'.</summary>
         public static Type FindType(string name)
@@ -30,7 +28,7 @@ namespace Player
             if (byName == null)
             {
                 byName = new Dictionary<string, Type>();
-                var assemblies = new[] { game, typeof(Object).Assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Plugins"));
+                var assemblies = new[] { game, typeof(Object).Assembly, Assembly.Load("Plugins") };
                 foreach (Assembly a in assemblies.Distinct())
                 {
                     foreach (Type t in a.GetTypes().OrderBy(t => t.Namespace == null ? 0 : 1))
@@ -53,7 +51,6 @@ namespace Player
                 return;
             }
             var created = new List<Component>();
-            building = sceneName;
             Runtime.Suspend();
             try
             {
@@ -68,10 +65,10 @@ namespace Player
                     // A kept object of an earlier scene stays the only one, as with DontDestroyOnLoad.
                     if (Scenes.Kept.Contains(typeName) && Runtime.RootObjects().Any(g => g.GetComponent(t) != null)) continue;
                     var go = new GameObject(typeName);
+                    if (Scenes.Closed.Contains(typeName)) go.SetActive(false);
                     created.Add(go.AddComponent(t));
                 }
                 var scope = Runtime.RootObjects().SelectMany(g => g.GetComponents<Component>()).ToList();
-                sceneScope = scope;
                 foreach (Component c in created) Fill(c, scope, 0);
             }
             finally { Runtime.Resume(); }
@@ -105,9 +102,10 @@ namespace Player
                 object value = f.GetValue(target);
                 Type ft = f.FieldType;
                 string key = f.DeclaringType.Name + "." + f.Name;
+                if (Scenes.Empty.Contains(key)) continue;
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
-                    if (ReferenceEquals(value, null)) f.SetValue(target, Provide(ft, owner, f.Name, key, scope, depth));
+                    if (ReferenceEquals(value, null)) f.SetValue(target, Scenes.SceneOnly.Contains(key) ? scope.FirstOrDefault(c => c && ft.IsInstanceOfType(c)) : Provide(ft, owner, f.Name, key, scope, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
@@ -162,24 +160,29 @@ namespace Player
                 {
                     Component existing = scope.FirstOrDefault(c => c && t.IsInstanceOfType(c));
                     if (existing != null) return existing;
-                    // The scene's own object, also from inside a template, or none.
-                    if (Scenes.OwnOnly.Contains(key) || Scenes.OwnOnly.Contains(building + ":" + key)) return sceneScope.FirstOrDefault(c => c && t.IsInstanceOfType(c));
                 }
                 if (depth >= MaxDepth || (t.IsAbstract && t != typeof(GameObject))) return null;
                 bool template = Scenes.IsTemplate(key, name);
                 var go = new GameObject(name);
+                if (Scenes.Closed.Contains(key)) go.SetActive(false);
                 if (template) Runtime.MarkAsset(go);
                 else if (owner != null)
                 {
                     Transform parent = owner.transform;
-                    if (Scenes.Framed.Contains(key))
+                    // An object the code shows and hides through its parent sits in its own box.
+                    if (Scenes.Boxed.Contains(key))
                     {
-                        parent = new GameObject(name + "Frame").transform;
+                        parent = new GameObject(name + "Box").transform;
                         parent.SetParent(owner.transform, false);
                     }
                     go.transform.SetParent(parent, false);
                 }
-                if (t == typeof(GameObject)) return go;
+                if (t == typeof(GameObject))
+                {
+                    // A prefab held as a GameObject carries the component the code gets from its clones.
+                    if (Scenes.Prefabs.TryGetValue(key, out string prefab)) Fill(go.AddComponent(FindType(prefab)), new List<Component>(), depth + 1);
+                    return go;
+                }
                 if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;
                 Component c = go.AddComponent(t);
                 // A template's own references stay inside it, as in a prefab.

@@ -24,37 +24,52 @@ namespace Player
         /// <summary>Scene name -> the root components it holds.</summary>
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager", "UserEventManager" },
+            // Server, title, save-data transfer (S1, O10, O11, O13) and the meta layer (issue #12) on the title.
+            ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager",
+                "FontManager", "TitleManager", "LoginBonusManager", "ResumeSequence", "OnlineUnlimitedManager", "UpdateContentsDialog", "RateDialogTitle", "DisconnectWarning", "LoadingObjectOnline", "FeedBackManager",
+                "GiftWinodw", "IncentiveManager2", "LocalNotificationController", "TipsManager", "PremiumOnlyDialog", "BGMCaller",
+                // The user event with its reward rows (O12).
+                "UserEventManager" },
+            // Settings (issue #7) with the save-data transfer dialogs (O10).
+            ["Setting"] = new[] { "EscapeManager", "FontManager", "SettingManager", "SaveDataDialogManager", "SaveDataSend", "SaveDataIDDialog", "SaveDataPassDialog", "SaveDataReception" },
+            // Meta layer (issue #12): dress-up room, avatar shop with the currency shops, fitting room.
+            ["AvatarChange"] = new[] { "AvatarManager", "FontManager", "BGMCaller" },
+            ["AvatarShop"] = new[] { "AvatarShopManager", "PurchaseShopManager", "SakinExchangeManager", "DenshoShopManager", "DiamondTextSet", "FontManager", "BGMCaller" },
+            ["AvatarTry"] = new[] { "AvatarTryManager", "PurchaseShopManager", "DiamondTextSet", "FontManager", "BGMCaller" },
             // Developer scenes of the tools (checkmate analysis, parameter tuning).
             ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
             ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },
-            // Online screens (#10): records, review and tags, openings, my page, rankings and users.
-            ["OnlineRecord"] = new[] { "OnlineRecordManager" },
-            ["OnlineKansouGame"] = new[] { "OnlineKansouGameController", "AIFactory", "ZobristHashKeyGen", "EscapeManager" },
-            ["SenkeiRanking"] = new[] { "SenkeiRankManager", "CircleGraph", "IbifuriGauge" },
-            ["OnlineSenkeiKifu"] = new[] { "OnlineSenkeiManager" },
-            ["MyPage"] = new[] { "MyPageManager", "FontManager" },
-            ["OnlineRanking"] = new[] { "RankingManager", "UserServerIconManager" },
+            // Kifu list, replay and export, joseki lessons, help, settings, records (issue #7). The list rows
+            // (KifuItem, JosekiLearnItem, JosekiChapter) are the scene's own hidden originals the lists clone.
+            ["KifuplaySetUp"] = new[] { "EscapeManager", "KifuPlaySetUpManager", "KifuLocalUserDataManager", "KifuItem", "KifuExport", "DiamondExchangeManager" },
+            // The situation bar starts before the replay that writes to it.
+            ["KifuPlay"] = new[] { "EscapeManager", "AIFactory", "SituationManager_Oldver", "KifuPlay" },
+            ["JosekiLearnSetUp"] = new[] { "EscapeManager", "JosekiLearnSetUpManager", "JosekiLearnUserDataManager", "JosekiLearnItem", "JosekiChapter" },
+            ["JosekiLearn"] = new[] { "EscapeManager", "AIFactory", "SituationManager_Oldver", "JosekiLearn" },
+            ["Help"] = new[] { "EscapeManager", "HelpManager", "HelpGameController" },
+            ["Record"] = new[] { "EscapeManager", "PageController", "RecordManager", "TaikyokuLogManager", "RecodeOnOffLineText", "RecodeDefaultText", "RecodeHishaText", "RecodeKomaText" },
+            // Online screens (issue #10): records, the review with its tags, openings, my page, rankings and users.
+            ["OnlineRecord"] = new[] { "EscapeManager", "OnlineRecordManager" },
+            ["OnlineKansouGame"] = new[] { "EscapeManager", "AIFactory", "ZobristHashKeyGen", "OnlineKansouGameController" },
+            ["SenkeiRanking"] = new[] { "EscapeManager", "SenkeiRankManager", "CircleGraph", "IbifuriGauge" },
+            ["OnlineSenkeiKifu"] = new[] { "EscapeManager", "OnlineSenkeiManager" },
+            ["MyPage"] = new[] { "EscapeManager", "FontManager", "MyPageManager" },
+            ["OnlineRanking"] = new[] { "EscapeManager", "RankingManager", "UserServerIconManager" },
         };
 
-        /// <summary>"Type.field" -> the number of slots a scene gives an array or list field (over the code's initializer, as a scene file does).</summary>
+        /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
         public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
         {
             ["ShogiSingleton.jousekiData"] = 1,
-            // Online screens (#10).
-            ["KifuDetail.senkeiButtons"] = 6,
-            ["KifuDetail.senpouName"] = 3,
-            ["KifuDetail.kakoiName"] = 3,
-            ["MyPageManager.reductionList"] = 3,
-            ["MyPageManager.freeVipSpriteList"] = 2,
-            ["RankingManager.rankingButton"] = 2,
-            ["RankingManager.rankingTabButton"] = 4,
-            ["RankingManager.rankGameObject"] = 3,
-            ["RankingManager.avatarOnlineVsProfileList"] = 3,
-            ["RankingItem.rankGameObject"] = 3,
-            ["UserEventManager.userEventRewardItemList"] = 8,
-            ["SoundManager.seClip"] = 6,
-            // One sprite a part (the highest part numbers the code names), so an avatar can be drawn.
+            // Server, title and save-data transfer.
+            ["LoginBonusManager.bonusCoin"] = 7,
+            ["LoginBonusManager.giftSpriteList"] = 2,
+            ["SaveDataSend.saveDataInputChack"] = 2,
+            ["SaveDataIDDialog.inputField"] = 2,
+            ["SaveDataIDDialog.inputLimit"] = 2,
+            ["SaveDataPassDialog.inputField"] = 2,
+            ["SaveDataPassDialog.inputLimit"] = 2,
+            // Meta layer (issue #12): part sprites by part number, catalogue holders by AvatarCategory, shop slots.
             ["AvatarItem.hair1SpriteList"] = 196,
             ["AvatarItem.hair2SpriteList"] = 196,
             ["AvatarItem.faceSpriteList"] = 31,
@@ -65,12 +80,46 @@ namespace Player
             ["AvatarItem.decorationSpriteList"] = 27,
             ["AvatarItem.foodSpriteList"] = 34,
             ["AvatarItem.cushionSpriteList"] = 30,
+            ["AvatarCatalogItem.selectSpriteList"] = 2,
             ["AvatarCatalogItem.avatarPartsImageList"] = 10,
-            ["GameControllerBase.teContents"] = 2,
+            ["AvatarCatalogItem.manekinSpriteList"] = 2,
+            ["AvatarCatalogItem.sexIconImageSpriteList"] = 2,
+            ["AvatarManager.catalogCategoryTabGuardList"] = 6,
+            ["AvatarShopManager.buyAvatarCatalogItemSetList"] = 6,
+            ["AvatarShopSetSaleItem.buyAvatarCatalogItemSetList"] = 6,
+            ["AvatarTryLeaveManager.avatarCatalogItemList"] = 9,
+            ["PurchaseShopManager.purchaseShopButtonList"] = 6,
+            ["DenshoShopManager.spriteList"] = 6,
+            ["GiftIndex.iconSpriteList"] = 4,
+            ["PremiumOnlyDialog.unityEvent"] = 1,
+            ["SoundManager.bgmClip"] = 1,
+            ["SoundManager.seClip"] = 6,
+            // Kifu, lessons, help, settings, records (issue #7): board sprites by KOMAINF value, hand areas,
+            // the help pieces (FU..RY) and rule pages, the settings' toggle groups, the record pages and rows.
             ["GameControllerBase.komaSprite"] = 32,
             ["GameControllerBase.enkomaSprite"] = 32,
-            ["PanelNode.goAbleImage"] = 2,
+            ["GameControllerBase.teContents"] = 2,
             ["GameControllerBase.playerSenteTextArray"] = 2,
+            ["PanelNode.goAbleImage"] = 2,
+            ["SituationGraphDialog.pointText"] = 6,
+            ["HelpManager.helpSelectList"] = 14,
+            ["HelpManager.ruleGameObjectList"] = 11,
+            ["SettingManager.goAbleMark"] = 2,
+            ["SettingManager.moveSpeedToggles"] = 2,
+            ["SettingManager.toggleLocalizeArray"] = 3,
+            ["SettingManager.komaToggleLocalizeArray"] = 2,
+            ["SettingManager.dailyTsumeToggle"] = 4,
+            ["PageController.pages"] = 4,
+            ["RecodeDefaultText.data"] = 11,
+            ["RecodeHishaText.data"] = 8,
+            ["RecodeHishaText.data2"] = 8,
+            ["RecodeKomaText.data"] = 14,
+            ["RecodeKomaText.data2"] = 14,
+            // Online screens (issue #10): the detail's opening buttons and names, the review's board, my page's
+            // notes by language, the ranking's tabs and top three, the event's reward rows.
+            ["KifuDetail.senkeiButtons"] = 6,
+            ["KifuDetail.senpouName"] = 3,
+            ["KifuDetail.kakoiName"] = 3,
             ["GameMoveController.resultDialogButtonSpriteList"] = 2,
             ["GameMoveController.underButtons"] = 2,
             ["GameMoveController.resultSprite"] = 4,
@@ -78,6 +127,14 @@ namespace Player
             ["GameMoveController.cnresultSprite"] = 4,
             ["OnlineKansouGameController.backTurnButton"] = 1,
             ["OnlineKansouGameController.nextTurnButton"] = 1,
+            ["MyPageManager.reductionList"] = 3,
+            ["MyPageManager.freeVipSpriteList"] = 2,
+            ["RankingManager.rankingButton"] = 2,
+            ["RankingManager.rankingTabButton"] = 4,
+            ["RankingManager.rankGameObject"] = 3,
+            ["RankingManager.avatarOnlineVsProfileList"] = 3,
+            ["RankingItem.rankGameObject"] = 3,
+            ["UserEventManager.userEventRewardItemList"] = 8,
         };
 
         /// <summary>"Type.field" -> the Resources path of the asset a scene puts there.</summary>
@@ -93,32 +150,67 @@ namespace Player
             "AIFactory.checkmateAI",
         };
 
-        /// <summary>"Type.field" (or "Scene:Type.field") of references to the scene's own object, also from a template, left empty where the scene has none.</summary>
-        public static readonly HashSet<string> OwnOnly = new HashSet<string>
+        /// <summary>"Type.field" named like a template that is an inactive object of the scene itself (it reaches the scene's managers).</summary>
+        public static readonly HashSet<string> InScene = new HashSet<string>
         {
-            // Back references to a screen's manager or game, which rows, dialogs and computer
-            // players are cloned with; the online review's replay has no situation gauge (#10).
-            "AnimationDialog.gameController",
-            "AIBase.gameControllerBase",
-            "AvatarCatalogItem.avatarManager",
-            "RankingItem.rankingManager",
-            "OnlineKansouGame:GameControllerBase.situationManager_oldVer",
+            // Meta layer (issue #12)
+            "AvatarManager.avatarCatalogItemOriginal", "AvatarShopManager.avatarShopSetSaleItemOriginal", "GiftWinodw.indexOriginal",
+            "DenshoShopManager.purchaseShopButtonOriginal",
+            // Online screens (issue #10)
+            "RankingManager.rankingItemOrigin",
         };
 
-        /// <summary>"Type.field" of objects a scene puts in a frame of their own, the parent the code shows and hides.</summary>
-        public static readonly HashSet<string> Framed = new HashSet<string>
+        /// <summary>Root "Type" or "Type.field" the scene holds inactive (panels and dialogs the code opens).</summary>
+        public static readonly HashSet<string> Closed = new HashSet<string>
         {
-            // Online screens (#10).
-            "OnlineKansouGameController.tagSelectDropdown",
-            "OnlineKansouGameController.tagShowCommenText",
-            "MyPageManager.onlineBattleTimeText",
-            "MyPageManager.freeVipIcon",
-            "AvatarCatalogItem.priceText",
-            "AvatarCatalogItem.avatarPartsImageList",
+            // Meta layer (issue #12)
+            "PurchaseShopManager", "AvatarShopManager.avatarBuyOneDialog", "AvatarShopManager.avatarBuySetDialog", "AvatarShopManager.buyChangeDialog",
+            "AvatarTryManager.avatarTryLeaveManager", "AvatarTryManager.buyResultDialog", "DenshoShopManager.confirmDialog",
+            "SakinExchangeManager.resultDialog", "LoginBonusManager.LoginBonusDialog", "IncentiveManager2.incentiveDialog",
+            "RateDialogTitle.rateDialog", "PremiumOnlyDialog.obj",
+        };
+
+        /// <summary>"Type.field" the scene leaves empty because the code sets it (e.g. AIFactory hands each AI its controller).</summary>
+        public static readonly HashSet<string> Empty = new HashSet<string>
+        {
+            "AIBase.gameControllerBase", "AIBase.bookManager",
+            // Meta layer (issue #12): the shop's link to the online game, outside it.
+            "DenshoShopManager.onlineGameController",
+        };
+
+        /// <summary>"Type.field" of GameObject prefabs -> the component their clones carry.</summary>
+        public static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
+        {
+            // Record rows (issue #7).
+            ["RecordManager.recordNodePrefab"] = "RecordNode",
+            ["TaikyokuLogManager.kyokumenLogdataNodePrefab"] = "TaikyokuLogNode",
+        };
+
+        /// <summary>"Type.field" whose object sits in its own box, which the code shows and hides.</summary>
+        public static readonly HashSet<string> Boxed = new HashSet<string>
+        {
+            // The lesson's message box (issue #7).
+            "JosekiLearn.messageText",
+            // Online screens (issue #10): the review's tag list and comment, my page's counter and trial icon, a
+            // catalogue item's price and part holders (an event's reward row shows one).
+            "OnlineKansouGameController.tagSelectDropdown", "OnlineKansouGameController.tagShowCommenText",
+            "MyPageManager.onlineBattleTimeText", "MyPageManager.freeVipIcon", "AvatarCatalogItem.priceText", "AvatarCatalogItem.avatarPartsImageList",
+        };
+
+        /// <summary>"Type.field" filled only with the scene's own component: empty where the scene has none.</summary>
+        public static readonly HashSet<string> SceneOnly = new HashSet<string>
+        {
+            // The game controllers a dialog or prefab refers to, absent from the kifu, lesson and help scenes (issue #7).
+            "DiamondExchangeManager.gameControllerBase",
+            "DiamondExchangeManager.gameMoveController",
+            "AnimationDialog.gameController",
+            // Online screens (issue #10): the review's replay has no situation bar, an event's reward row no dress-up room.
+            "GameControllerBase.situationManager_oldVer", "AvatarCatalogItem.avatarManager",
         };
 
         public static bool IsTemplate(string key, string name)
         {
+            if (InScene.Contains(key)) return false;
             string n = name.ToLowerInvariant();
             return Templates.Contains(key) || n.EndsWith("prefab") || n.EndsWith("origin") || n.EndsWith("original") || n.EndsWith("originalcreate");
         }

@@ -1,6 +1,7 @@
 /// <summary>
-/// The kinds of avatar parts, numbered as AvatarItem.avatarSpriteAllList holds their sprites (1
-/// is the second layer of the hair) and as the part holders in AvatarCatalogItem.
+/// The kinds of avatar parts. The value is the index of the kind's sprite list in
+/// AvatarItem.avatarSpriteAllList (1 is the second hair layer) and of its part holder in
+/// AvatarCatalogItem.
 /// </summary>
 public enum AvatarCategory
 {

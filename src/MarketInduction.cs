@@ -1,20 +1,23 @@
 /// <summary>
-/// The invitation to the store page, as the server sets it (General id 1): kept for the session.
+/// The invitation to the store page, as the server sets it.
 /// </summary>
 public static class MarketInduction
 {
-    public static string TitleString = string.Empty;
-    public static string MessageString = string.Empty;
-    public static string UrlString = string.Empty;
-    public static int Active;
-    public static int Version;
+    public static string String1;
+    public static string String2;
+    public static string String3;
+    public static int Int1;
+    public static int Int2;
 
+    /// <summary>
+    /// Keeps the values of General id 1 for the invitation (nothing in the app shows it yet).
+    /// </summary>
     public static void DataSet(string string1, string string2, string string3, int int1, int int2)
     {
-        TitleString = string1;
-        MessageString = string2;
-        UrlString = string3;
-        Active = int1;
-        Version = int2;
+        String1 = string1;
+        String2 = string2;
+        String3 = string3;
+        Int1 = int1;
+        Int2 = int2;
     }
 }

@@ -712,14 +712,14 @@ public class MyPageManager : MonoBehaviour
 	public void AvatarRandomChangeButton()
 	{
 		AvatarItem tempItem = myPageDataPrefab.avatarItem;
-		// Random.Range with integers excludes the upper bound. Parts are numbered from 1 as their
-		// sprites; an accessory of 0 is none.
+		// Parts are numbered from 1 to the length of their sprite list; an accessory may also be
+		// 0, none. Random.Range with integers excludes the upper bound.
 		int hair = UnityEngine.Random.Range( 1 , tempItem.hair1SpriteList.Count + 1 );
 		int face = UnityEngine.Random.Range( 1 , tempItem.faceSpriteList.Count + 1 );
 		int head = UnityEngine.Random.Range( 1 , tempItem.headSpriteList.Count + 1 );
 		int body = UnityEngine.Random.Range( 1 , tempItem.bodySpriteList.Count + 1 );
-		int accessory = UnityEngine.Random.Range( 0 , tempItem.accessory1SpriteList.Count );
-		int accessory2 = UnityEngine.Random.Range( 0 , tempItem.accessory2SpriteList.Count );
+		int accessory = UnityEngine.Random.Range( 0 , tempItem.accessory1SpriteList.Count + 1 );
+		int accessory2 = UnityEngine.Random.Range( 0 , tempItem.accessory2SpriteList.Count + 1 );
 		int decoration = UnityEngine.Random.Range( 1 , tempItem.decorationSpriteList.Count + 1 );
 		int food = UnityEngine.Random.Range( 1 , tempItem.foodSpriteList.Count + 1 );
 		int cushion = UnityEngine.Random.Range( 1 , tempItem.cushionSpriteList.Count + 1 );
@@ -735,8 +735,8 @@ public class MyPageManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The icon string holds the nine parts in AvatarManager.AvatarLoad's order, each followed by
-	/// '_'.
+	/// The icon string holds the nine slots in the order AvatarManager.AvatarLoad reads them, each
+	/// followed by '_'.
 	/// </summary>
 	public static void AvatarDataSave( AvatarData ad )
 	{
