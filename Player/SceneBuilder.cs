@@ -102,7 +102,12 @@ namespace Player
                 object value = f.GetValue(target);
                 Type ft = f.FieldType;
                 string key = f.DeclaringType.Name + "." + f.Name;
-                if (Scenes.Empty.Contains(key)) continue;
+                if (Scenes.Empty.Contains(key) || Scenes.Empty.Contains(target.GetType().Name + "." + f.Name)) continue;
+                if (Scenes.Values.TryGetValue(key, out string v))
+                {
+                    f.SetValue(target, Convert.ChangeType(v, ft, System.Globalization.CultureInfo.InvariantCulture));
+                    continue;
+                }
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
                     if (ReferenceEquals(value, null)) f.SetValue(target, Scenes.SceneOnly.Contains(key) ? scope.FirstOrDefault(c => c && ft.IsInstanceOfType(c)) : Provide(ft, owner, f.Name, key, scope, depth));
@@ -160,6 +165,8 @@ namespace Player
                 {
                     Component existing = scope.FirstOrDefault(c => c && t.IsInstanceOfType(c));
                     if (existing != null) return existing;
+                    // A game controller of another scene is not in this one: the link stays empty.
+                    if (FindType("GameControllerBase").IsAssignableFrom(t)) return null;
                 }
                 if (depth >= MaxDepth || (t.IsAbstract && t != typeof(GameObject))) return null;
                 bool template = Scenes.IsTemplate(key, name);

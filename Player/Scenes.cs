@@ -50,11 +50,16 @@ namespace Player
             ["Record"] = new[] { "EscapeManager", "PageController", "RecordManager", "TaikyokuLogManager", "RecodeOnOffLineText", "RecodeDefaultText", "RecodeHishaText", "RecodeKomaText" },
             // Online screens (issue #10): records, the review with its tags, openings, my page, rankings and users.
             ["OnlineRecord"] = new[] { "EscapeManager", "OnlineRecordManager" },
-            ["OnlineKansouGame"] = new[] { "EscapeManager", "AIFactory", "ZobristHashKeyGen", "OnlineKansouGameController" },
+            ["OnlineKansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "AIFactory", "OnlineKansouGameController" },
             ["SenkeiRanking"] = new[] { "EscapeManager", "SenkeiRankManager", "CircleGraph", "IbifuriGauge" },
             ["OnlineSenkeiKifu"] = new[] { "EscapeManager", "OnlineSenkeiManager" },
             ["MyPage"] = new[] { "EscapeManager", "FontManager", "MyPageManager" },
             ["OnlineRanking"] = new[] { "EscapeManager", "RankingManager", "UserServerIconManager" },
+            // Offline play (issue #5): set-up, game against the computer or a person, guidance game, review.
+            ["NormalTikyokuSetup"] = new[] { "EscapeManager", "TaikyokuSetUpManager" },
+            ["NormalGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
+            ["GuidanceGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
+            ["KansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "KansouGameController" },
         };
 
         /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
@@ -96,6 +101,9 @@ namespace Player
             ["SoundManager.seClip"] = 6,
             // Kifu, lessons, help, settings, records (issue #7): board sprites by KOMAINF value, hand areas,
             // the help pieces (FU..RY) and rule pages, the settings' toggle groups, the record pages and rows.
+            // Offline play (issue #5), kifu, lessons, help, settings, records (issue #7): board sprites by KOMAINF value,
+            // result banners by ResultText, hand areas per side, the help pieces (FU..RY) and rule pages, the settings'
+            // toggle groups, the record pages and rows.
             ["GameControllerBase.komaSprite"] = 32,
             ["GameControllerBase.enkomaSprite"] = 32,
             ["GameControllerBase.teContents"] = 2,
@@ -115,16 +123,16 @@ namespace Player
             ["RecodeHishaText.data2"] = 8,
             ["RecodeKomaText.data"] = 14,
             ["RecodeKomaText.data2"] = 14,
-            // Online screens (issue #10): the detail's opening buttons and names, the review's board, my page's
+            ["GameMoveController.resultSprite"] = 4,
+            ["GameMoveController.enresultSprite"] = 4,
+            ["GameMoveController.cnresultSprite"] = 4,
+            ["GameMoveController.resultDialogButtonSpriteList"] = 2,
+            ["GameMoveController.underButtons"] = 2,
+            // Online screens (issue #10): the detail's opening buttons and names, the review's step buttons, my page's
             // notes by language, the ranking's tabs and top three, the event's reward rows.
             ["KifuDetail.senkeiButtons"] = 6,
             ["KifuDetail.senpouName"] = 3,
             ["KifuDetail.kakoiName"] = 3,
-            ["GameMoveController.resultDialogButtonSpriteList"] = 2,
-            ["GameMoveController.underButtons"] = 2,
-            ["GameMoveController.resultSprite"] = 4,
-            ["GameMoveController.enresultSprite"] = 4,
-            ["GameMoveController.cnresultSprite"] = 4,
             ["OnlineKansouGameController.backTurnButton"] = 1,
             ["OnlineKansouGameController.nextTurnButton"] = 1,
             ["MyPageManager.reductionList"] = 3,
@@ -176,6 +184,10 @@ namespace Player
             "AIBase.gameControllerBase", "AIBase.bookManager",
             // Meta layer (issue #12): the shop's link to the online game, outside it.
             "DenshoShopManager.onlineGameController",
+            // The review has no old situation bar (issue #5).
+            "KansouGameController.situationManager_oldVer",
+            // Online screens (issue #10): nor has the online review.
+            "OnlineKansouGameController.situationManager_oldVer",
         };
 
         /// <summary>"Type.field" of GameObject prefabs -> the component their clones carry.</summary>
@@ -204,8 +216,15 @@ namespace Player
             "DiamondExchangeManager.gameControllerBase",
             "DiamondExchangeManager.gameMoveController",
             "AnimationDialog.gameController",
-            // Online screens (issue #10): the review's replay has no situation bar, an event's reward row no dress-up room.
-            "GameControllerBase.situationManager_oldVer", "AvatarCatalogItem.avatarManager",
+            // Online screens (issue #10): an event's reward row has no dress-up room.
+            "AvatarCatalogItem.avatarManager",
+        };
+
+        /// <summary>"Type.field" -> the value a scene sets in a plain (number, bool, text) field.</summary>
+        public static readonly Dictionary<string, string> Values = new Dictionary<string, string>
+        {
+            // The in-game settings dialog slides open, so the back key's second handler finds it moving.
+            ["AnimationDialog.animationActive"] = "true",
         };
 
         public static bool IsTemplate(string key, string name)
