@@ -17,14 +17,26 @@ namespace Shogi.Tests
             return Guid.NewGuid().ToString("N");
         }
 
-        /// <summary>A start on a device (a new one without dir) of this user, with the server stand-in.</summary>
-        static string Device(string id, string name, string dir = null)
+        /// <summary>
+        /// A start on a device (a new one without dir) of this user, with the server stand-in; the device in hand is
+        /// put away first. Returns the user's id: the one the server gave at the first start, else a new one.
+        /// </summary>
+        static string Device(string name, ref string dir)
         {
+            TestApp.Run("quit");
             if (dir == null) dir = TestApp.Start();
             else TestApp.Start(dir);
             TestApp.Server();
-            TestApp.Run("set SaveData.GenerateId \"" + id + "\"", "set SaveData.UserName \"" + name + "\"");
-            return dir;
+            TestApp.Run("frames 2");
+            if (SaveData.GenerateId == "") TestApp.Run("set SaveData.GenerateId \"" + Id() + "\"");
+            TestApp.Run("set SaveData.UserName \"" + name + "\"");
+            return SaveData.GenerateId;
+        }
+
+        static string Device(string name)
+        {
+            string dir = null;
+            return Device(name, ref dir);
         }
 
         /// <summary>Both players' records of one game, sent as OnlineGameController sends them (a sente).</summary>
@@ -53,8 +65,8 @@ namespace Shogi.Tests
         [Fact]
         public void RecordsListThisPlayersStoredGamesWithTheirDetail()
         {
-            string me = Id(), hanako = Id(), jiro = Id();
-            Device(me, "Taro");
+            string hanako = Id(), jiro = Id();
+            string me = Device("Taro");
             SendGame(Id(), me, "Taro", hanako, "Hanako", 0);
             SendGame(Id(), jiro, "Jiro", me, "Taro", 2);
             SendGame(Id(), hanako, "Hanako", jiro, "Jiro", 0);
@@ -89,8 +101,9 @@ namespace Shogi.Tests
         [Fact]
         public void ATagIsCreatedLikedByTheOtherPlayerAndDeletedByItsOwner()
         {
-            string taro = Id(), hanako = Id(), playId = Id();
-            string taroDevice = Device(taro, "Taro");
+            string hanakoDevice = null, taroDevice = null, playId = Id();
+            string hanako = Device("Hanako", ref hanakoDevice);
+            string taro = Device("Taro", ref taroDevice);
             SendGame(playId, taro, "Taro", hanako, "Hanako", 0);
 
             // Taro replays the game, plays on from move 8 for both sides and saves a tag.
@@ -106,7 +119,7 @@ namespace Shogi.Tests
             Assert.Equal("角を引く", tag.tag_comment);
 
             // Hanako sees it as new in her copy of the game, shows it and likes it once.
-            Device(hanako, "Hanako");
+            Device("Hanako", ref hanakoDevice);
             OpenRecords(hanako, "Hanako");
             TestApp.Run("call OnlineRecordItem[0].ReplayButton()", "frames 3");
             Assert.Equal("付箋 9手目 New", TestApp.Print("OnlineKansouGameController.tagSelectDropdown.options[0].text"));
@@ -119,7 +132,7 @@ namespace Shogi.Tests
             TestApp.Run("call OnlineKansouGameController.TagShowQuitButton()", "frames 3");
 
             // Taro deletes his tag; it is gone from the game.
-            Device(taro, "Taro", taroDevice);
+            Device("Taro", ref taroDevice);
             OpenRecords(taro, "Taro");
             TestApp.Run("call OnlineRecordItem[0].ReplayButton()", "frames 3", "call OnlineKansouGameController.NowTagDtoSet()");
             Assert.Equal("False", TestApp.Print("OnlineKansouGameController.tagSelectOwnerGuard.activeSelf"));
@@ -132,12 +145,11 @@ namespace Shogi.Tests
         public void RankingShowsThisUsersPlaceSharedOnATie()
         {
             // Wins of the day and the month as the game counts them: 40, then 39 and 39.
-            string me = Id();
-            foreach (var user in new[] { Tuple.Create(Id(), "Ichiro", 39), Tuple.Create(Id(), "Jiro", 38), Tuple.Create(me, "Taro", 38) })
+            foreach (var user in new[] { Tuple.Create("Ichiro", 39), Tuple.Create("Jiro", 38), Tuple.Create("Taro", 38) })
             {
-                Device(user.Item1, user.Item2);
-                TestApp.Run("call ServerSave.set_RankingSendSetting(1)", "set SaveData.OnlineRankingDailyScore " + user.Item3,
-                    "set SaveData.OnlineRankingMonthlyScore " + user.Item3, "call RankingManager.RankingScorePlusCheck(true)", "frames 2");
+                Device(user.Item1);
+                TestApp.Run("call ServerSave.set_RankingSendSetting(1)", "set SaveData.OnlineRankingDailyScore " + user.Item2,
+                    "set SaveData.OnlineRankingMonthlyScore " + user.Item2, "call RankingManager.RankingScorePlusCheck(true)", "frames 2");
             }
 
             TestApp.Run("scene OnlineRanking", "frames 3");
@@ -161,7 +173,7 @@ namespace Shogi.Tests
             server.Start();
             try
             {
-                Device(Id(), "Taro");
+                Device("Taro");
                 object environment = typeof(JALNEDOR.Url).GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(JALNEDOR.Url.Instance);
                 ((JALNEDOR.Url.Environment.Platform)environment.GetType().GetField("_android").GetValue(environment))._production = server.Url;
                 TestApp.Run("scene Title", "frames 3");
