@@ -115,6 +115,7 @@ namespace Player
                 else if (ft.IsArray && ft.GetArrayRank() == 1)
                 {
                     Type et = ft.GetElementType();
+                    // An array the code sizes itself keeps its slots unless the table gives the scene's.
                     if (value != null && ((Array)value).Length > 0 && !Scenes.Lengths.ContainsKey(key)) continue;
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Array arr = Array.CreateInstance(et, n);
@@ -134,9 +135,10 @@ namespace Player
                 {
                     if (value == null) f.SetValue(target, "");
                 }
-                else if (value == null && ft.IsClass && !ft.IsAbstract && ft.GetCustomAttribute<SerializableAttribute>() != null && ft.GetConstructor(Type.EmptyTypes) != null && depth < MaxDepth)
+                else if (value == null && ft.IsClass && !ft.IsAbstract && ft.GetCustomAttribute<SerializableAttribute>() != null && depth < MaxDepth)
                 {
-                    object inner = Activator.CreateInstance(ft);
+                    // Unity's serializer makes the object without a constructor where it has no default one.
+                    object inner = ft.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(ft) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft);
                     Fill(inner, scope, depth + 1);
                     f.SetValue(target, inner);
                 }

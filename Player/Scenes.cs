@@ -48,6 +48,15 @@ namespace Player
             ["JosekiLearn"] = new[] { "EscapeManager", "AIFactory", "SituationManager_Oldver", "JosekiLearn" },
             ["Help"] = new[] { "EscapeManager", "HelpManager", "HelpGameController" },
             ["Record"] = new[] { "EscapeManager", "PageController", "RecordManager", "TaikyokuLogManager", "RecodeOnOffLineText", "RecodeDefaultText", "RecodeHishaText", "RecodeKomaText" },
+            // Offline play (issue #5): set-up, game against the computer or a person, guidance game, review.
+            ["NormalTikyokuSetup"] = new[] { "EscapeManager", "TaikyokuSetUpManager" },
+            ["NormalGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
+            ["GuidanceGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
+            ["KansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "KansouGameController" },
+            // Tsume-shogi: stage select, the tsume game (stages, tutorial, daily with the calendar), set-up by id.
+            ["StageSelect"] = new[] { "EscapeManager", "StageSelectManager" },
+            ["TumeshogiGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "AIFactory", "TumeshogiGameController", "DiamondExchangeManager", "CalenderManager", "TutorialTextDialog" },
+            ["TumeshogiSetUp"] = new[] { "TumeshogiSetUpManager" },
             // Online screens (issue #10): records, the review with its tags, openings, my page, rankings and users.
             ["OnlineRecord"] = new[] { "EscapeManager", "OnlineRecordManager" },
             ["OnlineKansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "AIFactory", "OnlineKansouGameController" },
@@ -55,11 +64,6 @@ namespace Player
             ["OnlineSenkeiKifu"] = new[] { "EscapeManager", "OnlineSenkeiManager" },
             ["MyPage"] = new[] { "EscapeManager", "FontManager", "MyPageManager" },
             ["OnlineRanking"] = new[] { "EscapeManager", "RankingManager", "UserServerIconManager" },
-            // Offline play (issue #5): set-up, game against the computer or a person, guidance game, review.
-            ["NormalTikyokuSetup"] = new[] { "EscapeManager", "TaikyokuSetUpManager" },
-            ["NormalGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
-            ["GuidanceGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
-            ["KansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "KansouGameController" },
         };
 
         /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
