@@ -27,7 +27,9 @@ namespace Player
             // Server, title, save-data transfer (S1, O10, O11, O13) and the meta layer (issue #12) on the title.
             ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager",
                 "FontManager", "TitleManager", "LoginBonusManager", "ResumeSequence", "OnlineUnlimitedManager", "UpdateContentsDialog", "RateDialogTitle", "DisconnectWarning", "LoadingObjectOnline", "FeedBackManager",
-                "GiftWinodw", "IncentiveManager2", "LocalNotificationController", "TipsManager", "PremiumOnlyDialog", "BGMCaller" },
+                "GiftWinodw", "IncentiveManager2", "LocalNotificationController", "TipsManager", "PremiumOnlyDialog", "BGMCaller",
+                // The user event with its reward rows (O12).
+                "UserEventManager" },
             // Settings (issue #7) with the save-data transfer dialogs (O10).
             ["Setting"] = new[] { "EscapeManager", "FontManager", "SettingManager", "SaveDataDialogManager", "SaveDataSend", "SaveDataIDDialog", "SaveDataPassDialog", "SaveDataReception" },
             // Meta layer (issue #12): dress-up room, avatar shop with the currency shops, fitting room.
@@ -58,6 +60,13 @@ namespace Player
             ["StageSelect"] = new[] { "EscapeManager", "StageSelectManager" },
             ["TumeshogiGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "AIFactory", "TumeshogiGameController", "DiamondExchangeManager", "CalenderManager", "TutorialTextDialog" },
             ["TumeshogiSetUp"] = new[] { "TumeshogiSetUpManager" },
+            // Online screens (issue #10): records, the review with its tags, openings, my page, rankings and users.
+            ["OnlineRecord"] = new[] { "EscapeManager", "OnlineRecordManager" },
+            ["OnlineKansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "AIFactory", "OnlineKansouGameController" },
+            ["SenkeiRanking"] = new[] { "EscapeManager", "SenkeiRankManager", "CircleGraph", "IbifuriGauge" },
+            ["OnlineSenkeiKifu"] = new[] { "EscapeManager", "OnlineSenkeiManager" },
+            ["MyPage"] = new[] { "EscapeManager", "FontManager", "MyPageManager" },
+            ["OnlineRanking"] = new[] { "EscapeManager", "RankingManager", "UserServerIconManager" },
         };
 
         /// <summary>"Type.field" -> the number of slots a scene gives an array or list field.</summary>
@@ -126,6 +135,21 @@ namespace Player
             ["GameMoveController.cnresultSprite"] = 4,
             ["GameMoveController.resultDialogButtonSpriteList"] = 2,
             ["GameMoveController.underButtons"] = 2,
+            // Online screens (issue #10): the detail's opening buttons and names, the review's step buttons, my page's
+            // notes by language, the ranking's tabs and top three, the event's reward rows.
+            ["KifuDetail.senkeiButtons"] = 6,
+            ["KifuDetail.senpouName"] = 3,
+            ["KifuDetail.kakoiName"] = 3,
+            ["OnlineKansouGameController.backTurnButton"] = 1,
+            ["OnlineKansouGameController.nextTurnButton"] = 1,
+            ["MyPageManager.reductionList"] = 3,
+            ["MyPageManager.freeVipSpriteList"] = 2,
+            ["RankingManager.rankingButton"] = 2,
+            ["RankingManager.rankingTabButton"] = 4,
+            ["RankingManager.rankGameObject"] = 3,
+            ["RankingManager.avatarOnlineVsProfileList"] = 3,
+            ["RankingItem.rankGameObject"] = 3,
+            ["UserEventManager.userEventRewardItemList"] = 8,
             // Online games (#9): the timer gauge and the Densho light.
             ["OnlineGameController.networkTimerGaugeSprite"] = 2,
             ["OnlineGameController.dirLightColor"] = 2,
@@ -150,6 +174,8 @@ namespace Player
             // Meta layer (issue #12)
             "AvatarManager.avatarCatalogItemOriginal", "AvatarShopManager.avatarShopSetSaleItemOriginal", "GiftWinodw.indexOriginal",
             "DenshoShopManager.purchaseShopButtonOriginal",
+            // Online screens (issue #10)
+            "RankingManager.rankingItemOrigin",
         };
 
         /// <summary>Root "Type" or "Type.field" the scene holds inactive (panels and dialogs the code opens).</summary>
@@ -168,6 +194,8 @@ namespace Player
             "AIBase.gameControllerBase", "AIBase.bookManager",
             // The review has no old situation bar (issue #5).
             "KansouGameController.situationManager_oldVer",
+            // Online screens (issue #10): nor has the online review.
+            "OnlineKansouGameController.situationManager_oldVer",
         };
 
         /// <summary>"Type.field" (or "Scene:Type.field") of references a scene fills only with its own object (left empty where it has none).</summary>
@@ -191,6 +219,10 @@ namespace Player
             // The lesson's message box (#7); the cards, gauge, counters and bubbles of the online game,
             // the history rows of the result (#9).
             "JosekiLearn.messageText",
+            // Online screens (issue #10): the review's tag list and comment, my page's counter and trial icon, a
+            // catalogue item's price and part holders (an event's reward row shows one).
+            "OnlineKansouGameController.tagSelectDropdown", "OnlineKansouGameController.tagShowCommenText",
+            "MyPageManager.onlineBattleTimeText", "MyPageManager.freeVipIcon", "AvatarCatalogItem.priceText", "AvatarCatalogItem.avatarPartsImageList",
             "OnlineGameController.onlineVsProfileEnemy",
             "OnlineGameController.networkTimerGaugeImage",
             "OnlineGameController.denshoButtonHaveNumText",
