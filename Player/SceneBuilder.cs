@@ -168,6 +168,11 @@ namespace Player
                 if (lookUp && t != typeof(GameObject) && t != typeof(Transform) && t != typeof(RectTransform) && t.Assembly == game)
                 {
                     Component existing = scope.FirstOrDefault(c => c && t.IsInstanceOfType(c));
+                    // A part of a manager refers back to the manager it sits in.
+                    for (Transform up = owner != null ? owner.transform : null; existing == null && up != null; up = up.parent)
+                    {
+                        existing = up.gameObject.GetComponent(t);
+                    }
                     if (existing != null) return existing;
                     // A game controller of another scene, or a link the table names, is not in this one: it stays empty.
                     if (FindType("GameControllerBase").IsAssignableFrom(t) || Scenes.OwnOnly.Contains(key) || Scenes.OwnOnly.Contains(building + ":" + key)) return null;

@@ -118,6 +118,7 @@ namespace UnityEngine.Networking
         internal HttpContent content;
         internal byte[] body;
         volatile bool finished;
+        bool delivered;
 
         public UnityWebRequest() { }
         public UnityWebRequest(string url) { this.url = url; }
@@ -138,10 +139,10 @@ namespace UnityEngine.Networking
         public long responseCode { get; private set; }
         public string error { get; private set; }
         public Result result { get; private set; }
-        public bool isDone { get { return finished; } }
+        public bool isDone { get { return delivered; } }
         public bool isNetworkError { get { return result == Result.ConnectionError; } }
         public bool isHttpError { get { return result == Result.ProtocolError; } }
-        public float downloadProgress { get { return finished ? 1f : 0f; } }
+        public float downloadProgress { get { return delivered ? 1f : 0f; } }
         public bool chunkedTransfer { get; set; }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() }; }
@@ -169,8 +170,8 @@ namespace UnityEngine.Networking
         {
             if (downloadHandler == null) downloadHandler = new DownloadHandlerBuffer();
             var op = new UnityWebRequestAsyncOperation { webRequest = this };
-            op.doneCheck = () => finished;
-            Runtime.AddWebTask(Task.Run(Run));
+            op.doneCheck = () => delivered;
+            Runtime.AddWebTask(Task.Run(Run), () => delivered = true);
             return op;
         }
 

@@ -20,7 +20,7 @@ namespace UnityEngine
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly List<KeyValuePair<Func<bool>, Action>> waiters = new List<KeyValuePair<Func<bool>, Action>>();
-        static readonly List<Task> webTasks = new List<Task>();
+        static readonly List<KeyValuePair<Task, Action>> webTasks = new List<KeyValuePair<Task, Action>>();
         static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
         static int suspended;
         static string pendingScene;
@@ -280,20 +280,30 @@ namespace UnityEngine
 
         internal static void WhenDone(Func<bool> done, Action then) { waiters.Add(new KeyValuePair<Func<bool>, Action>(done, then)); }
 
-        internal static void AddWebTask(Task t) { lock (webTasks) webTasks.Add(t); }
+        /// <summary>A web request under way, and what makes it seen as done.</summary>
+        internal static void AddWebTask(Task t, Action deliver)
+        {
+            lock (webTasks) webTasks.Add(new KeyValuePair<Task, Action>(t, deliver));
+        }
 
-        /// <summary>Waits for the web requests under way, so each frame sees them finished as on a fast network.</summary>
+        /// <summary>
+        /// Waits for the web requests under way and hands them over as done, so each frame sees them
+        /// finished as on a fast network, and never in the middle of a frame.
+        /// </summary>
         public static void WaitForWeb()
         {
-            Task[] pending;
+            KeyValuePair<Task, Action>[] pending;
             lock (webTasks)
             {
-                webTasks.RemoveAll(t => t.IsCompleted);
                 pending = webTasks.ToArray();
+                webTasks.Clear();
             }
-            if (pending.Length > 0)
+            if (pending.Length == 0) return;
+            try { Task.WaitAll(pending.Select(p => p.Key).ToArray(), TimeSpan.FromSeconds(30)); } catch (AggregateException) { }
+            foreach (var p in pending)
             {
-                try { Task.WaitAll(pending, TimeSpan.FromSeconds(30)); } catch (AggregateException) { }
+                if (p.Key.IsCompleted) p.Value();
+                else lock (webTasks) webTasks.Add(p);
             }
         }
 
@@ -455,6 +465,7 @@ namespace UnityEngine
             Time = 0f;
             PlayerPrefs.Unload();
             Application.OpenedUrls.Clear();
+            lock (webTasks) webTasks.Clear();
         }
 
         public static void PressKey(KeyCode key) { keysDown.Add(key); }

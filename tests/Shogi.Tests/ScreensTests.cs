@@ -24,9 +24,9 @@ namespace Shogi.Tests
         static string Device(string name, ref string dir)
         {
             TestApp.Run("quit");
+            TestApp.Server();
             if (dir == null) dir = TestApp.Start();
             else TestApp.Start(dir);
-            TestApp.Server();
             TestApp.Run("frames 2");
             if (SaveData.GenerateId == "") TestApp.Run("set SaveData.GenerateId \"" + Id() + "\"");
             TestApp.Run("set SaveData.UserName \"" + name + "\"");
@@ -134,7 +134,7 @@ namespace Shogi.Tests
             // Taro deletes his tag; it is gone from the game.
             Device("Taro", ref taroDevice);
             OpenRecords(taro, "Taro");
-            TestApp.Run("call OnlineRecordItem[0].ReplayButton()", "frames 3", "call OnlineKansouGameController.NowTagDtoSet()");
+            TestApp.Run("call OnlineRecordItem[0].ReplayButton()", "frames 3", "call OnlineKansouGameController.NowTagDtoSet()", "frames 1");
             Assert.Equal("False", TestApp.Print("OnlineKansouGameController.tagSelectOwnerGuard.activeSelf"));
             TestApp.Run("call OnlineKansouGameController.TagDeleteButton()", "frames 150");
             Assert.Empty(Tags(playId));
