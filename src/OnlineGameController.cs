@@ -2205,6 +2205,12 @@ public class OnlineGameController : GameMoveController
 
         GameProgram.Te te = (hintAI[currentTurn]).GetBestMove();
 
+        GameProgram.Te[] teArray = new GameProgram.Te[600];
+        int teArrayNum = 0;
+        gameProgram.kyokumen.MakeMoves(gameProgram.gameSengo, ref teArrayNum, ref teArray);
+        string printString = te.Print(gameProgram.gameSengo == 0 ? 1 : 0, gameProgram.kyokumen, teArray, teArrayNum);
+
+        // The move is printed as the engine gives it, then turned for gote's marks as in GameMoveController.
         bool reverse = false;
         if (gameProgram.gameSengo == 1)
         {
@@ -2214,11 +2220,6 @@ public class OnlineGameController : GameMoveController
                 reverse = true;
             }
         }
-
-        GameProgram.Te[] teArray = new GameProgram.Te[600];
-        int teArrayNum = 0;
-        gameProgram.kyokumen.MakeMoves(gameProgram.gameSengo, ref teArrayNum, ref teArray);
-        string printString = te.Print(gameProgram.gameSengo == 0 ? 1 : 0, gameProgram.kyokumen, teArray, teArrayNum);
         if (te.koma == 0)
         {
             Debug.Log("受け無");
