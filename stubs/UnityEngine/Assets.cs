@@ -136,13 +136,6 @@ namespace UnityEngine
             return Placeholder(type, Path.GetFileName(path));
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            string dir = Path.Combine(Runtime.ResourcesPath, path);
-            if (!Directory.Exists(dir)) return new T[0];
-            return Directory.GetFiles(dir).OrderBy(f => f).Select(f => Load<T>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)))).Where(o => o != null).ToArray();
-        }
-
         // Art is not part of the project: a blank object of the asked type stands in for it.
         internal static Object Placeholder(Type type, string name)
         {
@@ -202,12 +195,10 @@ namespace UnityEngine
             Error = (s, e) => e.ErrorContext.Handled = true
         };
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
-            return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
+            return JsonConvert.SerializeObject(obj, Formatting.None, settings);
         }
 
         public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
@@ -229,25 +220,16 @@ namespace UnityEngine
         }
     }
 
-    public class Texture : Object
-    {
-        public int width { get; set; } = 1;
-        public int height { get; set; } = 1;
-    }
+    public class Texture : Object { }
 
     public class Texture2D : Texture
     {
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public static Texture2D whiteTexture { get; } = new Texture2D();
-        public static Texture2D blackTexture { get; } = new Texture2D();
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; set; } = new Texture2D();
-        public Rect rect { get; set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
+        public Texture2D texture { get; } = new Texture2D();
     }
 
     public class Font : Object { }
@@ -255,31 +237,13 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
-        public Material() { }
-        public Material(Material source) { if (source != null) foreach (var kv in source.properties) properties[kv.Key] = kv.Value; }
-        public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
         public void SetFloat(string name, float value) { properties[name] = value; }
-        public float GetFloat(string name) { return properties.TryGetValue(name, out object v) && v is float f ? f : 0f; }
         public void SetInt(string name, int value) { properties[name] = value; }
-        public int GetInt(string name) { return properties.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public void SetVector(string name, Vector4 value) { properties[name] = value; }
-        public void SetColor(string name, Color value) { properties[name] = value; }
         public void SetTexture(string name, Texture value) { properties[name] = value; }
     }
 
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
+    public class AudioClip : Object { }
 
-    public class AudioClip : Object
-    {
-        public float length { get { return 1f; } }
-    }
-
-    public class AnimationClip : Object
-    {
-        public float length { get; set; } = 1f;
-    }
+    public class AnimationClip : Object { }
 }

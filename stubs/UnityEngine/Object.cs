@@ -43,17 +43,6 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Clone(original, null); }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent); }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T clone = (T)Clone(original, null);
-            SetPose(clone, position, rotation);
-            return clone;
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             T clone = (T)Clone(original, parent);
@@ -101,8 +90,6 @@ namespace UnityEngine
         {
             var clone = new GameObject(source.name, false);
             clone.SetActiveRaw(source.activeSelf);
-            clone.tag = source.tag;
-            clone.layer = source.layer;
             map[source] = clone;
             Transform st = source.transform, ct = clone.transform;
             map[st] = ct;
@@ -180,13 +167,11 @@ namespace UnityEngine
             g.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 
-        public static Object[] FindObjectsOfType(Type type)
+        static Object[] FindObjectsOfType(Type type)
         {
             var found = new List<Object>();
             foreach (GameObject g in Runtime.SceneObjects())
@@ -203,7 +188,7 @@ namespace UnityEngine
     }
 
     [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52 }
+    public enum HideFlags { None = 0, HideInHierarchy = 1 }
 
     public sealed class GameObject : Object
     {
@@ -211,17 +196,10 @@ namespace UnityEngine
         bool activeSelfValue = true;
         internal bool keepOnLoad;
         internal bool isAsset;
-        public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, true) { }
-
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool unused)
         {
@@ -246,10 +224,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isStatic { get; set; }
-
-        public UnityEngine.SceneManagement.Scene scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene(); } }
-
         internal void SetActiveRaw(bool value) { activeSelfValue = value; }
 
         public void SetActive(bool value)
@@ -259,21 +233,11 @@ namespace UnityEngine
             Runtime.Refresh(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
-
         public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -314,37 +278,6 @@ namespace UnityEngine
             Runtime.Refresh(this);
             return c;
         }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (Component c in components.ToArray())
-            {
-                if (c is MonoBehaviour mb) Runtime.Message(mb, methodName, value == null ? null : new[] { value });
-            }
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject g in Runtime.SceneObjects())
-            {
-                if (!g.activeInHierarchy) continue;
-                if (name.Contains("/") ? PathOf(g).EndsWith(name.TrimStart('/')) : g.name == name) return g;
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return Runtime.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Runtime.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
-
-        internal static string PathOf(GameObject g)
-        {
-            return g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
-        }
     }
 
     public class Component : Object
@@ -358,19 +291,12 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public bool CompareTag(string t) { return owner.CompareTag(t); }
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

@@ -19,14 +19,10 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
-        static readonly List<KeyValuePair<Func<bool>, Action>> waiters = new List<KeyValuePair<Func<bool>, Action>>();
         static readonly List<KeyValuePair<Task, Action>> webTasks = new List<KeyValuePair<Task, Action>>();
         static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
         static int suspended;
         static string pendingScene;
-
-        /// <summary>Exceptions thrown by the game's messages and coroutines (Unity logs them and goes on).</summary>
-        public static readonly List<Exception> Errors = new List<Exception>();
 
         /// <summary>The data folder: PlayerPrefs and Application.persistentDataPath.</summary>
         public static string DataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".shogi-player");
@@ -43,10 +39,8 @@ namespace UnityEngine
         public static string ActiveScene = "";
         public static int FrameCount;
         public static float Time;
-        public static bool InFrame;
 
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        internal static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
         internal static readonly HashSet<int> mouseDown = new HashSet<int>();
         internal static readonly HashSet<int> mouseUp = new HashSet<int>();
 
@@ -55,7 +49,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public float at;
-            public float repeat;
         }
 
         internal static void Register(GameObject g) { objects.Add(g); }
@@ -68,8 +61,6 @@ namespace UnityEngine
 
         /// <summary>Marks a GameObject as an asset (a prefab): outside the scene, no messages, only cloned.</summary>
         public static void MarkAsset(GameObject g) { g.isAsset = true; }
-
-        public static bool IsKept(GameObject g) { return g.transform.root.gameObject.keepOnLoad; }
 
         public static void Suspend() { suspended++; }
 
@@ -132,36 +123,28 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool HasMethod(MonoBehaviour mb, string name, int argCount) { return FindMethod(mb.GetType(), name, argCount) != null; }
-
         /// <summary>Calls a message by name if the behaviour has it; an IEnumerator result runs as a coroutine.</summary>
-        public static object Message(MonoBehaviour mb, string name, object[] args, bool runCoroutine = true)
+        public static object Message(MonoBehaviour mb, string name, object[] args)
         {
             MethodInfo m = FindMethod(mb.GetType(), name, args == null ? 0 : args.Length);
             if (m == null) return null;
             try
             {
                 object r = m.Invoke(mb, args);
-                if (runCoroutine && r is IEnumerator e) return StartCoroutine(mb, e);
+                if (r is IEnumerator e) return StartCoroutine(mb, e);
                 return r;
             }
             catch (TargetInvocationException ex)
             {
-                Report(ex.InnerException ?? ex);
+                Debug.LogException(ex.InnerException ?? ex);
                 return null;
             }
-        }
-
-        internal static void Report(Exception ex)
-        {
-            Errors.Add(ex);
-            Debug.LogException(ex);
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
-            var co = new Coroutine { owner = owner, routine = routine };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy)
             {
@@ -191,7 +174,7 @@ namespace UnityEngine
                 try { more = top.MoveNext(); }
                 catch (Exception ex)
                 {
-                    Report(ex);
+                    Debug.LogException(ex);
                     co.done = true;
                     coroutines.Remove(co);
                     return;
@@ -240,45 +223,17 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, Coroutine co, IEnumerator routine)
+        internal static void StopCoroutine(Coroutine co)
         {
-            foreach (Coroutine c in coroutines.ToArray())
-            {
-                if (c.owner == owner && (c == co || (routine != null && c.routine == routine)))
-                {
-                    c.done = true;
-                    coroutines.Remove(c);
-                }
-            }
+            if (co == null) return;
+            co.done = true;
+            coroutines.Remove(co);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string methodName)
+        internal static void AddInvoke(MonoBehaviour mb, string method, float time)
         {
-            foreach (Coroutine c in coroutines.ToArray())
-            {
-                if (c.owner != owner) continue;
-                if (methodName != null && !c.routine.GetType().Name.Contains("<" + methodName + ">")) continue;
-                c.done = true;
-                coroutines.Remove(c);
-            }
+            invokes.Add(new InvokeEntry { target = mb, method = method, at = Time + time });
         }
-
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
-        {
-            invokes.Add(new InvokeEntry { target = mb, method = method, at = Time + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            invokes.RemoveAll(i => i.target == (object)mb && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Any(i => i.target == (object)mb && (method == null || i.method == method));
-        }
-
-        internal static void WhenDone(Func<bool> done, Action then) { waiters.Add(new KeyValuePair<Func<bool>, Action>(done, then)); }
 
         /// <summary>A web request under way, and what makes it seen as done.</summary>
         internal static void AddWebTask(Task t, Action deliver)
@@ -290,7 +245,7 @@ namespace UnityEngine
         /// Waits for the web requests under way and hands them over as done, so each frame sees them
         /// finished as on a fast network, and never in the middle of a frame.
         /// </summary>
-        public static void WaitForWeb()
+        static void WaitForWeb()
         {
             KeyValuePair<Task, Action>[] pending;
             lock (webTasks)
@@ -368,24 +323,19 @@ namespace UnityEngine
             foreach (GameObject g in RootObjects()) if (!g.keepOnLoad) DestroyNow(g);
             destroys.RemoveAll(d => d.Key.destroyed);
             ActiveScene = name;
-            SceneLoadedAt = Time;
             SceneBuilder?.Invoke(name);
             int index = SceneIndex(name);
             foreach (MonoBehaviour mb in AllBehaviours())
             {
                 if (mb.isActiveAndEnabled) Message(mb, "OnLevelWasLoaded", new object[] { index });
             }
-            SceneManagement.SceneManager.RaiseLoaded(name, index);
         }
-
-        internal static float SceneLoadedAt;
 
         /// <summary>One frame of the player loop.</summary>
         public static void Frame()
         {
             LoadPending();
             WaitForWeb();
-            InFrame = true;
             FrameCount++;
             Time += DeltaTime;
             try
@@ -406,14 +356,10 @@ namespace UnityEngine
                 {
                     if (i.at > Time + 1e-5f || !invokes.Contains(i)) continue;
                     if (i.target.destroyed) { invokes.Remove(i); continue; }
-                    if (i.repeat > 0f) i.at += i.repeat; else invokes.Remove(i);
+                    invokes.Remove(i);
                     Message(i.target, i.method, null);
                 }
                 RunCoroutines(false);
-                foreach (var w in waiters.ToArray())
-                {
-                    if (w.Key()) { waiters.Remove(w); w.Value(); }
-                }
                 foreach (MonoBehaviour mb in AllBehaviours())
                 {
                     if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Message(mb, "LateUpdate", null);
@@ -428,7 +374,6 @@ namespace UnityEngine
             }
             finally
             {
-                InFrame = false;
                 keysDown.Clear();
                 mouseDown.Clear();
                 mouseUp.Clear();
@@ -457,8 +402,6 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             destroys.Clear();
-            waiters.Clear();
-            Errors.Clear();
             pendingScene = null;
             ActiveScene = "";
             FrameCount = 0;

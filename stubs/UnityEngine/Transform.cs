@@ -7,26 +7,19 @@ namespace UnityEngine
 {
     public class Transform : Component, IEnumerable
     {
-        internal List<Transform> children = new List<Transform>();
+        internal readonly List<Transform> children = new List<Transform>();
         Transform parentValue;
 
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion localRotation { get; set; } = Quaternion.identity;
 
-        internal override void ResetForClone(GameObject g)
-        {
-            base.ResetForClone(g);
-            children = new List<Transform>();
-            parentValue = null;
-        }
-
         internal void CopyFrom(Transform t)
         {
             localPosition = t.localPosition;
             localScale = t.localScale;
             localRotation = t.localRotation;
-            if (t is RectTransform rs && this is RectTransform rd) rd.CopyRect(rs);
+            if (t is RectTransform rs && this is RectTransform rd) rd.sizeDelta = rs.sizeDelta;
         }
 
         public Transform parent
@@ -36,8 +29,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentValue == null ? this : parentValue.root; } }
-
-        public int childCount { get { return children.Count; } }
 
         public Vector3 position
         {
@@ -51,18 +42,7 @@ namespace UnityEngine
             set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-
-        public Vector3 lossyScale
-        {
-            get
-            {
-                Vector3 s = localScale;
-                for (Transform p = parentValue; p != null; p = p.parentValue) s = Vector3.Scale(s, p.localScale);
-                return s;
-            }
-        }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -81,29 +61,6 @@ namespace UnityEngine
             if (p != null) p.children.Add(this);
         }
 
-        public Transform GetChild(int index) { return children[index]; }
-
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                t = t.children.Find(c => c.gameObject.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
-
-        public Transform FindChild(string n) { return Find(n); }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true;
-            return false;
-        }
-
-        public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
-
         public void SetSiblingIndex(int index)
         {
             if (parentValue == null) return;
@@ -113,16 +70,9 @@ namespace UnityEngine
         }
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray()) c.SetParent(null);
-        }
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Translate(Vector3 translation) { localPosition += translation; }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
@@ -130,30 +80,5 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 offsetMin { get; set; }
-        public Vector2 offsetMax { get; set; }
-        public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
-
-        internal void CopyRect(RectTransform r)
-        {
-            sizeDelta = r.sizeDelta;
-            anchorMin = r.anchorMin;
-            anchorMax = r.anchorMax;
-            pivot = r.pivot;
-            offsetMin = r.offsetMin;
-            offsetMax = r.offsetMax;
-        }
-
-        public enum Axis { Horizontal, Vertical }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-        }
     }
 }
