@@ -118,13 +118,7 @@ public class AIforLearning : AIBase
 	/// </summary>
 	public void OutputKPValues()
 	{
-		ParameterFileHandler handler = new ParameterFileHandler(new TextAsset(""));
-		handler.ConfigureForOutput(Path.Combine(Application.persistentDataPath, "KP.txt"));
-		foreach (float value in KP)
-		{
-			handler.OutputValue(Mathf.RoundToInt(value * 1000));
-		}
-		handler.FinishOutput();
+		OutputValues("KP.txt", KP);
 	}
 
 	/// <summary>
@@ -132,9 +126,14 @@ public class AIforLearning : AIBase
 	/// </summary>
 	public void OutputKKPValues()
 	{
+		OutputValues("KKP.txt", KKP);
+	}
+
+	private void OutputValues(string fileName, System.Array table)
+	{
 		ParameterFileHandler handler = new ParameterFileHandler(new TextAsset(""));
-		handler.ConfigureForOutput(Path.Combine(Application.persistentDataPath, "KKP.txt"));
-		foreach (float value in KKP)
+		handler.ConfigureForOutput(Path.Combine(Application.persistentDataPath, fileName));
+		foreach (float value in table)
 		{
 			handler.OutputValue(Mathf.RoundToInt(value * 1000));
 		}
