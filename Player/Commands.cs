@@ -36,7 +36,9 @@ namespace Player
                 switch (verb)
                 {
                     case "scene":
+                        // A user taps a scene only once it has had its Awake and Start.
                         Runtime.LoadNow(rest);
+                        Runtime.Frame();
                         break;
                     case "frames":
                         int n = rest.Length == 0 ? 1 : int.Parse(rest);

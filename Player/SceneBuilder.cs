@@ -105,9 +105,9 @@ namespace Player
                 Type ft = f.FieldType;
                 string key = f.DeclaringType.Name + "." + f.Name;
                 if (Scenes.Empty.Contains(key) || Scenes.Empty.Contains(target.GetType().Name + "." + f.Name)) continue;
-                if (Scenes.Values.TryGetValue(key, out string v))
+                if (Scenes.Values.TryGetValue(building + ":" + key, out string v) || Scenes.Values.TryGetValue(key, out v))
                 {
-                    f.SetValue(target, Convert.ChangeType(v, ft, System.Globalization.CultureInfo.InvariantCulture));
+                    f.SetValue(target, Value(v, ft));
                     continue;
                 }
                 if (typeof(Object).IsAssignableFrom(ft))
@@ -122,6 +122,7 @@ namespace Player
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Array arr = Array.CreateInstance(et, n);
                     for (int i = 0; i < n; i++) arr.SetValue(Element(et, owner, f.Name + i, key, scope, depth), i);
+                    ElementValues(arr, key);
                     f.SetValue(target, arr);
                 }
                 else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
@@ -131,6 +132,7 @@ namespace Player
                     Scenes.Lengths.TryGetValue(key, out int n);
                     Type et = ft.GetGenericArguments()[0];
                     for (int i = 0; i < n; i++) list.Add(Element(et, owner, f.Name + i, key, scope, depth));
+                    ElementValues(list, key);
                     f.SetValue(target, list);
                 }
                 else if (ft == typeof(string))
@@ -143,6 +145,25 @@ namespace Player
                     object inner = ft.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(ft) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft);
                     Fill(inner, scope, depth + 1);
                     f.SetValue(target, inner);
+                }
+            }
+        }
+
+        static object Value(string text, Type t)
+        {
+            return t.IsEnum ? Enum.Parse(t, text) : Convert.ChangeType(text, t, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Sets "Type.field[].member" of the table on each element, the i-th of its comma-separated values.</summary>
+        static void ElementValues(IList items, string key)
+        {
+            foreach (var pair in Scenes.Values.Where(p => p.Key.StartsWith(key + "[].")))
+            {
+                string[] values = pair.Value.Split(',');
+                for (int i = 0; i < items.Count && i < values.Length; i++)
+                {
+                    FieldInfo f = items[i].GetType().GetField(pair.Key.Substring(key.Length + 3), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    f.SetValue(items[i], Value(values[i], f.FieldType));
                 }
             }
         }
@@ -195,6 +216,8 @@ namespace Player
                     // A framed original (a row the code clones) is the scene's own object, kept hidden.
                     if (Scenes.IsTemplate(key, name)) go.SetActive(false);
                 }
+                // A carried component finds the one its object is made for.
+                Component c = t == typeof(GameObject) || t == typeof(Transform) || t == typeof(RectTransform) ? null : go.AddComponent(t);
                 if (Scenes.Carries.TryGetValue(key, out string carried))
                 {
                     // A dialog held as a GameObject starts hidden until the code opens it; a prefab's
@@ -204,7 +227,6 @@ namespace Player
                 }
                 if (t == typeof(GameObject)) return go;
                 if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;
-                Component c = go.AddComponent(t);
                 // A template's own references stay inside it, as in a prefab.
                 List<Component> innerScope = template ? new List<Component>() : scope;
                 if (t.Assembly == game) Fill(c, innerScope, depth + 1);

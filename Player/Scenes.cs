@@ -24,44 +24,47 @@ namespace Player
         /// <summary>Scene name -> the root components it holds.</summary>
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            // Server, title, save-data transfer (S1, O10, O11, O13) and the meta layer (issue #12) on the title.
+            // Server, title, save-data transfer (S1, O10, O11, O13) and the meta layer on the title.
             ["Title"] = new[] { "MainManager", "ShogiSingleton", "SoundManager", "LoginTimer", "GeneralController", "NetworkManagerCustom", "EscapeManager", "NoticeManager", "MaintenanceManager",
                 "FontManager", "TitleManager", "LoginBonusManager", "ResumeSequence", "OnlineUnlimitedManager", "UpdateContentsDialog", "RateDialogTitle", "DisconnectWarning", "LoadingObjectOnline", "FeedBackManager",
                 "GiftWinodw", "IncentiveManager2", "LocalNotificationController", "TipsManager", "PremiumOnlyDialog", "BGMCaller",
-                // The user event with its reward rows (O12).
-                "UserEventManager" },
-            // Settings (issue #7) with the save-data transfer dialogs (O10).
-            ["Setting"] = new[] { "EscapeManager", "FontManager", "SettingManager", "SaveDataDialogManager", "SaveDataSend", "SaveDataIDDialog", "SaveDataPassDialog", "SaveDataReception" },
-            // Meta layer (issue #12): dress-up room, avatar shop with the currency shops, fitting room.
+                // The user event with its reward rows (O12); the buttons to the own online records and the opening ranking.
+                "UserEventManager", "OnlineRecordScene", "OpenSenkeiRankScene" },
+            // Settings with the save-data transfer dialogs (O10).
+            ["Setting"] = new[] { "EscapeManager", "TitleReturner", "FontManager", "SettingManager", "SaveDataDialogManager", "SaveDataSend", "SaveDataIDDialog", "SaveDataPassDialog", "SaveDataReception" },
+            // Meta layer: dress-up room, avatar shop with the currency shops, fitting room.
             ["AvatarChange"] = new[] { "AvatarManager", "FontManager", "BGMCaller" },
             ["AvatarShop"] = new[] { "AvatarShopManager", "PurchaseShopManager", "SakinExchangeManager", "DenshoShopManager", "DiamondTextSet", "FontManager", "BGMCaller" },
             ["AvatarTry"] = new[] { "AvatarTryManager", "PurchaseShopManager", "DiamondTextSet", "FontManager", "BGMCaller" },
-            // Online games (#9): the game (also the waiting game against the computer).
+            // Online games: the game (also the waiting game against the computer).
             ["OnlineGame"] = new[] { "OnlineGameController", "AIFactory", "ZobristHashKeyGen", "EscapeManager", "FontManager" },
             // Developer scenes of the tools (checkmate analysis, parameter tuning).
             ["CheckmateAnalyze"] = new[] { "CheckmateAnalyzeTester" },
             ["Learning"] = new[] { "ZobristHashKeyGen", "NeighborHolder", "ParameterTuner", "LearningManager" },
-            // Kifu list, replay and export, joseki lessons, help, settings, records (issue #7). The list rows
+            // Kifu list, replay and export, joseki lessons, help, settings, records. The list rows
             // (KifuItem, JosekiLearnItem, JosekiChapter) are the scene's own hidden originals the lists clone.
-            ["KifuplaySetUp"] = new[] { "EscapeManager", "KifuPlaySetUpManager", "KifuLocalUserDataManager", "KifuItem", "KifuExport", "DiamondExchangeManager" },
+            // The back key of a screen with a title button goes to the title; Help and Record go back.
+            ["KifuplaySetUp"] = new[] { "EscapeManager", "TitleReturner", "KifuPlaySetUpManager", "KifuLocalUserDataManager", "KifuItem", "KifuExport", "DiamondExchangeManager" },
             // The situation bar starts before the replay that writes to it.
             ["KifuPlay"] = new[] { "EscapeManager", "AIFactory", "SituationManager_Oldver", "KifuPlay" },
-            ["JosekiLearnSetUp"] = new[] { "EscapeManager", "JosekiLearnSetUpManager", "JosekiLearnUserDataManager", "JosekiLearnItem", "JosekiChapter" },
+            ["JosekiLearnSetUp"] = new[] { "EscapeManager", "TitleReturner", "JosekiLearnSetUpManager", "JosekiLearnUserDataManager", "JosekiLearnItem", "JosekiChapter" },
             ["JosekiLearn"] = new[] { "EscapeManager", "AIFactory", "SituationManager_Oldver", "JosekiLearn" },
-            ["Help"] = new[] { "EscapeManager", "HelpManager", "HelpGameController" },
-            ["Record"] = new[] { "EscapeManager", "PageController", "RecordManager", "TaikyokuLogManager", "RecodeOnOffLineText", "RecodeDefaultText", "RecodeHishaText", "RecodeKomaText" },
-            // Offline play (issue #5): set-up, game against the computer or a person, guidance game, review.
-            // The set-up holds the friend room of online games too (#9).
+            ["Help"] = new[] { "EscapeManager", "Returner", "Return", "HelpManager", "HelpGameController" },
+            // Record shows the strategy counts of the online figures too.
+            ["Record"] = new[] { "EscapeManager", "Returner", "Return", "PageController", "RecordManager", "TaikyokuLogManager", "RecodeOnOffLineText", "RecodeDefaultText", "RecodeHishaText", "RecodeKomaText", "UserSenkeiData", "OpenSenkeiBest" },
+            // Offline play: set-up, game against the computer or a person (with the hint paid with 小判), guidance
+            // game, review. The set-up holds the friend room of online games too.
             ["NormalTikyokuSetup"] = new[] { "EscapeManager", "FontManager", "TaikyokuSetUpManager", "OnlineTaikyokuSetUpManager" },
-            ["NormalGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
+            ["NormalGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController", "DiamondExchangeManager" },
             ["GuidanceGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "GameController" },
             ["KansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "OpeningBookManager", "AIFactory", "KansouGameController" },
             // Tsume-shogi: stage select, the tsume game (stages, tutorial, daily with the calendar), set-up by id.
             ["StageSelect"] = new[] { "EscapeManager", "StageSelectManager" },
             ["TumeshogiGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "AIFactory", "TumeshogiGameController", "DiamondExchangeManager", "CalenderManager", "TutorialTextDialog" },
             ["TumeshogiSetUp"] = new[] { "TumeshogiSetUpManager" },
-            // Online screens (issue #10): records, the review with its tags, openings, my page, rankings and users.
-            ["OnlineRecord"] = new[] { "EscapeManager", "OnlineRecordManager" },
+            // Online screens: records (the back key returns to the record screen), the review with its tags, openings,
+            // my page, rankings and users.
+            ["OnlineRecord"] = new[] { "EscapeManager", "RecordReturner", "OnlineRecordManager" },
             ["OnlineKansouGame"] = new[] { "EscapeManager", "ZobristHashKeyGen", "AIFactory", "OnlineKansouGameController" },
             ["SenkeiRanking"] = new[] { "EscapeManager", "SenkeiRankManager", "CircleGraph", "IbifuriGauge" },
             ["OnlineSenkeiKifu"] = new[] { "EscapeManager", "OnlineSenkeiManager" },
@@ -81,7 +84,7 @@ namespace Player
             ["SaveDataIDDialog.inputLimit"] = 2,
             ["SaveDataPassDialog.inputField"] = 2,
             ["SaveDataPassDialog.inputLimit"] = 2,
-            // Meta layer (issue #12): part sprites by part number, catalogue holders by AvatarCategory, shop slots.
+            // Meta layer: part sprites by part number, catalogue holders by AvatarCategory, shop slots.
             ["AvatarItem.hair1SpriteList"] = 196,
             ["AvatarItem.hair2SpriteList"] = 196,
             ["AvatarItem.faceSpriteList"] = 31,
@@ -106,9 +109,7 @@ namespace Player
             ["PremiumOnlyDialog.unityEvent"] = 1,
             ["SoundManager.bgmClip"] = 1,
             ["SoundManager.seClip"] = 6,
-            // Kifu, lessons, help, settings, records (issue #7): board sprites by KOMAINF value, hand areas,
-            // the help pieces (FU..RY) and rule pages, the settings' toggle groups, the record pages and rows.
-            // Offline play (issue #5), kifu, lessons, help, settings, records (issue #7): board sprites by KOMAINF value,
+            // Offline play, kifu, lessons, help, settings, records: board sprites by KOMAINF value,
             // result banners by ResultText, hand areas per side, the help pieces (FU..RY) and rule pages, the settings'
             // toggle groups, the record pages and rows.
             ["GameControllerBase.komaSprite"] = 32,
@@ -135,7 +136,7 @@ namespace Player
             ["GameMoveController.cnresultSprite"] = 4,
             ["GameMoveController.resultDialogButtonSpriteList"] = 2,
             ["GameMoveController.underButtons"] = 2,
-            // Online screens (issue #10): the detail's opening buttons and names, the review's step buttons, my page's
+            // Online screens: the detail's opening buttons and names, the review's step buttons, my page's
             // notes by language, the ranking's tabs and top three, the event's reward rows.
             ["KifuDetail.senkeiButtons"] = 6,
             ["KifuDetail.senpouName"] = 3,
@@ -150,7 +151,7 @@ namespace Player
             ["RankingManager.avatarOnlineVsProfileList"] = 3,
             ["RankingItem.rankGameObject"] = 3,
             ["UserEventManager.userEventRewardItemList"] = 8,
-            // Online games (#9): the timer gauge and the Densho light.
+            // Online games: the timer gauge and the Densho light.
             ["OnlineGameController.networkTimerGaugeSprite"] = 2,
             ["OnlineGameController.dirLightColor"] = 2,
         };
@@ -171,30 +172,36 @@ namespace Player
         /// <summary>"Type.field" named like a template that is an inactive object of the scene itself (it reaches the scene's managers).</summary>
         public static readonly HashSet<string> InScene = new HashSet<string>
         {
-            // Meta layer (issue #12)
+            // Meta layer
             "AvatarManager.avatarCatalogItemOriginal", "AvatarShopManager.avatarShopSetSaleItemOriginal", "GiftWinodw.indexOriginal",
             "DenshoShopManager.purchaseShopButtonOriginal",
-            // Online screens (issue #10)
+            // Online screens
             "RankingManager.rankingItemOrigin",
         };
 
         /// <summary>Root "Type" or "Type.field" the scene holds inactive (panels and dialogs the code opens).</summary>
         public static readonly HashSet<string> Closed = new HashSet<string>
         {
-            // Meta layer (issue #12)
+            // Meta layer
             "PurchaseShopManager", "AvatarShopManager.avatarBuyOneDialog", "AvatarShopManager.avatarBuySetDialog", "AvatarShopManager.buyChangeDialog",
             "AvatarTryManager.avatarTryLeaveManager", "AvatarTryManager.buyResultDialog", "DenshoShopManager.confirmDialog",
             "SakinExchangeManager.resultDialog", "LoginBonusManager.LoginBonusDialog", "IncentiveManager2.incentiveDialog",
             "RateDialogTitle.rateDialog", "PremiumOnlyDialog.obj",
+            // The game's rate, video and key dialogs, the review's save filter, the notice.
+            "GameController.rateDialog", "GameController.rateDialog2", "SecondRateDialog.dialog1", "SecondRateDialog.dialog2", "SecondRateDialog.dialog3",
+            "GameController.hintAdMobDialog", "KansouGameController.hintAdMobDialog", "GameMoveController.mattaHaveDialog",
+            "KansouGameController.userKifuSaveButtonFilter", "OnlineKansouGameController.userKifuSaveButtonFilter", "NoticeManager.noticeDialog",
+            // The shop a short balance opens.
+            "DiamondExchangeManager.purchaseShopManager",
         };
 
         /// <summary>"Type.field" the scene leaves empty because the code sets it (e.g. AIFactory hands each AI its controller).</summary>
         public static readonly HashSet<string> Empty = new HashSet<string>
         {
             "AIBase.gameControllerBase", "AIBase.bookManager",
-            // The review has no old situation bar (issue #5).
+            // The review has no old situation bar.
             "KansouGameController.situationManager_oldVer",
-            // Online screens (issue #10): nor has the online review.
+            // Online screens: nor has the online review.
             "OnlineKansouGameController.situationManager_oldVer",
         };
 
@@ -202,24 +209,24 @@ namespace Player
         public static readonly HashSet<string> OwnOnly = new HashSet<string>
         {
             // The game controllers a dialog or prefab refers to, absent from the kifu, lesson, help and
-            // online scenes (#7, #9), the avatar screen of a reward row, the Densho shop of the shop's
+            // online scenes, the avatar screen of a reward row, the Densho shop of the shop's
             // button original.
             "DiamondExchangeManager.gameControllerBase",
             "DiamondExchangeManager.gameMoveController",
             "AnimationDialog.gameController",
             "AvatarCatalogItem.avatarManager",
             "DenshoShop.purchaseShopManager",
-            // The Densho shop's link to the online game (#12).
+            // The Densho shop's link to the online game.
             "DenshoShopManager.onlineGameController",
         };
 
         /// <summary>"Type.field" of objects a scene puts in a frame of their own, the parent the code shows and hides.</summary>
         public static readonly HashSet<string> Framed = new HashSet<string>
         {
-            // The lesson's message box (#7); the cards, gauge, counters and bubbles of the online game,
-            // the history rows of the result (#9).
+            // The lesson's message box; the cards, gauge, counters and bubbles of the online game,
+            // the history rows of the result.
             "JosekiLearn.messageText",
-            // Online screens (issue #10): the review's tag list and comment, my page's counter and trial icon, a
+            // Online screens: the review's tag list and comment, my page's counter and trial icon, a
             // catalogue item's price and part holders (an event's reward row shows one).
             "OnlineKansouGameController.tagSelectDropdown", "OnlineKansouGameController.tagShowCommenText",
             "MyPageManager.onlineBattleTimeText", "MyPageManager.freeVipIcon", "AvatarCatalogItem.priceText", "AvatarCatalogItem.avatarPartsImageList",
@@ -238,18 +245,32 @@ namespace Player
         /// <summary>"Type.field" -> a component its object carries besides (a GameObject dialog carrying one starts hidden).</summary>
         public static readonly Dictionary<string, string> Carries = new Dictionary<string, string>
         {
-            // The record rows (#7); the daily limit dialog of the online game, the animated history rows (#9).
+            // The record rows; the daily limit dialog of the online game, the animated history rows; the stage cells, started on a press;
+            // the result pages, whose rank text sits in the page that animates it.
             ["RecordManager.recordNodePrefab"] = "RecordNode",
             ["TaikyokuLogManager.kyokumenLogdataNodePrefab"] = "TaikyokuLogNode",
             ["OnlineGameController.onlineLimitDialog"] = "OnlineLimitDialog",
             ["ResultMyPage.playHistoryOriginal"] = "Animator",
+            ["StageSelectManager.stageNodePrefab"] = "StageSelectStartButton",
+            ["OnlineGameController.resultMyPage"] = "Animator",
+            ["OnlineGameController.resultMyPageDiscconect"] = "Animator",
         };
 
-        /// <summary>"Type.field" -> the value a scene sets in a plain (number, bool, text) field.</summary>
+        /// <summary>
+        /// "Type.field" (or "Scene:Type.field") -> the value a scene sets in a plain (number, bool, text, enum) field;
+        /// "Type.field[].member" -> the member of each element, its comma-separated values in order.
+        /// </summary>
         public static readonly Dictionary<string, string> Values = new Dictionary<string, string>
         {
             // The in-game settings dialog slides open, so the back key's second handler finds it moving.
             ["AnimationDialog.animationActive"] = "true",
+            // What 小判 pay for on each screen.
+            ["KifuplaySetUp:DiamondExchangeManager.exchangeType"] = "KifuExtension",
+            ["NormalGame:DiamondExchangeManager.exchangeType"] = "Hint",
+            ["TumeshogiGame:DiamondExchangeManager.exchangeType"] = "StageAnswer",
+            // The help's piece buttons and the shop's 小判 packs.
+            ["HelpManager.helpSelectList[].komaType"] = "FU,KY,KE,GI,KI,KA,HI,OU,TO,NY,NK,NG,UM,RY",
+            ["PurchaseShopManager.purchaseShopButtonList[].billingProductId"] = "shogi_diamond_1,shogi_diamond_2,shogi_diamond_3,shogi_diamond_4,shogi_diamond_5,shogi_diamond_6",
         };
 
         public static bool IsTemplate(string key, string name)

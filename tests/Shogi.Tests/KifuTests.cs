@@ -61,7 +61,7 @@ namespace Shogi.Tests
             Assert.Equal("2", TestApp.Print("SaveData.UserKifuCount"));
 
             // Ten more slots cost 25 小判; without them the shop opens and nothing is spent.
-            TestApp.Run("set DiamondExchangeManager.exchangeType KifuExtension", "set SaveData.Diamond 24", "call DiamondExchangeManager.DiamondExchange()");
+            TestApp.Run("set SaveData.Diamond 24", "call DiamondExchangeManager.DiamondExchange()");
             Assert.Equal("0", TestApp.Print("SaveData.KifuExtention"));
             TestApp.Run("set SaveData.Diamond 30", "call DiamondExchangeManager.DiamondExchange()");
             Assert.Equal("5", TestApp.Print("SaveData.Diamond"));
@@ -114,7 +114,7 @@ namespace Shogi.Tests
         public void HelpMarksTheRooksSquaresAndPagesTheRules()
         {
             TestApp.Start();
-            TestApp.Run("scene Help", "set HelpManager.helpSelectList[6].komaType KOMAINF.HI", "frames 2", "call HelpManager.helpSelectList[6].HelpManager()");
+            TestApp.Run("scene Help", "call HelpManager.helpSelectList[6].HelpManager()");
             Assert.StartsWith("飛車", TestApp.Print("HelpManager.helpText.text"));
             var help = UnityEngine.Object.FindObjectOfType<HelpGameController>();
             var marked = ((System.Collections.Generic.List<PanelNode>)typeof(HelpGameController).GetField("goble01Panels", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)

@@ -123,7 +123,7 @@ namespace Shogi.Tests
             Assert.Contains($"{Game}/checkmateText: ▲６二金", TestApp.Run("texts"));
             Assert.Equal("True", Print($"{Game}.answeredIcon.activeSelf"));
 
-            TestApp.Run($"call {Game}.Retry()", "frames 2", "set SaveData.Diamond 3", "call PurchaseShopManager.gameObject.SetActive(false)", "call DiamondExchangeManager.DiamondExchange()", "frames 20");
+            TestApp.Run($"call {Game}.Retry()", "frames 2", "set SaveData.Diamond 3", "call DiamondExchangeManager.DiamondExchange()", "frames 20");
             Assert.Equal("3", Print("SaveData.Diamond"));
             Assert.Equal("True", Print("PurchaseShopManager.gameObject.activeSelf"));
             Assert.DoesNotContain("checkmateText: ▲", TestApp.Run("texts"));
