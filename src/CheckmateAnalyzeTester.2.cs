@@ -6,8 +6,7 @@ using UnityEngine;
 public partial class CheckmateAnalyzeTester : MonoBehaviour
 {
     /// <summary>
-    /// Never assigned in the shown code, so it must be filled before Test runs or Run throws on its
-    /// Length.
+    /// The records to analyse, one a line; Awake fills it from Resources/ProKifu.
     /// </summary>
     string[] kifuStrings;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Finds the positions of a game record where the side to move has a forced mate (PNSSolver,
-/// up to MaxDepth moves), for building tsume stages from played games.
+/// the shortest up to MaxDepth moves), for building tsume stages from played games.
 /// </summary>
 public class CheckmateFilter
 {
@@ -41,7 +41,12 @@ public class CheckmateFilter
 			int sengo = n % 2;
 			if (bothSides || sengo == data.order % 2)
 			{
-				int depth = solver.ComputeCheckmate(sengo, k, MaxDepth, 0, true);
+				// PNS does not keep the proven mate shortest, so the odd depths are tried in turn.
+				int depth = 0;
+				for (int d = 1; d <= MaxDepth && depth == 0; d += 2)
+				{
+					depth = solver.ComputeCheckmate(sengo, k, d, 0, true);
+				}
 				if (depth > 0)
 				{
 					CheckmateInfo info = new CheckmateInfo();

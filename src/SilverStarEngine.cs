@@ -1,3 +1,6 @@
+// Stand-in for the native SilverStar plugin the app loads: these types in Ai20190330SilverStar,
+// with MLayer, replace it (AI2's search at depth 2, levels 3 to 10 differing by noise; the book
+// SilverStarJoseki.bytes is an empty placeholder).
 using System;
 
 namespace Ai20190330SilverStar

@@ -131,10 +131,14 @@ namespace Shogi.Tests
         }
 
         [Fact]
-        public void AnalyzerFindsTheTutorialMate()
+        public void AnalyzerFindsTheShortestMates()
         {
-            TumeshogiData tutorial = new StageManager().GetTutorialTumeshogiData();
+            StageManager stages = new StageManager();
+            TumeshogiData tutorial = stages.GetTutorialTumeshogiData();
             Assert.StartsWith("104,3,", CheckmateAnalyzer.AnalyzeKifuData(tutorial.kifu));
+            // Stage Normal 3: at move 126 PNS proves a mate in 5 at depth 5, but the stage is a mate in 3.
+            TumeshogiData normal3 = stages.GetStageDirect(StageSelectManager.Difficulty.Normal)[2];
+            Assert.StartsWith("126,3,", CheckmateAnalyzer.AnalyzeKifuData(normal3.kifu));
         }
     }
 }
