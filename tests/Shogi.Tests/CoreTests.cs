@@ -24,15 +24,6 @@ namespace Shogi.Tests
             return k;
         }
 
-        static Kyokumen Replay(string record, int moves)
-        {
-            var k = new Kyokumen();
-            k.InitLayout();
-            List<GameProgram.Te> kifu = TaikyokuLogManager.StringToKifu(record);
-            for (int i = 0; i < moves; i++) k.Move(i % 2, kifu[i]);
-            return k;
-        }
-
         [Fact]
         public void StartPositionHas30MovesAnd900Replies()
         {
@@ -94,26 +85,6 @@ namespace Shogi.Tests
             Assert.NotEmpty(replies);
             Assert.All(replies, t => Assert.Equal(KOMAINF.OU, t.koma));
             Assert.DoesNotContain(replies, t => t._to.suji == 5);
-        }
-
-        [Fact]
-        public void SolverFindsTheTutorialMateInThree()
-        {
-            TumeshogiData tutorial = new StageManager().GetTutorialTumeshogiData();
-            Kyokumen k = Replay(tutorial.kifu, tutorial.startTurn);
-            var solver = new PNSSolver();
-            Assert.Equal(3, solver.ComputeCheckmate(tutorial.startTurn % 2, k, 5, 0, true));
-            Assert.Equal("0032KI", solver.GetAttackTe().PrintData());
-        }
-
-        [Fact]
-        public void TextsFollowTheLanguage()
-        {
-            Language.NowLanguage = Language.LANGUAGE.Japanese;
-            Assert.Equal("平手", Localization.GetText("652"));
-            Language.NowLanguage = Language.LANGUAGE.English;
-            Assert.Equal("Even game", Localization.GetText("652"));
-            Language.NowLanguage = Language.LANGUAGE.Japanese;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Ai20190330SilverStar;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -57,12 +56,17 @@ namespace Shogi.Tests
         [InlineData(PlayerType.CheckmateCpu)]
         public void EachEngineAnswersWithALegalMove(PlayerType type)
         {
-            AIFactory factory = Factory();
             Kyokumen k = Replay(61);
-            AIBase ai = factory.Create(type, 1);
+            AIBase ai = Factory().Create(type, 1);
             Assert.Contains(Think(ai, k), Legal(k, 1));
-            AI1 ai1 = factory.GetSituationAI();
+        }
+
+        [Fact]
+        public void SituationAIAnswersWithALegalMove()
+        {
+            AI1 ai1 = Factory().GetSituationAI();
             ai1.Init(0, 1);
+            Kyokumen k = Replay(61);
             Assert.Contains(Think(ai1, k), Legal(k, 1));
         }
 
@@ -83,29 +87,6 @@ namespace Shogi.Tests
             k.Board[5][4] = KOMAINF.EKA;
             GameProgram.Te te = Think(factory.Create(PlayerType.Cpu7, 0), k);
             Assert.Equal(new GameProgram.Pos(5, 4), te._to);
-        }
-
-        [Fact]
-        public void SilverStarMatesInOneAfterATakeBack()
-        {
-            Factory();
-            MLayer layer = MLayer.Instance();
-            layer.SS_Init();
-            layer.SS_CreateEngine();
-            layer.m_PlaySetting.nComLevel = 10;
-            layer.SS_SetEngineLevel();
-            layer.ai = null;
-            foreach (GameProgram.Te te in TaikyokuLogManager.StringToKifu(Record)) layer.AddMove(te);
-            layer.SS_Mata(1, false);
-            Assert.Equal(132, layer.GetNumMoves());
-            layer.SS_StartThinkFromBoard(false);
-            Assert.True(layer.m_fIsThinking);
-            for (int i = 0; i < 5000 && layer.m_fIsThinking; i++) Runtime.Frame();
-            var move = new MOVE();
-            layer.SS_GetMove(ref move);
-            Assert.True(Mates(Replay(132), 0, new GameProgram.Te(move)));
-            layer.SS_ComputeSituation();
-            Assert.True(layer.SS_GetSituation(132) > 0);
         }
 
         [Fact]

@@ -85,6 +85,23 @@ namespace Shogi.Tests
         }
 
         [Fact]
+        public void AKifuIsLoadedByItsIdAndAnUnknownIdFails()
+        {
+            TestApp.Start();
+            GameServer.Server server = TestApp.Seeded("{\"gameHistory\":[{\"kind\":\"InsertKifu2\",\"id\":1,\"kifu\":\"" + Game + "\"}]}", out _);
+            try
+            {
+                TestApp.Run("scene KifuplaySetUp", "frames 2", "set KifuPlaySetUpManager.idInputField.text \"1\"", "call KifuPlaySetUpManager.LoadData()", "frames 2");
+                Assert.Equal("ロードに成功したよ", TestApp.Print("KifuPlaySetUpManager.dataText.text"));
+                TestApp.Run("call KifuPlaySetUpManager.KifuPlayGo()", "frames 2", "call KifuPlay.SkipToGameEndTurn()");
+                Assert.Equal("KA", TestApp.Print("KifuPlay.gameProgram.kyokumen.Board[5][6]"));
+                TestApp.Run("scene KifuplaySetUp", "frames 2", "set KifuPlaySetUpManager.idInputField.text \"2\"", "call KifuPlaySetUpManager.LoadData()", "frames 2");
+                Assert.Equal("通信エラーまたは該当の棋譜データが無いよ", TestApp.Print("KifuPlaySetUpManager.dataText.text"));
+            }
+            finally { server.Stop(); TestApp.Server(); }
+        }
+
+        [Fact]
         public void ALessonLeavesTheUsersSlotsAlone()
         {
             TestApp.Start();

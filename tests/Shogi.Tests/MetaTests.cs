@@ -11,18 +11,6 @@ namespace Shogi.Tests
     {
         static void Is(string expected, string path) { Assert.Equal(expected, TestApp.Print(path)); }
 
-        /// <summary>A server stand-in of its own, seeded with data, that the game is pointed at.</summary>
-        static GameServer.Server Seeded(string data)
-        {
-            TestApp.Server();
-            string file = Path.Combine(Path.GetTempPath(), "shogi-meta-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(file, data);
-            var server = new GameServer.Server(0, file);
-            server.Start();
-            TestApp.Run("set JALNEDOR.Url.Instance._default._android._production \"" + server.Url + "\"");
-            return server;
-        }
-
         [Fact]
         public void DressUpIsKeptPerSex()
         {
@@ -193,10 +181,10 @@ namespace Shogi.Tests
         public void AGiftIsReceivedOnce()
         {
             string dir = TestApp.Start();
-            GameServer.Server server = Seeded("{\"present\": [" +
+            GameServer.Server server = TestApp.Seeded("{\"present\": [" +
                 "{\"id\": 1, \"generate_id\": \"\", \"itemId\": 1, \"count\": 30, \"description\": \"お詫び\", \"start\": \"2020-01-01 00:00:00\"}," +
                 "{\"id\": 2, \"generate_id\": \"gift-user\", \"itemId\": 3, \"count\": 2, \"description\": \"髪型\", \"start\": \"2020-01-01 00:00:00\"}," +
-                "{\"id\": 3, \"generate_id\": \"someone\", \"itemId\": 2, \"count\": 9, \"description\": \"-\", \"start\": \"2020-01-01 00:00:00\"}]}");
+                "{\"id\": 3, \"generate_id\": \"someone\", \"itemId\": 2, \"count\": 9, \"description\": \"-\", \"start\": \"2020-01-01 00:00:00\"}]}", out _);
             try
             {
                 TestApp.Run("set MainManager.User.GenerateId \"gift-user\"", "scene Title", "frames 2");
@@ -220,8 +208,8 @@ namespace Shogi.Tests
         public void TheIncentiveOfferIsGivenOnce()
         {
             TestApp.Start();
-            GameServer.Server server = Seeded("{\"incentive\": [{\"id\": 4, \"title\": \"お願い\", \"message\": \"小判5枚\", \"textOk\": \"はい\", \"textNg\": \"いいえ\", " +
-                "\"incentiveType\": 2, \"incentiveVolume\": 5, \"url\": \"market://details?id=shogi\"}]}");
+            GameServer.Server server = TestApp.Seeded("{\"incentive\": [{\"id\": 4, \"title\": \"お願い\", \"message\": \"小判5枚\", \"textOk\": \"はい\", \"textNg\": \"いいえ\", " +
+                "\"incentiveType\": 2, \"incentiveVolume\": 5, \"url\": \"market://details?id=shogi\"}]}", out _);
             try
             {
                 // The title's first request is answered before the offer is looked at again.
@@ -276,6 +264,37 @@ namespace Shogi.Tests
                 Assert.Equal("Congratulations 2 wins !!", TestApp.Print("RateDialog2.message2Text"));
             }
             finally { Language.NowLanguage = Language.LANGUAGE.Japanese; }
+        }
+
+        [Fact]
+        public void TheRateDialogsCommentIsSentOnceAndAnEmptyOneIsRefused()
+        {
+            TestApp.Start();
+            GameServer.Server server = TestApp.Seeded("{}", out string file);
+            try
+            {
+                TestApp.Run("frames 2", "scene NormalGame", "frames 2", "call GameController.secondRateDialog.Dialognegative1()",
+                    "call GameController.secondRateDialog.DialogPositive2()");
+                Is("True", "GameController.secondRateDialog.dialog2.activeSelf");
+                TestApp.Run("set GameController.secondRateDialog.inputField.text \"駒が見にくい\"", "call GameController.secondRateDialog.DialogPositive2()", "frames 2");
+                Is("False", "GameController.secondRateDialog.dialog2.activeSelf");
+                Newtonsoft.Json.Linq.JToken sent = Assert.Single(Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file))["feedback"]);
+                Assert.Equal("駒が見にくい", (string)sent["comment"]);
+            }
+            finally { server.Stop(); TestApp.Server(); }
+        }
+
+        [Fact(Skip = "needs: the server's tips (JALNEDOR.Tips.GetTips) fetched at the start and put in place of TipsManager.TipsMasterList; nothing calls GetTips")]
+        public void ATipFromTheServersListIsShown()
+        {
+            GameServer.Server server = TestApp.Seeded("{\"tips\": [{\"id\": 40, \"active\": 1, \"target\": 0, \"title\": \"定跡\", \"message\": \"定跡を覚えよう\", \"time_count\": \"8\"}]}", out _);
+            try
+            {
+                TestApp.Start();
+                TestApp.Run("frames 2", "scene Title", "frames 2");
+                Is("定跡を覚えよう", "TipsManager.messageText");
+            }
+            finally { server.Stop(); TestApp.Server(); }
         }
 
         [Fact]

@@ -16,14 +16,14 @@ namespace Shogi.Tests
                 "call GameController.panelNodeArray[" + toDan + "][" + toSuji + "].Select()", "frames " + frames);
         }
 
-        /// <summary>The set-up screen's handlers: vs the CPU at a level (or two players), who moves first, then the game scene.</summary>
-        static GameController Start(int battleType, int level = 0, int senteType = 0)
+        /// <summary>The set-up screen's handlers: vs the CPU at a level (or two players), who moves first, then the game scene (or the guidance game).</summary>
+        static GameController Start(int battleType, int level = 0, int senteType = 0, string start = "NormalGameStart")
         {
             TestApp.Start();
             TestApp.Run("frames 2", "scene NormalTikyokuSetup", "frames 2",
                 "call TaikyokuSetUpManager.BattleTypeChenge(" + battleType + ")", "call TaikyokuSetUpManager.SenteTypeChenge(" + senteType + ")",
                 "set TaikyokuSetUpManager.cpuLevelDd.value " + level, "call TaikyokuSetUpManager.CPUlevelChenge()",
-                "call TaikyokuSetUpManager.NormalGameStart()", "frames 60");
+                "call TaikyokuSetUpManager." + start + "()", "frames 60");
             return Game();
         }
 
@@ -101,6 +101,19 @@ namespace Shogi.Tests
             Assert.Contains("\"string01\":\"mine\"", slot);
             Assert.Contains("\"kifu\":\"7776FU", slot);
             Assert.Contains("\"result\":1", slot);
+        }
+
+        [Fact]
+        public void GuidanceGameIsAgainstTheComputerAndBooksNothing()
+        {
+            // Two players chosen: the guidance game is against the computer all the same.
+            Start(1, 0, 0, "GuidanceGameStart");
+            Assert.Equal("GuidanceGame", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Tap(3, 3, 4, 3, 200);
+            Assert.Equal("2", TestApp.Print("GameController.log.Count"));
+            TestApp.Run("call GameController.Resignation()", "frames 10");
+            Assert.Equal("True", TestApp.Print("GameController.gameEnd"));
+            Assert.Equal("", TestApp.Print("PlayerPrefs.GetString(\"LogDataNew\")"));
         }
 
         [Fact]
@@ -192,6 +205,14 @@ namespace Shogi.Tests
             TestApp.Run("call GameController.GetItem()", "frames 100");
             Assert.Equal("0", TestApp.Print("GameController.log.Count"));
             Assert.Equal("False", TestApp.Print("GameController.hintAdMobDialog.activeSelf"));
+        }
+
+        [Fact]
+        public void TheInterstitialBeforeASceneChangeRunsItsCallback()
+        {
+            Start(0, 0);
+            TestApp.Run("call GameController.Resignation()", "frames 10", "call GameController.SettingButton()", "frames 2");
+            Assert.Equal("NormalTikyokuSetup", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         }
     }
 }

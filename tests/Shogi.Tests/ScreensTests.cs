@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -139,6 +140,41 @@ namespace Shogi.Tests
             TestApp.Run("call OnlineKansouGameController.TagDeleteButton()", "frames 150");
             Assert.Empty(Tags(playId));
             Assert.Equal("0", TestApp.Print("OnlineKansouGameController.tagSelectDropdown.options.Count"));
+        }
+
+        [Fact]
+        public void OpeningRankingOrdersTheServersRowsByWinRate()
+        {
+            TestApp.Start();
+            // 棒銀 1 win in 4, 四間飛車 2 in 2, 中飛車 2 in 4.
+            GameServer.Server server = TestApp.Seeded(("{\"senkeiRate\":[{\"senkei_id\":2,\"count\":4,\"win\":1,\"insert_datetime\":\"NOW\"},"
+                + "{\"senkei_id\":3,\"count\":2,\"win\":2,\"insert_datetime\":\"NOW\"},{\"senkei_id\":5,\"count\":4,\"win\":2,\"insert_datetime\":\"NOW\"}]}")
+                .Replace("NOW", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss")), out _);
+            try
+            {
+                string texts = TestApp.Run("frames 2", "scene SenkeiRanking", "frames 3", "texts");
+                Assert.Equal(new[] { "1st", "四間飛車", "100.0%", "2nd", "中飛車", "50.0%", "3rd", "棒銀", "25.0%" },
+                    texts.Split('\n').Where(l => l.Contains("(Clone)/")).Select(l => l.Split(": ")[1].Trim()));
+            }
+            finally { server.Stop(); TestApp.Server(); }
+        }
+
+        [Fact]
+        public void MyPageKeepsAndSendsANewNameAndRefusesAnEmptyOne()
+        {
+            string me = Device("Taro");
+            TestApp.Run("scene MyPage", "frames 2", "call MyPageManager.registerNameDialog.SetActive(true)",
+                "set MyPageManager.registerInputField.text \"\"", "call MyPageManager.NameRegistration()");
+            Assert.Equal("Taro", TestApp.Print("SaveData.UserName"));
+            Assert.Equal("True", TestApp.Print("MyPageManager.registerNameDialog.activeSelf"));
+            TestApp.Run("set MyPageManager.registerInputField.text \"Hanako\"", "call MyPageManager.NameRegistration()", "frames 2");
+            Assert.Equal("Hanako", TestApp.Print("SaveData.UserName"));
+            Assert.Equal("Hanako", TestApp.Print("MyPageManager.userNameText.text"));
+            Assert.Equal("False", TestApp.Print("MyPageManager.registerNameDialog.activeSelf"));
+            List<OnlineDto> sent = null;
+            new Online().GetOnline(me, json => sent = json.onlineList, null);
+            TestApp.Run("frames 2");
+            Assert.Equal("Hanako", Assert.Single(sent).name);
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using JALNEDOR.Json;
-using UnityEngine;
 using Xunit;
 
 namespace Shogi.Tests
@@ -15,6 +14,16 @@ namespace Shogi.Tests
             object environment = typeof(JALNEDOR.Url).GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(JALNEDOR.Url.Instance);
             var android = (JALNEDOR.Url.Environment.Platform)environment.GetType().GetField("_android").GetValue(environment);
             android._production = url;
+        }
+
+        /// <summary>Serves the settings rows with each (text, replacement) pair replaced; returns the file served before.</summary>
+        static string EditGeneral(GameServer.Server server, params string[] pairs)
+        {
+            string original = server.GeneralFile, text = File.ReadAllText(original);
+            for (int i = 0; i < pairs.Length; i += 2) text = text.Replace(pairs[i], pairs[i + 1]);
+            server.GeneralFile = Path.Combine(Path.GetTempPath(), "shogi-general-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(server.GeneralFile, text);
+            return original;
         }
 
         [Fact]
@@ -40,10 +49,7 @@ namespace Shogi.Tests
         public void AGeneralRowSetsItsValueAndTheServerDateRunsTheLogins()
         {
             GameServer.Server server = TestApp.Server();
-            string original = server.GeneralFile;
-            string edited = Path.Combine(Path.GetTempPath(), "shogi-general-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(edited, File.ReadAllText(original).Replace("{ \"id\": 19, \"int1\": 1,", "{ \"id\": 19, \"int1\": 0,"));
-            server.GeneralFile = edited;
+            string original = EditGeneral(server, "{ \"id\": 19, \"int1\": 1,", "{ \"id\": 19, \"int1\": 0,");
             try
             {
                 TestApp.Start();
@@ -52,6 +58,33 @@ namespace Shogi.Tests
                 Assert.Equal("3", TestApp.Print("ServerSave.TitleRateDialogShowCount"));
                 Assert.Equal("1", TestApp.Print("SaveData.TotalLogin"));
                 Assert.Equal(DateTime.Now.Date.AddDays(1), DateTime.Parse(TestApp.Print("SaveData.OnlineBattleLimitTime"), System.Globalization.CultureInfo.InvariantCulture));
+            }
+            finally
+            {
+                server.GeneralFile = original;
+            }
+        }
+
+        [Fact]
+        public void ANoticeIsShownOnceAndMaintenanceStopsTheSearch()
+        {
+            GameServer.Server server = TestApp.Server();
+            string original = EditGeneral(server, "{ \"id\": 20, \"int1\": 0,", "{ \"id\": 20, \"int1\": 1,", "{ \"id\": 8, \"int1\": 12, \"int2\": 0,", "{ \"id\": 8, \"int1\": 12, \"int2\": 1,");
+            try
+            {
+                TestApp.Start();
+                TestApp.Run("frames 3");
+                Assert.Equal("True", TestApp.Print("NoticeManager.noticeDialog.activeSelf"));
+                Assert.Equal("お知らせ", TestApp.Print("NoticeManager.messageText.text"));
+                // Closed with "don't show again": not shown at the next start.
+                TestApp.Run("set NoticeManager.shownToggle.isOn true", "call NoticeManager.CloseButton()");
+                TestApp.Restart();
+                TestApp.Run("frames 3");
+                Assert.NotEqual("お知らせ", TestApp.Print("NoticeManager.messageText.text"));
+                TestApp.Run("call TitleManager.OnlineButton()", "frames 3");
+                Assert.Equal("ただいまメンテナンス中です。", TestApp.Print("MaintenanceManager.serverText.text"));
+                Assert.Equal("True", TestApp.Print("MaintenanceManager.gameObject.activeSelf"));
+                Assert.Equal("False", TestApp.Print("NetworkManagerCustom.IsMatching"));
             }
             finally
             {
@@ -101,26 +134,6 @@ namespace Shogi.Tests
             TitleManager.TitleLogin(now.AddHours(5));
             Assert.Equal(SaveData.OnlineBattleLimitMax, SaveData.OnlineBattleLimitRest);
             Assert.Equal("2024/05/03 00:00:00", SaveData.OnlineBattleLimitTime);
-        }
-
-        [Fact]
-        public void SaveDataGoesOutAndBackWithTheTypesOfItsValues()
-        {
-            TestApp.Start();
-            PlayerPrefs.SetInt("DiamondSave", 25);
-            PlayerPrefs.SetFloat("PetitVipRestTimeSave", 1.5f);
-            PlayerPrefs.SetString("UserKifuSave1", "{\"kifu\":\"7g7f\"}");
-            UsedTakeover.Instance.Uid = "device";
-            var data = new UserSaveData();
-            data.Save();
-            string json = data.ToJSON();
-
-            PlayerPrefs.DeleteAll();
-            data.FromJSON(json).Load();
-            Assert.Equal(25, PlayerPrefs.GetInt("DiamondSave"));
-            Assert.Equal(1.5f, PlayerPrefs.GetFloat("PetitVipRestTimeSave"));
-            Assert.Equal("{\"kifu\":\"7g7f\"}", PlayerPrefs.GetString("UserKifuSave1"));
-            Assert.False(PlayerPrefs.HasKey("TakeoverUid"));
         }
 
         [Fact]

@@ -56,6 +56,21 @@ namespace Shogi.Tests
             return server;
         }
 
+        /// <summary>
+        /// A server stand-in of its own on a new data file (file) seeded with data, that the game is pointed at
+        /// until TestApp.Server(). Returns the server; the caller stops it.
+        /// </summary>
+        public static GameServer.Server Seeded(string data, out string file)
+        {
+            Server();
+            file = Path.Combine(Path.GetTempPath(), "shogi-seeded-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(file, data);
+            var seeded = new GameServer.Server(0, file);
+            seeded.Start();
+            PointAt(seeded);
+            return seeded;
+        }
+
         static void PointAt(GameServer.Server server)
         {
             object environment = typeof(JALNEDOR.Url).GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(JALNEDOR.Url.Instance);
