@@ -67,7 +67,7 @@ namespace Player
                     // A kept object of an earlier scene stays the only one, as with DontDestroyOnLoad.
                     if (Scenes.Kept.Contains(typeName) && Runtime.RootObjects().Any(g => g.GetComponent(t) != null)) continue;
                     var go = new GameObject(typeName);
-                    if (Scenes.Closed.Contains(typeName)) go.SetActive(false);
+                    if (Scenes.Closed.Contains(typeName) || Scenes.Closed.Contains(sceneName + ":" + typeName)) go.SetActive(false);
                     created.Add(go.AddComponent(t));
                 }
                 var scope = Runtime.RootObjects().SelectMany(g => g.GetComponents<Component>()).ToList();

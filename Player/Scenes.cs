@@ -44,7 +44,9 @@ namespace Player
             // Kifu list, replay and export, joseki lessons, help, settings, records. The list rows
             // (KifuItem, JosekiLearnItem, JosekiChapter) are the scene's own hidden originals the lists clone.
             // The back key of a screen with a title button goes to the title; Help and Record go back.
-            ["KifuplaySetUp"] = new[] { "EscapeManager", "TitleReturner", "KifuPlaySetUpManager", "KifuLocalUserDataManager", "KifuItem", "KifuExport", "DiamondExchangeManager" },
+            // The kifu list's tabs: the offline list, a player's online games, the tags.
+            ["KifuplaySetUp"] = new[] { "EscapeManager", "TitleReturner", "KifuPlaySetUpManager", "KifuLocalUserDataManager", "KifuItem", "KifuExport", "DiamondExchangeManager",
+                "OnlineRecordManager", "TagSelectManager", "OnOffLineKifuManager" },
             // The situation bar starts before the replay that writes to it.
             ["KifuPlay"] = new[] { "EscapeManager", "AIFactory", "SituationManager_Oldver", "KifuPlay" },
             ["JosekiLearnSetUp"] = new[] { "EscapeManager", "TitleReturner", "JosekiLearnSetUpManager", "JosekiLearnUserDataManager", "JosekiLearnItem", "JosekiChapter" },
@@ -176,12 +178,14 @@ namespace Player
             "AvatarManager.avatarCatalogItemOriginal", "AvatarShopManager.avatarShopSetSaleItemOriginal", "GiftWinodw.indexOriginal",
             "DenshoShopManager.purchaseShopButtonOriginal",
             // Online screens
-            "RankingManager.rankingItemOrigin",
+            "RankingManager.rankingItemOrigin", "TagSelectManager.tagSelectItemOriginal",
         };
 
-        /// <summary>Root "Type" or "Type.field" the scene holds inactive (panels and dialogs the code opens).</summary>
+        /// <summary>Root "Type" (or "Scene:Type") or "Type.field" the scene holds inactive (panels and dialogs the code opens).</summary>
         public static readonly HashSet<string> Closed = new HashSet<string>
         {
+            // The kifu list's tabs other than the first, the tags' NG dialog.
+            "KifuplaySetUp:OnlineRecordManager", "KifuplaySetUp:TagSelectManager", "TagSelectManager.tagSelectNGDialog",
             // Meta layer
             "PurchaseShopManager", "AvatarShopManager.avatarBuyOneDialog", "AvatarShopManager.avatarBuySetDialog", "AvatarShopManager.buyChangeDialog",
             "AvatarTryManager.avatarTryLeaveManager", "AvatarTryManager.buyResultDialog", "DenshoShopManager.confirmDialog",

@@ -2160,7 +2160,11 @@ public class OnlineKansouGameController : GameMoveController
             if (index == 1)
                 SceneChanger.SceneChangeStart(ShogiSingleton.SceneName.OnlineSenkeiKifu.ToString());
             else
+            {
+                // A player's record list is the kifu list's online tab.
+                OnOffLineKifuManager.OnlineStart = true;
                 SceneChanger.SceneChangeStart(ShogiSingleton.SceneName.KifuplaySetUp.ToString());
+            }
         }
         else
         {

@@ -110,6 +110,18 @@ public class TipsManager : MonoBehaviour
         Change();
     }
 
+    private void Start()
+    {
+        // The server's list, when it has one, takes the place of the built-in tips.
+        new JALNEDOR.Tips().GetTips(json =>
+        {
+            if (json != null && json.TipsList != null && json.TipsList.Count > 0)
+            {
+                TipsMasterList = json.TipsList.ConvertAll(t => new TipsMaster(t.id, t.active, t.target, t.time_count, t.title, t.message));
+            }
+        }, null);
+    }
+
     private void Update()
     {
         // Unscaled time keeps the countdown running while the game is paused or slowed.

@@ -284,7 +284,7 @@ namespace Shogi.Tests
             finally { server.Stop(); TestApp.Server(); }
         }
 
-        [Fact(Skip = "needs: the server's tips (JALNEDOR.Tips.GetTips) fetched at the start and put in place of TipsManager.TipsMasterList; nothing calls GetTips")]
+        [Fact]
         public void ATipFromTheServersListIsShown()
         {
             GameServer.Server server = TestApp.Seeded("{\"tips\": [{\"id\": 40, \"active\": 1, \"target\": 0, \"title\": \"定跡\", \"message\": \"定跡を覚えよう\", \"time_count\": \"8\"}]}", out _);

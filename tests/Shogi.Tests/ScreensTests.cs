@@ -49,10 +49,10 @@ namespace Shogi.Tests
             TestApp.Run("frames 2");
         }
 
-        static string OpenRecords(string id, string name)
+        /// <summary>The own online records, through the title's button.</summary>
+        static string OpenRecords()
         {
-            return TestApp.Run("set OnlineRecordManager.userNameData \"" + name + "\"", "set OnlineRecordManager.generateIdData \"" + id + "\"",
-                "scene OnlineRecord", "frames 3", "texts");
+            return TestApp.Run("call OnlineRecordScene.OpenOnlineRecordScene()", "frames 3", "texts");
         }
 
         static List<OnlineTagDto> Tags(string playId)
@@ -72,7 +72,7 @@ namespace Shogi.Tests
             SendGame(Id(), jiro, "Jiro", me, "Taro", 2);
             SendGame(Id(), hanako, "Hanako", jiro, "Jiro", 0);
 
-            string texts = OpenRecords(me, "Taro");
+            string texts = OpenRecords();
             int opened = int.Parse(TestApp.Print("OnlineRecordManager.opendRireki.Count"));
             Assert.Equal(2, texts.Split("enemyNameText:").Length - 1);
             Assert.Contains("enemyNameText: Hanako", texts);
@@ -108,7 +108,7 @@ namespace Shogi.Tests
             SendGame(playId, taro, "Taro", hanako, "Hanako", 0);
 
             // Taro replays the game, plays on from move 8 for both sides and saves a tag.
-            OpenRecords(taro, "Taro");
+            OpenRecords();
             TestApp.Run("call OnlineRecordItem[0].ReplayButton()", "frames 3",
                 "call OnlineKansouGameController.SkipToTurn(8)", "call OnlineKansouGameController.CreateTagButton()", "frames 2",
                 "call OnlineKansouGameController.panelNodeArray[2][2].Select()", "call OnlineKansouGameController.panelNodeArray[3][3].Select()", "frames 20",
@@ -121,7 +121,7 @@ namespace Shogi.Tests
 
             // Hanako sees it as new in her copy of the game, shows it and likes it once.
             Device("Hanako", ref hanakoDevice);
-            OpenRecords(hanako, "Hanako");
+            OpenRecords();
             TestApp.Run("call OnlineRecordItem[0].ReplayButton()", "frames 3");
             Assert.Equal("付箋 9手目 New", TestApp.Print("OnlineKansouGameController.tagSelectDropdown.options[0].text"));
             TestApp.Run("call OnlineKansouGameController.NowTagDtoSet()", "call OnlineKansouGameController.TagShowButton()", "frames 3");
@@ -134,12 +134,37 @@ namespace Shogi.Tests
 
             // Taro deletes his tag; it is gone from the game.
             Device("Taro", ref taroDevice);
-            OpenRecords(taro, "Taro");
+            OpenRecords();
             TestApp.Run("call OnlineRecordItem[0].ReplayButton()", "frames 3", "call OnlineKansouGameController.NowTagDtoSet()", "frames 1");
             Assert.Equal("False", TestApp.Print("OnlineKansouGameController.tagSelectOwnerGuard.activeSelf"));
             TestApp.Run("call OnlineKansouGameController.TagDeleteButton()", "frames 150");
             Assert.Empty(Tags(playId));
             Assert.Equal("0", TestApp.Print("OnlineKansouGameController.tagSelectDropdown.options.Count"));
+        }
+
+        [Fact]
+        public void TheTagTabsListTheSharedOrTheOwnTagsAndOneSentAsNGIsGone()
+        {
+            string playId = Id(), sachi = Id();
+            string me = Device("Kenta");
+            SendGame(playId, me, "Kenta", sachi, "Sachi", 0);
+            OnlineTag.InsertOnlineTag(0, 0, playId, me, 5, "Kenta", 5, 5, "Kenta", "Sachi", 8, "8877KA", "角を引く");
+            OnlineTag.InsertOnlineTag(0, 1, playId, sachi, 5, "Sachi", 5, 5, "Sachi", "Kenta", 4, "2625FU", "歩を伸ばす");
+            string shared = TestApp.Run("frames 2", "scene KifuplaySetUp", "call OnOffLineKifuManager.TabChange(3)", "frames 2", "texts");
+            Assert.Contains("ownerNameText: Sachi", shared);
+            Assert.Contains("ownerNameText: Kenta", shared);
+            string own = TestApp.Run("call OnOffLineKifuManager.TabChange(2)", "frames 2", "texts");
+            Assert.Contains("ownerNameText: Kenta", own);
+            Assert.DoesNotContain("ownerNameText: Sachi", own);
+            TestApp.Run("call OnOffLineKifuManager.TabChange(3)", "frames 2");
+            Commands.Instances(typeof(TagSelectItem)).Cast<TagSelectItem>().First(i => i.isActiveAndEnabled && i.onlineTagDto.owner_id == sachi).NGSendButton();
+            string left = TestApp.Run("call TagSelectManager.NGConfirm()", "frames 2", "texts");
+            Assert.Contains("ownerNameText: Kenta", left);
+            Assert.DoesNotContain("ownerNameText: Sachi", left);
+
+            // The own tag's game opens for review at the tag's move.
+            TestApp.Run("call OnOffLineKifuManager.TabChange(2)", "frames 2", "call TagSelectItem[0].RecordShowButton()", "frames 5");
+            Assert.Equal("8 / 9", TestApp.Print("OnlineKansouGameController.kifuPlayTurnText"));
         }
 
         [Fact]
