@@ -36,8 +36,9 @@ namespace Player
                 switch (verb)
                 {
                     case "scene":
-                        // A user taps a scene only once it has had its Awake and Start.
-                        Runtime.LoadNow(rest);
+                        // A scene button goes through the game's scene changer, which keeps the scenes left for the
+                        // back key; a user taps a scene only once it has had its Awake and Start (its first frame).
+                        SceneBuilder.FindType("SceneChanger").GetMethod("SceneChangeStart", new[] { typeof(string) }).Invoke(null, new object[] { rest });
                         Runtime.Frame();
                         break;
                     case "frames":

@@ -128,6 +128,16 @@ namespace Shogi.Tests
         }
 
         [Fact]
+        public void TheBackKeyLeavesAScreen()
+        {
+            TestApp.Start();
+            TestApp.Run("scene Setting", "key Escape");
+            Assert.Equal("Title", TestApp.Print("Runtime.ActiveScene"));
+            TestApp.Run("scene Record", "key Escape");
+            Assert.Equal("Title", TestApp.Print("Runtime.ActiveScene"));
+        }
+
+        [Fact]
         public void HelpMarksTheRooksSquaresAndPagesTheRules()
         {
             TestApp.Start();
