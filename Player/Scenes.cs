@@ -184,8 +184,8 @@ namespace Player
         /// <summary>Root "Type" (or "Scene:Type") or "Type.field" the scene holds inactive (panels and dialogs the code opens).</summary>
         public static readonly HashSet<string> Closed = new HashSet<string>
         {
-            // The kifu list's tabs other than the first, the tags' NG dialog.
-            "KifuplaySetUp:OnlineRecordManager", "KifuplaySetUp:TagSelectManager", "TagSelectManager.tagSelectNGDialog",
+            // The kifu list's tabs other than the first, the tags' NG dialog, a record's detail, my page's name dialog.
+            "KifuplaySetUp:OnlineRecordManager", "KifuplaySetUp:TagSelectManager", "TagSelectManager.tagSelectNGDialog", "OnlineRecordManager.kifuDetail", "MyPageManager.registerNameDialog",
             // Meta layer
             "PurchaseShopManager", "AvatarShopManager.avatarBuyOneDialog", "AvatarShopManager.avatarBuySetDialog", "AvatarShopManager.buyChangeDialog",
             "AvatarTryManager.avatarTryLeaveManager", "AvatarTryManager.buyResultDialog", "DenshoShopManager.confirmDialog",
