@@ -217,6 +217,8 @@ namespace Player
             // button original.
             "DiamondExchangeManager.gameControllerBase",
             "DiamondExchangeManager.gameMoveController",
+            // The kifu list screen's manager, absent from the game scenes.
+            "DiamondExchangeManager.kifuLocalUserDataManager",
             "AnimationDialog.gameController",
             "AvatarCatalogItem.avatarManager",
             "DenshoShop.purchaseShopManager",

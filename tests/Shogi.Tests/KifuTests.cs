@@ -14,7 +14,7 @@ namespace Shogi.Tests
         const string Game = "7776FU3334FU8822UM3122GI0045KA";
 
         /// <summary>A finished game saved to the first free slot as GameController and its result screen save it.</summary>
-        static void Save(string kifu, int level, int result, string title)
+        internal static void Save(string kifu, int level, int result, string title)
         {
             var klud = new KifuLocalUserData(1, string.Empty, kifu, level, result, 1, 90, kifu.Length / 6, 0, 0, 0, Application.version,
                 0, 0, 0, string.Empty, string.Empty, string.Empty, DateTime.Now.ToString(), DateTime.Now.ToString(), 0);

@@ -116,6 +116,9 @@ namespace Shogi.Tests
         {
             TestApp.Start();
             TestApp.Server();
+            // Two saved kifu: the kifu list is not in this scene.
+            KifuTests.Save("7776FU", 1, 0, "A");
+            KifuTests.Save("2726FU", -1, 1, "B");
             TestApp.Run("frames 1", "scene StageSelect", "frames 1", "call StageSelectManager.StageStart(1)", "frames 2");
             TestApp.Run("set SaveData.Diamond 12", "call DiamondExchangeManager.DiamondExchange()", "frames 20");
             Assert.Equal("7", Print("SaveData.Diamond"));
