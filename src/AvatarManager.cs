@@ -958,6 +958,7 @@ public class AvatarManager : MonoBehaviour
         // Applies to the scene instance (the field). The local avatarItem above is the prefab and
         // is used only for its list sizes.
         this.avatarItem.Initialize(avatarData);
+        nowAvatarData = avatarData;
         AvatarDataSave(avatarData);
     }
     /// <summary>

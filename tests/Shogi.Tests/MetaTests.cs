@@ -47,6 +47,11 @@ namespace Shogi.Tests
                 }
             }
             Assert.Equal(new SortedSet<int>(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 }), heads);
+            // A part tapped after a random avatar changes that part alone.
+            AvatarData random = AvatarManager.AvatarLoad(SaveData.OnlineIcon, 1);
+            TestApp.Run("call AvatarCatalogItem[1].ButtonTap()");
+            AvatarData tapped = AvatarManager.AvatarLoad(SaveData.OnlineIcon, 1);
+            Assert.Equal(new[] { random.face, random.body, random.cushion }, new[] { tapped.face, tapped.body, tapped.cushion });
             // My page keeps the same nine slots.
             var mine = new AvatarData(5, 4, 3, 7, 2, 9, 6, 8, 10);
             MyPageManager.AvatarDataSave(mine);
