@@ -20,7 +20,7 @@ public class DenshoOffEffect : MonoBehaviour
 
     private void OnEnable()
     {
-        // Active states are recorded, but End turns every object on regardless.
+        // Active states are recorded so End can restore them.
         defActive = new bool[Off.Length];
         int i = 0;
         foreach (var o in Off)
@@ -50,7 +50,7 @@ public class DenshoOffEffect : MonoBehaviour
         {
             if(o != null)
             {
-                o.SetActive(true);
+                o.SetActive(defActive[i]);
             }
             ++i;
         }
