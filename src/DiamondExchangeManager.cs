@@ -129,7 +129,7 @@ public class DiamondExchangeManager : MonoBehaviour
             case ExchangeType.Hint:
                 //ヒントを出す
 
-                int nowSengo = gameMoveController.gameProgram.gameSengo;
+                int nowSengo = gameMoveController != null ? gameMoveController.gameProgram.gameSengo : 0;
 
                 // Nothing is charged while the hint AI is still thinking or when the current side
                 // is not a human player.
