@@ -123,8 +123,16 @@ public class GameControllerBase : MonoBehaviour
         {
             debugParent.SetActive(GameController.DebugMode);
         }
-        // A new lambda is added on every enable, and nothing shown here removes it.
-        EscapeManager.instance.escapeAction += () => { SettingDialogActive(); };
+        // The handler is added on every enable and removed again in OnDisable.
+        EscapeManager.instance.escapeAction += SettingDialogActive;
+    }
+
+    void OnDisable()
+    {
+        if (EscapeManager.instance != null)
+        {
+            EscapeManager.instance.escapeAction -= SettingDialogActive;
+        }
     }
 
     // Use this for initialization
@@ -433,8 +441,7 @@ public class GameControllerBase : MonoBehaviour
         }
 
         // Leftover pooled panels are hidden rather than destroyed, so they can be reused later.
-        // TeWrite never sets a reused panel active again, so a hidden panel keeps its hidden state
-        // when reused.
+        // SetInfo sets a reused panel active again when it is needed.
         for (int i = index; i < handPanels.Count; i++)
         {
             handPanels[i].FlyAnimation(false);
