@@ -372,9 +372,9 @@ public class JosekiLearnUserDataManager : MonoBehaviour
     {
         if (string.IsNullOrEmpty(inputField.text)) return;
 
-        if (nowKifuData == null) return;
+        if (nowKifuData == null || nowKifuLocalUserData == null) return;
 
-        // If the selected save slot was empty, nowKifuLocalUserData is null and this line throws.
+        // If the selected save slot was empty, nowKifuLocalUserData is null and nothing is saved.
         nowKifuLocalUserData.string01 = inputField.text;
         KifuSaveDirect(nowKifuLocalUserData, nowKifuNum);
         inputField.text = string.Empty;
