@@ -927,7 +927,7 @@ public class KansouGameController : GameMoveController
                 gameResult,
                 ShogiSingleton.instance.gameSetting.shidouMode ? 0 : 1,
                 time,
-                kifuPlayLog.Count + log.Count,
+                kifuPlayLog.Count + logList.Count,
                 TaikyokuSetUpManager.senteType,
                 endFlag,
                 maxOuteCount[gameProgram.gameSengo % 2 == 0 ? 1 : 0],
