@@ -220,6 +220,8 @@ public class KifuLocalUserDataManager : MonoBehaviour
             SaveData.UserKifuRecord(i, SaveData.UserKifuLoad(i + 1));
             SaveData.UserKifuRecord(i + 1, string.Empty);
         }
+        nowKifuData = null;
+        nowKifuLocalUserData = null;
         GenerateKifuSlot();
     }
     public void KifuLoadButton(int num)

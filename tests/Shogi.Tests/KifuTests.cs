@@ -66,6 +66,11 @@ namespace Shogi.Tests
             TestApp.Run("set SaveData.Diamond 30", "call DiamondExchangeManager.DiamondExchange()");
             Assert.Equal("5", TestApp.Print("SaveData.Diamond"));
             Assert.Equal("保存枠 2/20", TestApp.Print("KifuLocalUserDataManager.kifuDataNumText.text"));
+
+            // Once the last record is deleted, a comment has no record to go to.
+            TestApp.Run("call KifuItem[1].Tap()", "call KifuLocalUserDataManager.KifuDeleteButton()", "frames 1",
+                "set KifuLocalUserDataManager.inputField.text \"X\"", "call KifuLocalUserDataManager.kifuCommentSetButton()");
+            Assert.Equal("1", TestApp.Print("SaveData.UserKifuCount"));
         }
 
         [Fact]
