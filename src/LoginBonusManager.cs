@@ -193,8 +193,14 @@ public class LoginBonusManager : MonoBehaviour
 
             SaveData.FirstLoginAction = 1;
 
-            // ContinuousLogin keeps growing, while ContinuousLoginSub cycles 1 to 7 and picks the
-            // reward. For example, a stored value of 7 becomes 8 and wraps to 1.
+            // ContinuousLogin counts the days in a row and a missed day starts it again, while
+            // ContinuousLoginSub cycles 1 to 7 and picks the reward. For example, a stored value
+            // of 7 becomes 8 and wraps to 1.
+            if (span.Days > 1)
+            {
+                SaveData.ContinuousLogin = 0;
+                SaveData.ContinuousLoginSub = 0;
+            }
             SaveData.ContinuousLogin++;
             SaveData.ContinuousLoginSub++;
             if (SaveData.ContinuousLoginSub >= 8)

@@ -180,6 +180,10 @@ namespace Shogi.Tests
             Is("5", "SaveData.Sakin");
             Is("5", "SaveData.Diamond");
             Is("連続ログイン日数 8日目", "LoginBonusManager.continuousText");
+            // A missed day starts the count and the round again.
+            TestApp.Run("call LoginBonusManager.BonusLogin(LoginTimer.NowDateTime.AddDays(9))", "frames 1");
+            Is("連続ログイン日数 1日目", "LoginBonusManager.continuousText");
+            Is("6", "SaveData.Sakin");
         }
 
         [Fact]
