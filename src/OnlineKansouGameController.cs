@@ -1460,7 +1460,7 @@ public class OnlineKansouGameController : GameMoveController
             teContents[0] = teContents[1];
             teContents[1] = t;
 
-            BoardRewrite(kifuPlayGameProgram);
+            BoardRewrite(gameProgram);
         }
     }
 
