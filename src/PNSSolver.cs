@@ -222,9 +222,13 @@ public class PNSSolver : CheckmateExplorer
                     break;
                 //証明数、反証数をノードの子の数に設定
                 case NodeState.Unknown:
-                    // An unknown leaf with no children gets 0/0, which neither proves nor
-                    // disproves it.
+                    // An unknown leaf with no children cannot be searched further, so it
+                    // counts as disproven.
                     nodes[v].proof = nodes[v].disproof = nodes[v].children.Count;
+                    if (nodes[v].children.Count == 0)
+                    {
+                        nodes[v].proof = inf;
+                    }
                     break;
             }
             return;

@@ -120,6 +120,9 @@ namespace Shogi.Tests
             // Stage Normal 3: at move 126 PNS proves a mate in 5 at depth 5, but the stage is a mate in 3.
             TumeshogiData normal3 = stages.GetStageDirect(StageSelectManager.Difficulty.Normal)[2];
             Assert.StartsWith("126,3,", CheckmateAnalyzer.AnalyzeKifuData(normal3.kifu));
+            // After move 124 sente has checks but no mate; a limit of 2 plies, as the game's mate line
+            // search passes one level down, proves none either.
+            Assert.Equal(0, new PNSSolver().ComputeCheckmate(0, Replay(124), 2, 0, true));
         }
     }
 }
