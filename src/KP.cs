@@ -1,5 +1,5 @@
 /// <summary>
-/// Holds the value table read by ParameterFileHandler; it must be assigned before any parse call.
+/// A value table; ParameterFileHandler reads its values from its file's lines instead.
 /// </summary>
 public class KP
 {

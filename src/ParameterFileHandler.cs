@@ -36,7 +36,11 @@ public class ParameterFileHandler : FileParserBase
 
         //数値を読み込んで返す
 
-        int val = KP.kp[count];
+        int val;
+        if (!int.TryParse(cReader.ReadLine(), out val))
+        {
+            return null;
+        }
         count++;
 
         return val;
