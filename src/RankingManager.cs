@@ -104,6 +104,7 @@ public class RankingManager : MonoBehaviour
     Text serverErrorText;
 
     private List<JALNEDOR.RankingDto> rankingDataList = new List<JALNEDOR.RankingDto>();
+    private int rankingRequestId = 0;
     private List<RankingItem> rankingItemList = new List<RankingItem>();
     private List<RankingGenerationItem> rankingGenerationItemList = new List<RankingGenerationItem>();
     private DateTime RankingStartDate = new DateTime(2018, 3, 1);
@@ -183,6 +184,7 @@ public class RankingManager : MonoBehaviour
     private IEnumerator GenerateItem()
     {
         bool finish = false;
+        int requestId = ++rankingRequestId;
 
         loadObj.SetActive(true);
         myDatatextParent.SetActive(false);
@@ -198,6 +200,11 @@ public class RankingManager : MonoBehaviour
         // The second argument selects daily (1) or monthly (0) data for rankingTime.
         JALNEDOR.Ranking.GetRankingList(rankingTime, rankingType == RankingType.Daily ? 1 : 0, (json) =>
         {
+            if (requestId != rankingRequestId)
+            {
+                return;
+            }
+
             // なしデータ
             if (json.rankingList == null || json.rankingList.Count == 0)
             {
@@ -296,6 +303,11 @@ public class RankingManager : MonoBehaviour
         }, 
         () =>
         {
+            if (requestId != rankingRequestId)
+            {
+                return;
+            }
+
             SetUserText(999);
 
             finish = true;
@@ -305,6 +317,10 @@ public class RankingManager : MonoBehaviour
         // Hides the loader only after either callback has run.
         while (finish == false)
         {
+            if (requestId != rankingRequestId)
+            {
+                yield break;
+            }
             yield return null;
         }
 
