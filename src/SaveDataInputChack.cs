@@ -109,6 +109,7 @@ public class SaveDataInputChack : MonoBehaviour {
         nowtextStrNum = 0;
         LanguageChange();
         ResizeText();
+        saveDataSend.InputChack();
         return;
         }
         
@@ -118,6 +119,7 @@ public class SaveDataInputChack : MonoBehaviour {
             nowtextStrNum = 1;
             LanguageChange();
             ResizeText();
+            saveDataSend.InputChack();
             return;
         }
         
