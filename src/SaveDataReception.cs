@@ -98,7 +98,7 @@ public class SaveDataReception : MonoBehaviour {
 					this.gameObject.SetActive(false);
 				}
 				//アイテム空の場合、データをリセットして終了する
-				else if(UsedUserSaveData.Instance.userSaveData == null) 
+				else if(UsedUserSaveData.Instance.userSaveData == null || json.takeover == null || json.takeover.data == null)
 				{
 					// Clears the local takeover identity so the device does not stay linked to an
 					// ID that returned no save.
@@ -144,10 +144,21 @@ public class SaveDataReception : MonoBehaviour {
                             this.gameObject.SetActive(false);
                         }, () => 
                            {
+                               loadObj.SetActive(false);
+                               completeDialog.SetActive(false);
+                               failureDialog.SetActive(true);
+
+                               this.gameObject.SetActive(false);
                            });
 
                     }, () =>
-                        {});
+                        {
+                            loadObj.SetActive(false);
+                            completeDialog.SetActive(false);
+                            failureDialog.SetActive(true);
+
+                            this.gameObject.SetActive(false);
+                        });
 
                 }
 
