@@ -161,7 +161,7 @@ public class ServerSave : MonoBehaviour {
     }
     /// <summary>
     /// Any string that float.Parse rejects yields 0.1, since the empty catch swallows every
-    /// exception. float.Parse follows the device culture.
+    /// exception. float.Parse uses the invariant culture.
     /// </summary>
     public static float GetDoublePointTime
     {
@@ -171,7 +171,7 @@ public class ServerSave : MonoBehaviour {
             try
             {
                 // A value that parses, even 0 or a negative one, is returned unchanged.
-                time = float.Parse(DoublePointTime);
+                time = float.Parse(DoublePointTime, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch { }
             return time;
