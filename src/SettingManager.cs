@@ -528,18 +528,17 @@ public class SettingManager : MonoBehaviour
                 chack.LanguageChange();
             }
         }
-        // These three calls are guarded by the saveDataInputChack check, not by a check on their
-        // own references.
-        if (saveDataInputChack != null)
+        // These three calls are each guarded by a check on their own references.
+        if (saveDataReception != null)
         {
             saveDataReception.LanguageChange();
         }
-        if (saveDataInputChack != null)
+        if (saveDataIDDialog != null)
         {
             saveDataIDDialog.LanguageChange();
         }
 
-        if (saveDataInputChack != null)
+        if (saveDataDialogManager != null)
         {
             saveDataDialogManager.ChangeText();
         }
