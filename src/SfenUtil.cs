@@ -204,7 +204,7 @@ public class SfenUtil {
 		};
 
 		string[] danStrings = board.Split ('/');
-		// SFEN rank i lands in row i + 1, leaving row 0 as border.
+		// SFEN rank i lands in row 9 - i, so the first (gote) rank is row 9 and row 0 stays border.
 		for (int tate = danStrings.Length - 1; tate >= 0; tate--) {
 			int yokoIndex = 1;
 			for (int yoko = 0; yoko < danStrings[tate].Length; yoko++) {
@@ -219,10 +219,10 @@ public class SfenUtil {
 				// A digit stands for a run of empty squares, e.g. "3" fills three squares.
 				if (int.TryParse (komaString, out emptyCount)) {
 					for (int empty = 0; empty < emptyCount; empty++) {
-						boardArray[tate + 1][yokoIndex++] = KOMAINF.EMPTY;
+						boardArray[boardArray.Length - 2 - tate][yokoIndex++] = KOMAINF.EMPTY;
 					}
 				} else {
-					boardArray[tate + 1][yokoIndex++] = (KOMAINF) Array.IndexOf (komainfSfen, komaString);
+					boardArray[boardArray.Length - 2 - tate][yokoIndex++] = (KOMAINF) Array.IndexOf (komainfSfen, komaString);
 				}
 			}
 		}
@@ -234,10 +234,15 @@ public class SfenUtil {
 		if (hand != "-") {
 			for (int handIndex = 0; handIndex < hand.Length; handIndex++) {
 				int koma = 0;
-				// Only one-digit counts are read; the digit is consumed and the piece letter
+				// Counts may have several digits; the digits are consumed and the piece letter
 				// follows.
 				if (int.TryParse (hand [handIndex].ToString (), out koma)) {
 					handIndex++;
+					int digit = 0;
+					while (int.TryParse (hand [handIndex].ToString (), out digit)) {
+						koma = koma * 10 + digit;
+						handIndex++;
+					}
 				} else {
 					koma = 1;
 				}
@@ -310,15 +315,15 @@ public class SfenUtil {
 	public static string TeSfen(Kyokumen kyokumen, Te te, int sengo) {
 		string sfen = string.Empty;
 		if (te._from.dan == 0) {
-			// Adding 16 to the piece here writes a number, not the SFEN letter.
-			sfen += sengo == 0 ? te.koma : te.koma + 16;
+			// Drops are written with the sente letter for either side.
+			sfen += komainfSfen[(int) te.koma % 16];
 			sfen += "*";
 		} else {
 			Pos beforePos = KyokumenUtil.ConvertPos (te._from.dan, te._from.suji);
-			sfen += beforePos.dan.ToString () + beforePos.suji.ToString ();
+			sfen += beforePos.dan.ToString () + (char) ('a' + beforePos.suji - 1);
 		}
 		Pos afterPos = KyokumenUtil.ConvertPos (te._to.dan, te._to.suji);
-		sfen += afterPos.dan.ToString () + afterPos.suji.ToString ();
+		sfen += afterPos.dan.ToString () + (char) ('a' + afterPos.suji - 1);
 
 		if (te.promote) {
 			sfen += "+";
