@@ -114,9 +114,9 @@ public class StageSelectManager : MonoBehaviour {
         this.DifficultChange((int)NowDifficulty);	//表示されていた難易度が切り替わっていたら置き換える（一回戻らないとリセットされない）
 		// Opens the page holding the next unplayed stage, e.g. 250 cleared gives page 3.
 		this.nowPage = SaveData.StageClear / SplitNumber + 1;
-		// Clamps to the last page the stage count allows; with 250 stages, 250 / 101 + 1 = 3.
-		if(nowPage > ShogiSingleton.instance.stageManager.STAGE_MAX / (SplitNumber + 1) + 1){
-			this.nowPage = ShogiSingleton.instance.stageManager.STAGE_MAX / (SplitNumber + 1) + 1;
+		// Clamps to the last page the stage count allows; with 250 stages, 249 / 100 + 1 = 3.
+		if(nowPage > (ShogiSingleton.instance.stageManager.STAGE_MAX - 1) / SplitNumber + 1){
+			this.nowPage = (ShogiSingleton.instance.stageManager.STAGE_MAX - 1) / SplitNumber + 1;
 		}
         this.StageSelectButtonCreate();
         
@@ -143,7 +143,7 @@ public class StageSelectManager : MonoBehaviour {
                 if(stageNodeList[i].transform.position.y > topObject.transform.position.y || stageNodeList[i].transform.position.y < bottomObject.transform.position.y){
                     this.stageNodeList[i].gameObject.SetActive(false);                   
                 }else{
-                    if(!this.stageNodeList[i].gameObject.activeSelf){
+                    if(!this.stageNodeList[i].gameObject.activeSelf && !this.stageNodeList[i].overFlg){
                         this.stageNodeList[i].gameObject.SetActive(true);
                     }
                 }
@@ -231,7 +231,7 @@ public class StageSelectManager : MonoBehaviour {
 
 		// With fewer than 101 stages this is 0, so page 1 is already past maxPage and the right
 		// button is hidden.
-		this.maxPage = ShogiSingleton.instance.stageManager.STAGE_MAX / (SplitNumber + 1);
+		this.maxPage = (ShogiSingleton.instance.stageManager.STAGE_MAX - 1) / SplitNumber;
 		// Offset of the first stage on this page; page 2 starts at stage 101.
 		int nodeCount = (this.nowPage - 1) * SplitNumber;
         int yokoCount = 4;
@@ -283,7 +283,7 @@ public class StageSelectManager : MonoBehaviour {
                 stageNode.transform.localPosition = new Vector3(this.interbal * yTmp,this.interbal * xTmp *-1,0);
 
                 // Cells past the last stage are marked and hidden; the per-frame check in Update
-                // can turn them back on.
+                // leaves them hidden.
                 if(ShogiSingleton.instance.stageManager.STAGE_MAX < i + nodeCount + 1){
                     stageNode.overFlg = true;
                     stageNode.gameObject.SetActive(false);
@@ -299,7 +299,7 @@ public class StageSelectManager : MonoBehaviour {
        }
 
 
-        this.maxPage = ShogiSingleton.instance.stageManager.STAGE_MAX / (SplitNumber + 1);
+        this.maxPage = (ShogiSingleton.instance.stageManager.STAGE_MAX - 1) / SplitNumber;
         
         if(nowPage > this.maxPage){
             rightButton.gameObject.SetActive(false);
