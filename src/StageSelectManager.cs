@@ -122,11 +122,17 @@ public class StageSelectManager : MonoBehaviour {
         
         Input.multiTouchEnabled = false;
 
-        // Adds a handler on every enable, so each return to this screen registers another one.
-        EscapeManager.instance.escapeAction += () => { Home(); };
+        // The handler is added on every enable and removed again in OnDisable.
+        EscapeManager.instance.escapeAction += Home;
 
         TumeshogiGameController.DailyModeFlg = false;
         TumeshogiGameController.ResetDailyTsume();
+    }
+
+    private void OnDisable() {
+        if(EscapeManager.instance != null){
+            EscapeManager.instance.escapeAction -= Home;
+        }
     }
 
     /// <summary>
