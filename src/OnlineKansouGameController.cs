@@ -899,10 +899,8 @@ public class OnlineKansouGameController : GameMoveController
 
         if (kifuString != "")
         {
-            // The move count includes the placeholder when sengoOffsetMode is on, unlike the move
-            // list in kifuString.
             kifuLocalUserData = new KifuLocalUserData(1, SaveData.GenerateId, kifuString, aiLevel, ret,
-                kifuType, time, kifuPlayLog.Count + log.Count, TaikyokuSetUpManager.senteType,
+                kifuType, time, kifuPlayLog.Count + logData.Count, TaikyokuSetUpManager.senteType,
                 resign, (gameProgram.gameSengo % 2 == 0) ? maxOuteCount[1] : maxOuteCount[0],
                 Application.version, mattaSendFlg ? 1 : 0, 0, 0, string.Empty, string.Empty, string.Empty,
                 System.DateTime.Now.ToString(), System.DateTime.Now.ToString(), 0);
