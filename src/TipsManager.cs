@@ -23,7 +23,7 @@ public class TipsManager : MonoBehaviour
         /// </summary>
         public TipsMaster(int id, int active, int target, string time_count, string title,string message)
         {
-			float.TryParse(time_count, out var timeCount);
+			float.TryParse(time_count, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var timeCount);
 
             this.id = id;
             this.active = active;
