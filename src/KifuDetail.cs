@@ -94,18 +94,18 @@ public class KifuDetail : MonoBehaviour
                 yourGote = "Black";
             }
         }
-        string winnnnn = string.Empty;
-        if (Language.NowLanguage == Language.LANGUAGE.Japanese) winnnnn = "の勝ち";
-        else winnnnn = " Win";
+        string winString = string.Empty;
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese) winString = "の勝ち";
+        else winString = " Win";
 
         // result 0 means this player won; any other value is shown as an opponent win.
         if (data.result == 0)
         {
-            winName.text = data.name + "(" + yourSente + ")" + winnnnn;
+            winName.text = data.name + "(" + yourSente + ")" + winString;
         }
         else
         {
-            winName.text = data.name_enemy + "(" + yourGote + ")" + winnnnn;
+            winName.text = data.name_enemy + "(" + yourGote + ")" + winString;
         }
 
         string tetetete = string.Empty;

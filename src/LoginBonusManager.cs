@@ -160,8 +160,8 @@ public class LoginBonusManager : MonoBehaviour
         // below is always positive and the bonus is granted.
         if (SaveData.FirstLoginAction == 0)
         {
-            DateTime test = new DateTime();
-            SaveData.LoginBonusGetDate = test.ToString();
+            DateTime defaultDate = new DateTime();
+            SaveData.LoginBonusGetDate = defaultDate.ToString();
         }
 
         DateTime day = DateTime.Parse(SaveData.LoginBonusGetDate);
