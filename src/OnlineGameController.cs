@@ -1621,8 +1621,8 @@ public class OnlineGameController : GameMoveController
             }
 
             int senkeiWinner = 0;
-            if (result == 0) senkeiWinner = 1;//SENTEWIN
-            else senkeiWinner = 0;//GOTEWIN
+            if (result == 0) senkeiWinner = 1;//WIN: the openings sent are this player's own
+            else senkeiWinner = 0;//LOSE or DRAW
 
             SenkeiRate.SendSenkeiRate(senkeiAllSendData, senkeiWinner);
         }
