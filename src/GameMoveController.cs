@@ -1103,7 +1103,7 @@ public class GameMoveController : GameControllerBase
                 float plusNum = Time.deltaTime * 3.0f;
                 // Tops the meter up to full before the move is shown. Three times deltaTime per
                 // frame reaches full in about a third of a second from empty.
-                while (thinkMeterImage.fillAmount < 1)
+                while (thinkMeterImage && thinkMeterImage.fillAmount < 1)
                 {
                     thinkMeterImage.fillAmount = Mathf.Min(1, thinkMeterImage.fillAmount + plusNum);
                     yield return null;
@@ -2849,8 +2849,8 @@ public class GameMoveController : GameControllerBase
 
     /// <summary>
     /// Counts this device's own moves online by piece type. For gote, 16 is taken off the piece
-    /// code so both sides use indexes 0 to 15. This changes te.koma, which MoveFinish uses again
-    /// after this call.
+    /// code so both sides use indexes 0 to 15. te is a copy, so the move MoveFinish sends and logs
+    /// keeps its code.
     /// </summary>
     private void KomaUseChack(GameProgram.Te te)
     {

@@ -22,10 +22,10 @@ public class KifuCSAConverter : MonoBehaviour
         string[] files = Directory.GetFiles(folderPath);
         foreach(var file in files)
         {
-            // The suffix is bumped whenever a file name contains the current candidate, so with
-            // Kifu0 and Kifu1 present the next write goes to Kifu2. A match only counts if the
-            // directory listing reaches it after the previous number was taken.
-            if(0 <= file.IndexOf(fileName + sequenceNumStr))
+            // The suffix is bumped while a file of the candidate name exists, so with Kifu0 and
+            // Kifu1 present the next write goes to Kifu2. There are never more taken numbers than
+            // files, so one step per file reaches a free one in any listing order.
+            if(File.Exists(folderPath + "/" + fileName + sequenceNumStr + extension))
             {
                 sequenceNum++;
                 sequenceNumStr = sequenceNum.ToString();
@@ -36,9 +36,8 @@ public class KifuCSAConverter : MonoBehaviour
         System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
         for(int i = 0; i < text.Length; i++)
         {
-            // Every element goes to the same path with append off, so only the last element of
-            // text survives.
-            StreamWriter writer = new StreamWriter(folderPath + "/" + fileName + sequenceNumStr + extension, false, System.Text.Encoding.GetEncoding("shift_jis"));
+            // The first element starts the file and the rest are appended, one line each.
+            StreamWriter writer = new StreamWriter(folderPath + "/" + fileName + sequenceNumStr + extension, i != 0, System.Text.Encoding.GetEncoding("shift_jis"));
             writer.WriteLine(text[i]);
             writer.Flush();
             writer.Close();

@@ -71,9 +71,9 @@ public class KifuExport : MonoBehaviour
                 continue;
             }
 
-            // Here null entries are skipped before the separator is added, so indices after a null
-            // entry no longer match list positions.
-            if (i != 0)
+            // Here null entries are skipped and the separator goes only between records, so piece 0
+            // is the first record of the list.
+            if (csaText != string.Empty)
             {
                 csaText += ";\r\n";
             }
@@ -125,7 +125,7 @@ public class KifuExport : MonoBehaviour
                 continue;
             }
 
-            if (i != 0)
+            if (kifText != string.Empty)
             {
                 kifText += ";\r\n";
             }

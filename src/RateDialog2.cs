@@ -61,14 +61,14 @@ public class RateDialog2 : MonoBehaviour {
 			Debug.Log("評価誘導カウント : " + ServerSave.NewAppRateCount);
 
 			// The interval list is underscore-separated win counts, e.g. "10_30_50" shows the
-			// dialog on the 10th, 30th and 50th win. A non-numeric entry makes int.Parse throw.
+			// dialog on the 10th, 30th and 50th win. An empty or non-numeric entry matches no count.
 			string[] intervals = ServerSave.NewAppRateIntervalList.Split('_');
 
 			if (intervals.Length > 0)
 			{
 				for (int i = 0; i < intervals.Length; i++)
 				{
-					if (int.Parse(intervals[i]) == ServerSave.NewAppRateCount)
+					if (int.TryParse(intervals[i], out int interval) && interval == ServerSave.NewAppRateCount)
 					{
 						countMatch = true;
 						break;

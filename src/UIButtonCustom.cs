@@ -12,13 +12,13 @@ public class UIButtonCustom : MonoBehaviour, IPointerDownHandler, IPointerUpHand
     private Vector2 startPosition;
     public Action action;
 
-    public void OnPointerUp(PointerEventData eventData)
+    public void OnPointerDown(PointerEventData eventData)
     {
         startPosition = eventData.position;
         downFlg = true;
     }
 
-    public void OnPointerDown(PointerEventData eventData)
+    public void OnPointerUp(PointerEventData eventData)
     {
 
         if (downFlg)

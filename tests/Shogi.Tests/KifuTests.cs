@@ -42,6 +42,9 @@ namespace Shogi.Tests
             Assert.StartsWith("V2.2", csa);
             Assert.Contains("+\r\n+7776FU\r\n-3334FU\r\n+8822UM\r\n-3122GI\r\n+0045KA\r\n%TORYO", csa);
             Assert.Equal(kif.TrimEnd(), TestApp.Print("UniClipboard.text").TrimEnd());
+            // Each export goes to a new numbered file, whatever order the folder lists them in.
+            TestApp.Run("call KifuExport.ExportKif()", "call KifuExport.ExportKif()", "call KifuExport.ExportKif()", "call KifuExport.ExportKif()");
+            Assert.Equal(5, Directory.GetFiles(Path.Combine(dir, "KIF")).Length);
         }
 
         [Fact]

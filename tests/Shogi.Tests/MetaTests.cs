@@ -271,6 +271,9 @@ namespace Shogi.Tests
                 Assert.True(dialog.Initialize(true, true));
                 Assert.Equal("Rate us!", TestApp.Print("RateDialog2.messageText"));
                 Assert.Equal("Congratulations 2 wins !!", TestApp.Print("RateDialog2.message2Text"));
+                // A trailing separator in the server's interval list matches no win.
+                ServerSave.NewAppRateIntervalList = "2_4_";
+                Assert.False(dialog.Initialize(true, true));
             }
             finally { Language.NowLanguage = Language.LANGUAGE.Japanese; }
         }
